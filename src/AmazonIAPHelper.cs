@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AmazonIAPHelper : MonoBehaviour
+{
+	public AmazonIAPHelper ()
+	{
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EditorGARMETIX : GARMETIXSystem
+{
+    public int fetchAdFramesDelay = 60;
+    public bool fetchAdSuccess = true;
+    public bool showFullscreenAdSuccess = true;
+    public bool showVideoAdSuccess = true;
+    public int percentagePlayed = 100;
+}

@@ -1,0 +1,19 @@
+/*
+ * Ad formats, and whether ads are off, in test mode or live.
+ */
+namespace GARMETIX
+{
+	public enum AdType
+	{
+		Fullscreen,
+		BannerTop,
+		BannerBottom
+	}
+
+	public enum Ads
+	{
+		None,
+		Test,
+		Live
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GoogleV2IAP : IAPSystem
+{
+    #region IAPSystem
+
+    #endregion
+}

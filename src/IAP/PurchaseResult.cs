@@ -1,0 +1,12 @@
+/*
+ * Outcome of a purchase attempt: succeeded, failed or cancelled.
+ */
+namespace IAP
+{
+	public enum PurchaseResult
+	{
+		Succeeded,
+		Failed,
+		Cancelled
+	}
+}

@@ -1,0 +1,1143 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class Info : MonoBehaviour
+{
+    public static float hintState;
+    private static float tokenoldtime;
+    public NuiText vcText;
+    public NuiText vcText2;
+    public NuiText tokensText;
+    public NuiText progressText;
+    public NuiContainer topTouchButtonsContainer;
+    public NuiButton pauseButton;
+    public NuiButton salepauseButton;
+    public NuiFlowingText salepauseButtonText;
+    public NuiButton RevealButton;
+    public NuiText RevealCoinText;
+    public NuiPicture HUDtick;
+    public NuiButton XButton;
+    public NuiButton FullButton;
+    public NuiPicture FullButtonFront;
+    public NuiPicture MapOfferBarBanner;
+    public NuiPicture MapOfferBarGirl;
+    public NuiPicture MapOfferBarBoy;
+    public NuiButton TrolleyButton;
+    public NuiButton FreeTokensButton;
+    public NuiFlowingText FreeTokensButtonText;
+    public NuiButton BuyPackIAPButton;
+    public NuiButton MapOfferBarcoinsButton;
+    public NuiPicture MapOfferBarcoinsTag;
+    public NuiText MapOfferBarcoinsTagtext;
+    public NuiText MapOfferBarcoinstimetext;
+    public NuiButton MapOfferBartokensButton;
+    public NuiPicture MapOfferBartokensTag;
+    public NuiText MapOfferBartokensTagtext;
+    public NuiText MapOfferBartokenstimetext;
+    public NuiButton AnchorButton;
+    public NuiButton AnchorButtonPinned;
+    public NuiPicture AnchorButtonPinnedTick;
+    public bool anchoronoff;
+    public bool blackwhitemode;
+    public int whichcolourselected;
+    public float tophudonoff;
+    public float tophudonoffaim;
+    public float bottomhudonoff;
+    public float bottomhudonoffaim;
+    static Info m_component;
+    public static bool flashPause;
+    public static bool flashMapViewButton;
+
+    [SerializeField]
+    public NuiButton[] ColourButtons = new NuiButton[6];
+
+    [SerializeField]
+    public NuiPicture[] ColourButtonsFront = new NuiPicture[6];
+
+    public static Info comp
+    {
+        get
+        {
+            return Info.m_component;
+        }
+    }
+
+    private void Awake()
+    {
+        Info.m_component = this;
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        if (Example.newGameStatus == 0)
+        {
+            this.tophudonoffaim = 0.0f;
+        }
+
+        if (Grid.comp.doingTutorial == 1)
+        {
+            this.tophudonoff = 0.0f;
+            this.tophudonoffaim = 0.0f;
+        }
+
+        float num1 = Time.deltaTime * 8f;
+        if ((double)this.tophudonoff < (double)this.tophudonoffaim)
+        {
+            this.tophudonoff += num1;
+            if ((double)this.tophudonoff > (double)this.tophudonoffaim)
+            {
+                this.tophudonoff = this.tophudonoffaim;
+            }
+        }
+
+        if ((double)this.tophudonoff > (double)this.tophudonoffaim)
+        {
+            this.tophudonoff -= num1;
+            if ((double)this.tophudonoff < (double)this.tophudonoffaim)
+            {
+                this.tophudonoff = this.tophudonoffaim;
+            }
+        }
+
+        if ((double)this.bottomhudonoff < (double)this.bottomhudonoffaim)
+        {
+            this.bottomhudonoff += num1;
+            if ((double)this.bottomhudonoff > (double)this.bottomhudonoffaim)
+            {
+                this.bottomhudonoff = this.bottomhudonoffaim;
+            }
+        }
+
+        if ((double)this.bottomhudonoff > (double)this.bottomhudonoffaim)
+        {
+            this.bottomhudonoff -= num1;
+            if ((double)this.bottomhudonoff < (double)this.bottomhudonoffaim)
+            {
+                this.bottomhudonoff = this.bottomhudonoffaim;
+            }
+        }
+
+        float num2 = -440f - (1f - this.bottomhudonoff) * 400f;
+        if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
+        {
+            int gridNumberOfColours = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
+            for (int index = 0; index < gridNumberOfColours; ++index)
+                Info.comp.ColourButtons[index].localPositionY = num2;
+        }
+
+        this.XButton.localPositionY = this.FullButton.localPositionY = this.RevealButton.localPositionY = num2;
+        this.AnchorButton.localPositionY = num2;
+        this.AnchorButtonPinned.localPositionY = num2;
+        this.HUDtick.localPositionY = num2 - 38f;
+        if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
+        {
+            if (Grid.comp.controlmode1subcontrol == 1)
+            {
+                this.AnchorButton.hidden = true;
+                this.AnchorButtonPinned.hiddenRecursive = false;
+            }
+            else
+            {
+                this.AnchorButton.hidden = false;
+                this.AnchorButtonPinned.hiddenRecursive = true;
+            }
+        }
+        else
+        {
+            this.AnchorButton.hidden = true;
+            this.AnchorButtonPinned.hiddenRecursive = true;
+        }
+
+        if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
+        {
+            if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
+            {
+                int gridNumberOfColours1 = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
+                float x = -290f;
+                float num3 = 82f;
+                float num4 = 0.48f;
+                if (gridNumberOfColours1 == 5)
+                {
+                    x = -288f;
+                    num3 = 96f;
+                    num4 = 0.55f;
+                }
+
+                if (gridNumberOfColours1 == 4)
+                {
+                    x = -280f;
+                    num3 = 112f;
+                    num4 = 0.625f;
+                }
+
+                if (gridNumberOfColours1 == 3)
+                {
+                    x = -260f;
+                    num3 = 130f;
+                    num4 = 0.7f;
+                }
+
+                if (gridNumberOfColours1 == 2)
+                {
+                    x = -195f;
+                    num3 = 130f;
+                    num4 = 0.7f;
+                }
+
+                if (gridNumberOfColours1 == 1)
+                {
+                    x = -130f;
+                    num3 = 130f;
+                    num4 = 0.7f;
+                }
+
+                Vector2 vector2_1;
+                vector2_1.x = num4;
+                vector2_1.y = num4;
+                this.AnchorButton.localPositionX = x;
+                this.AnchorButtonPinned.localPositionX = x;
+                this.AnchorButton.scale = vector2_1;
+                this.AnchorButtonPinned.scale = vector2_1;
+                this.AnchorButtonPinnedTick.scale = vector2_1;
+                float num5 = x + num3;
+                for (int index = 0; index < gridNumberOfColours1; ++index)
+                {
+                    Info.comp.ColourButtons[index].localPositionX = num5;
+                    Info.comp.ColourButtons[index].scale = vector2_1;
+                    Info.comp.ColourButtonsFront[index].scale = vector2_1;
+                    num5 += num3;
+                }
+
+                this.XButton.localPositionX = num5;
+                this.XButton.scale = vector2_1;
+                this.HUDtick.scale = vector2_1;
+
+                if (!blackwhitemode)
+                {
+                    this.HUDtick.localPositionX = XButton.localPositionX + 20f;
+                }
+                else
+                {
+                    this.HUDtick.localPositionX = Info.comp.ColourButtons[Info.comp.whichcolourselected].localPositionX + 20f;
+                }
+
+            }
+            else
+            {
+                Vector2 vector2_2 = new Vector2(0.7f, 0.7f);
+                this.HUDtick.scale = vector2_2;
+                this.XButton.scale = vector2_2;
+                this.AnchorButtonPinnedTick.scale = vector2_2;
+                this.AnchorButtonPinned.scale = vector2_2;
+                this.AnchorButton.scale = vector2_2;
+                this.AnchorButton.localPositionX = -130f;
+                this.AnchorButtonPinned.localPositionX = -130f;
+                this.FullButton.localPositionX = 0.0f;
+                this.XButton.localPositionX = 130f;
+                if (!blackwhitemode)
+                {
+                    this.HUDtick.localPositionX = XButton.localPositionX + 20f;
+                }
+                else
+                {
+                    this.HUDtick.localPositionX = FullButton.localPositionX + 20f;
+                }
+
+                this.RevealButton.localPositionX = 260f;
+            }
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
+        {
+            int gridNumberOfColours1 = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
+            float x = -288f;
+            float num3 = 96f;
+            float num4 = 0.55f;
+            if (gridNumberOfColours1 == 5)
+            {
+                x = -280f;
+                num3 = 112f;
+                num4 = 0.625f;
+            }
+
+            if (gridNumberOfColours1 == 4)
+            {
+                x = -260f;
+                num3 = 130f;
+                num4 = 0.7f;
+            }
+
+            if (gridNumberOfColours1 == 3)
+            {
+                x = -195f;
+                num3 = 130f;
+                num4 = 0.7f;
+            }
+
+            if (gridNumberOfColours1 == 2)
+            {
+                x = -130f;
+                num3 = 130f;
+                num4 = 0.7f;
+            }
+
+            if (gridNumberOfColours1 == 1)
+            {
+                x = -65f;
+                num3 = 130f;
+                num4 = 0.7f;
+            }
+
+            Vector2 vector2_1;
+            vector2_1.x = num4;
+            vector2_1.y = num4;
+            for (int index = 0; index < gridNumberOfColours1; ++index)
+            {
+                Info.comp.ColourButtons[index].localPositionX = x;
+                Info.comp.ColourButtons[index].scale = vector2_1;
+                Info.comp.ColourButtonsFront[index].scale = vector2_1;
+                x += num3;
+            }
+
+            this.XButton.localPositionX = x;
+            this.XButton.scale = vector2_1;
+            this.HUDtick.scale = vector2_1;
+
+            if (!blackwhitemode)
+            {
+                this.HUDtick.localPositionX = XButton.localPositionX + 20f;
+            }
+            else
+            {
+                this.HUDtick.localPositionX = Info.comp.ColourButtons[Info.comp.whichcolourselected].localPositionX + 20f;
+            }
+        }
+        else
+        {
+            Vector2 vector2_2 = new Vector2(0.7f, 0.7f);
+            this.HUDtick.scale = vector2_2;
+            this.XButton.scale = vector2_2;
+            this.FullButton.localPositionX = -65f;
+            this.XButton.localPositionX = 65f;
+            if (!blackwhitemode)
+            {
+                this.HUDtick.localPositionX = XButton.localPositionX + 20f;
+            }
+            else
+            {
+                this.HUDtick.localPositionX = FullButton.localPositionX + 20f;
+            }
+
+            this.RevealButton.localPositionX = 195f;
+        }
+
+        float num6 = 200f;
+        float num7 = 0.666667f / Example.comp.referenceCamera.aspect;
+        if ((double)num7 > 1.01)
+        {
+            double num8 = ((double)num7 - 1.0) / 7.0;
+            num7 = (float)(num8 + 1.0);
+            num7 -= 0.888f;
+            num6 += num7 * 140f;
+        }
+        else
+        {
+            num7 -= 0.888f;
+            num6 += num7 * 160f;
+        }
+
+
+        this.RevealButton.localPositionX = -244f;
+        this.RevealButton.localPositionY = num6;
+
+        if (Grid.comp.viewModeAim == 1.0)
+        {
+            this.bottomhudonoffaim = 0.0f;
+            this.tophudonoffaim = 1f;
+        }
+
+        float num9 = 400f;
+        if ((double)Grid.comp.viewModeAim == 0.0 && Grid.comp.doingTutorial == 1)
+        {
+            this.RevealButton.hiddenRecursive = true;
+            this.MapOfferBarBanner.hiddenRecursive = true;
+        }
+
+        float num11 = (float)((1.0 - (double)this.tophudonoff) * (double)num9);
+        this.MoveHeadingsBar(num11);
+        Color white = Color.white;
+        int num12 = (int)((double)Time.time * 32.0);
+        int num13 = num12 + 16 & 96;
+        int num14 = num12 & 31;
+        if (num14 > 15)
+        {
+            num14 = 31 - num14;
+        }
+
+        float num15 = (float)num14 / 24f;
+        float num16 = num15 + 0.33f;
+        white.r = num16;
+        white.g = num16;
+        white.b = num16;
+        if (Info.flashPause)
+        {
+            this.pauseButton.upColour = white;
+        }
+        else
+            this.pauseButton.upColour = Color.white;
+
+        float num17 = Mathf.Sin(Time.time * 5f);
+        float num18 = num17 * 8f;
+
+        salepauseButtonText.localRotation = num18;
+        Popup.comp.specialoffertag.localRotation = num18;
+
+        if ((double)Grid.comp.viewModeAim == 1.0)
+        {
+            Info.comp.MapOfferBarBanner.hiddenRecursive = true;
+            if (Example.newGameStatus != 0)
+            {
+                if (PlayerProgress.GetNumberOfSectionsCompleted() > 2 || Example.comp.showingcompletepackIAP)
+                {
+                    Info.comp.MapOfferBarBanner.hiddenRecursive = false;
+                    Info.comp.TrolleyButton.hiddenRecursive = true;
+                    Info.comp.FreeTokensButton.hiddenRecursive = true;
+                    Info.comp.MapOfferBarcoinsButton.hiddenRecursive = true;
+                    Info.comp.MapOfferBartokensButton.hiddenRecursive = true;
+                    Info.comp.BuyPackIAPButton.hiddenRecursive = true;
+                    if (Example.comp.showingcompletepackIAP)
+                    {
+                        Info.comp.BuyPackIAPButton.hiddenRecursive = false;
+                    }
+                    else if (PlayerProgress.GetTokens() < 15 && !Exchange.comp.AreTokensOnSale() && !Exchange.comp.AreTokensOnSpecialOffer())
+                    {
+                        Info.comp.FreeTokensButton.hiddenRecursive = false;
+                    }
+                    else
+                    {
+                        Info.comp.TrolleyButton.hiddenRecursive = false;
+                        Info.comp.TrolleyButton.localPositionX = 0.0f;
+                        if (Exchange.comp.AreTokensOnSpecialOffer())
+                        {
+                            Info.comp.TrolleyButton.localPositionX = -80f;
+                            Info.comp.MapOfferBartokensButton.hiddenRecursive = false;
+                            Info.comp.MapOfferBartokensButton.localPositionX = 80f;
+                        }
+
+                        if (Exchange.comp.AreCoinsOnSpecialOffer())
+                        {
+                            Info.comp.TrolleyButton.localPositionX = -80f;
+                            Info.comp.MapOfferBarcoinsButton.hiddenRecursive = false;
+                            Info.comp.MapOfferBarcoinsButton.localPositionX = 80f;
+                        }
+                    }
+                }
+            }
+
+            if (Exchange.comp.AreTokensOnSpecialOffer())
+            {
+                int timeToEnd = PlayerProgress.SpecialOfferTimeStamp;
+                int timeStamp = PlayerProgress.GetTimeStamp();
+                int num22 = timeToEnd - timeStamp;
+                Info.comp.MapOfferBartokenstimetext.text = PlayerProgress.makeatimestring(num22);
+                int tokensBonusPercentage = Exchange.comp.GetTokensBonusPercentage();
+                Info.comp.MapOfferBartokensTagtext.text = "+" + (object) tokensBonusPercentage + "%";
+                Info.comp.MapOfferBartokensTag.localRotation = num18;
+            }
+
+            if (Exchange.comp.AreCoinsOnSpecialOffer())
+            {
+                int timeToEnd = PlayerProgress.SpecialOfferTimeStamp;
+                int timeStamp = PlayerProgress.GetTimeStamp();
+                int num22 = timeToEnd - timeStamp;
+                Info.comp.MapOfferBarcoinstimetext.text = PlayerProgress.makeatimestring(num22);
+                int coinsBonusPercentage = Exchange.comp.GetCoinsBonusPercentage();
+                Info.comp.MapOfferBarcoinsTagtext.text = "+" + (object) coinsBonusPercentage + "%";
+                Info.comp.MapOfferBarcoinsTag.localRotation = num18;
+            }
+        }
+
+        if (PlayerProgress.GetTokens() < 1 && num13 == 0)
+        {
+            this.tokensText.colour = white;
+        }
+        else
+        {
+            this.tokensText.colour = Grid.hudtextcol;
+        }
+
+        if (PlayerProgress.GetCoins() < 100 && num13 == 0)
+        {
+            this.vcText.colour = white;
+        }
+        else
+        {
+            this.vcText.colour = Grid.hudtextcol;
+        }
+
+        this.vcText2.colour = Grid.hudtextcol;
+        Grid.comp.Tokensbackground.hiddenRecursive = false;
+        Grid.comp.Coinsbackground.hiddenRecursive = false;
+        this.vcText.hiddenRecursive = false;
+        this.vcText2.hiddenRecursive = false;
+        this.tokensText.hiddenRecursive = false;
+        NuiButton nuiButton1 = this.salepauseButton;
+        float num23 = this.pauseButton.localPositionX = 251f;
+        nuiButton1.localPositionX = num23;
+        NuiText nuiText = this.progressText;
+        NuiButton nuiPicture = Grid.comp.progressbackground;
+        float num24 = (float) 84;
+        nuiPicture.localPositionX = num24;
+        double num25 = (double) num24;
+        nuiText.localPositionX = (float) num25;
+    }
+
+    public void CreateInfo(NuiControlRenderer fontRenderer, NuiRoot root)
+    {
+        float localPositionX = 0.0f;
+        float localPositionY = 400f;
+        float scale = 1f;
+        Grid.SetupColourSwatches();
+        this.tophudonoff = 0.0f;
+        this.tophudonoffaim = 0.0f;
+        this.bottomhudonoff = 0.0f;
+        this.bottomhudonoffaim = 0.0f;
+        this.topTouchButtonsContainer = NuiContainer.Create("topTouchButtonsContainer", new Vector2(0.0f, 0.0f));
+        this.topTouchButtonsContainer.parent = (NuiObject) root;
+        float num1 = 0.0f;
+        float num2 = 211f;
+        float num3 = 371f;
+        this.pauseButton = NuiButton.Create("pauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
+        this.pauseButton.parent = (NuiObject) root;
+        this.pauseButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            if ((double)Grid.comp.viewModeAim == 0.0)
+            {
+                PlayerProgress.UpDateSaveForThisPuzzle(Grid.comp.validGrids[0]);
+            }
+
+            Titles.comp.dismissPuzzleSelectBox();
+            PlayerProgress.Settouchedpausebutton();
+            Tutorials.comp.SetALessonsTimer(Tutorials.tutorialid.PAUSE_BUTTON, -120f);
+            Popup.comp.doingPopup = true;
+            Popup.comp.popupStatus = Popup.popupstatus.START;
+            Popup.comp.popupID = Popup.popupid.MAIN_GAME_PAUSE;
+            Popup.comp.includehelpbutton = true;
+            Example.comp.updateTimeFlag = false;
+            PlayerProgress.setsuppressbanners(0);
+        });
+        this.topTouchButtonsContainer.lockedRecursive = true;
+        this.pauseButton.lockedRecursive = true;
+        this.salepauseButton = NuiButton.Create("salepauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
+        this.salepauseButton.parent = (NuiObject) root;
+        this.salepauseButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            if ((double)Grid.comp.viewModeAim == 0.0)
+            {
+                PlayerProgress.UpDateSaveForThisPuzzle(Grid.comp.validGrids[0]);
+            }
+
+            Titles.comp.dismissPuzzleSelectBox();
+            PlayerProgress.Settouchedpausebutton();
+            Tutorials.comp.SetALessonsTimer(Tutorials.tutorialid.PAUSE_BUTTON, -120f);
+            Popup.comp.doingPopup = true;
+            Popup.comp.popupStatus = Popup.popupstatus.START;
+            Popup.comp.popupID = Popup.popupid.MAIN_GAME_PAUSE;
+            Popup.comp.includehelpbutton = true;
+            Example.comp.updateTimeFlag = false;
+            PlayerProgress.setsuppressbanners(0);
+        });
+        this.salepauseButton.lockedRecursive = true;
+        scale = 0.3f;
+        this.salepauseButtonText = NuiFlowingText.Create("saleLabelText0", Example.comp.popupFontRenderer, new Vector2(-36f, -24f), 40f, "", scale, Color.white, 10f);
+        this.salepauseButtonText.parent = (NuiObject) this.salepauseButton;
+        this.salepauseButtonText.lineSpacingScale = 0.9f;
+        this.salepauseButtonText.text = Supersonic.TextHandler.GetString("saleMess");
+        num1 = 0.0f;
+        num3 = -440f;
+        float num5 = -65f;
+        this.FullButton = NuiButton.Create("FullButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
+        this.FullButton.parent = (NuiObject) root;
+        this.FullButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.FullButtonPressedAction());
+        Color black = Color.black;
+        black.r = 0.2f;
+        black.g = 0.1f;
+        black.b = 0.05f;
+        this.FullButton.upColour = black;
+        this.FullButton.downColour = Color.gray;
+        this.FullButtonFront = NuiPicture.Create("FullButtonFront", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
+        this.FullButtonFront.parent = (NuiObject) this.FullButton;
+        this.FullButtonFront.colour = Color.white;
+        this.FullButton.scale = new Vector2(0.7f, 0.7f);
+        this.FullButtonFront.scale = new Vector2(0.7f, 0.7f);
+        num5 = 65f;
+        this.XButton = NuiButton.Create("XButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD X Bn.png", "Button HUD X Bp.png", "Button HUD X Bn.png", num1);
+        this.XButton.scale = new Vector2(0.7f, 0.7f);
+        this.XButton.parent = (NuiObject) root;
+        this.XButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.XButtonPressedAction());
+        num5 = -65f;
+        for (int index = 0; index < 6; ++index)
+        {
+            this.ColourButtons[index] = NuiButton.Create("ColourButtons" + (object) index, Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
+            this.ColourButtons[index].parent = (NuiObject) root;
+            this.ColourButtons[index].upColour = Color.red;
+            this.ColourButtons[index].downColour = Color.gray;
+            this.ColourButtonsFront[index] = NuiPicture.Create("ColourButtonsFront[i]" + (object) index, Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
+            this.ColourButtonsFront[index].parent = (NuiObject) this.ColourButtons[index];
+            this.ColourButtonsFront[index].colour = Color.white;
+            this.ColourButtons[index].scale = new Vector2(0.7f, 0.7f);
+            this.ColourButtonsFront[index].scale = new Vector2(0.7f, 0.7f);
+            num5 += 65f * 2f;
+        }
+        this.ColourButtons[0].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(0));
+        this.ColourButtons[1].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(1));
+        this.ColourButtons[2].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(2));
+        this.ColourButtons[3].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(3));
+        this.ColourButtons[4].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(4));
+        this.ColourButtons[5].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(5));
+        this.HUDtick = NuiPicture.Create("Hudtick", Example.comp.mainBlendRenderer, new Vector2(75f, num3), "Hud Tick B.png", num1);
+        this.HUDtick.parent = (NuiObject) root;
+        this.HUDtick.scale = new Vector2(0.7f, 0.7f);
+        num5 = 195f;
+        this.RevealButton = NuiButton.Create("RevealButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button_HUD_PlacePiece_Bn.png", "Button_HUD_PlacePiece_Bp.png", "Button_HUD_PlacePiece_An.png", num1);
+        this.RevealButton.parent = (NuiObject) root;
+        this.RevealButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            PlayerProgress.Settouchedhintorgoldengrid();
+            Popup.comp.QueueAPopup(Popup.popupid.PLACE_A_PIECE, true);
+        });
+        string text1 = "" + (object) PlayerProgress.getcostperreveal();
+        this.RevealCoinText = NuiText.Create("RevealCoinText", fontRenderer, new Vector2(-8f, -26f), text1, 0.375f, Color.white, num1);
+        this.RevealCoinText.horizontalAnchor = Nui.HorizontalAnchor.Left;
+        this.RevealCoinText.parent = (NuiObject) this.RevealButton;
+        this.MapOfferBarBanner = NuiPicture.Create("MapOfferBarBanner", Example.comp.mainBlendRenderer, new Vector2(0.0f, num3 - 4f), "Offer Bar Panel.png", num1);
+        this.MapOfferBarBanner.parent = (NuiObject) root;
+        this.MapOfferBarGirl = NuiPicture.Create("MapOfferBarGirl", Example.comp.mainBlendRenderer, new Vector2(-250f, 0.0f), "Offer Bar Girlx4.png", num1);
+        this.MapOfferBarGirl.parent = (NuiObject) this.MapOfferBarBanner;
+        this.MapOfferBarBoy = NuiPicture.Create("MapOfferBarBoy", Example.comp.mainBlendRenderer, new Vector2(250f, 0.0f), "Offer Bar Boyx4.png", num1);
+        this.MapOfferBarBoy.parent = (NuiObject) this.MapOfferBarBanner;
+        num5 = 0.0f;
+        this.TrolleyButton = NuiButton.Create("TrolleyButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Store.png", "Offer Bar Button Store.png", "Offer Bar Button Store.png", num1);
+        this.TrolleyButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.TrolleyButton.downColour = Color.gray;
+        this.TrolleyButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            Titles.comp.dismissPuzzleSelectBox();
+            Popup.comp.QueueAPopup(Popup.popupid.STORE_MENU, true);
+        });
+        num5 = 0.0f;
+        this.FreeTokensButton = NuiButton.Create("FreeTokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
+        this.FreeTokensButton.downColour = Color.gray;
+        this.FreeTokensButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.FreeTokensButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            Titles.comp.dismissPuzzleSelectBox();
+            Popup.comp.QueueAPopup(Popup.popupid.STORE_TOKENS, true);
+        });
+        scale = 0.4f;
+        if (Example.GetLanguageEnum() == Example.lang.RUSSIAN)
+        {
+            scale = 0.315f;
+        }
+
+        string text2 = Supersonic.TextHandler.GetString("freeMess");
+        this.FreeTokensButtonText = NuiFlowingText.Create("FreeTokensButtonText", fontRenderer, new Vector2(0.0f, -20f), 120f, text2, scale, Color.white, num1);
+        this.FreeTokensButtonText.parent = (NuiObject) this.FreeTokensButton;
+        this.BuyPackIAPButton = NuiButton.Create("BuyPackIAPButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", num1);
+        this.BuyPackIAPButton.downColour = Color.gray;
+        this.BuyPackIAPButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.BuyPackIAPButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            Titles.comp.dismissPuzzleSelectBox();
+            Popup.comp.QueueAPopup(Popup.popupid.STORE_BUY_A_PACK, false);
+        });
+        this.MapOfferBarcoinsButton = NuiButton.Create("MapOfferBarcoinsButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", num1);
+        this.MapOfferBarcoinsButton.downColour = Color.gray;
+        this.MapOfferBarcoinsButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.MapOfferBarcoinsButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            Titles.comp.dismissPuzzleSelectBox();
+            Popup.comp.QueueAPopup(Popup.popupid.STORE_COINS, true);
+        });
+        this.MapOfferBarcoinsTag = NuiPicture.Create("MapOfferBarcoinsTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
+        this.MapOfferBarcoinsTag.parent = (NuiObject) this.MapOfferBarcoinsButton;
+        this.MapOfferBarcoinsTagtext = NuiText.Create("MapOfferBarcoinsTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
+        this.MapOfferBarcoinsTagtext.localRotation = -15f;
+        this.MapOfferBarcoinsTagtext.parent = (NuiObject) this.MapOfferBarcoinsTag;
+        this.MapOfferBarcoinstimetext = NuiText.Create("MapOfferBarcoinstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
+        this.MapOfferBarcoinstimetext.parent = (NuiObject) this.MapOfferBarcoinsButton;
+        this.MapOfferBartokensButton = NuiButton.Create("MapOfferBartokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
+        this.MapOfferBartokensButton.downColour = Color.gray;
+        this.MapOfferBartokensButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.MapOfferBartokensButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            Sfx.instance.Play("select");
+            Titles.comp.dismissPuzzleSelectBox();
+            Popup.comp.QueueAPopup(Popup.popupid.STORE_TOKENS, true);
+        });
+        this.MapOfferBartokensTag = NuiPicture.Create("MapOfferBartokensTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
+        this.MapOfferBartokensTag.parent = (NuiObject) this.MapOfferBartokensButton;
+        this.MapOfferBartokensTagtext = NuiText.Create("MapOfferBartokensTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
+        this.MapOfferBartokensTagtext.localRotation = -15f;
+        this.MapOfferBartokensTagtext.parent = (NuiObject) this.MapOfferBartokensTag;
+        this.MapOfferBartokenstimetext = NuiText.Create("MapOfferBartokenstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
+        this.MapOfferBartokenstimetext.parent = (NuiObject) this.MapOfferBartokensButton;
+        num5 = -250f;
+        num3 = 210f;
+        this.anchoronoff = false;
+        this.AnchorButton = NuiButton.Create("AnchorButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
+        this.AnchorButton.scale = new Vector2(0.7f, 0.7f);
+        this.AnchorButton.parent = (NuiObject) root;
+        this.AnchorButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            this.anchoronoff = true;
+            Grid.comp.controlmode1subcontrol = 1;
+            this.AnchorButton.hidden = true;
+            this.AnchorButtonPinned.hiddenRecursive = false;
+        });
+        this.AnchorButtonPinned = NuiButton.Create("AnchorButtonPinned", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
+        this.AnchorButtonPinned.scale = new Vector2(0.7f, 0.7f);
+        this.AnchorButtonPinned.parent = (NuiObject) root;
+        this.AnchorButtonPinned.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        {
+            this.anchoronoff = false;
+            Grid.comp.controlmode1subcontrol = 0;
+            Grid.comp.cursorX2 = Grid.comp.cursorX;
+            Grid.comp.cursorY2 = Grid.comp.cursorY;
+            this.AnchorButton.hidden = false;
+            this.AnchorButtonPinned.hiddenRecursive = true;
+        });
+        this.AnchorButtonPinnedTick = NuiPicture.Create("AnchorButtonPinnedTick", Example.comp.mainBlendRenderer, new Vector2(20f, -36f), "Hud Tick B.png", num1);
+        this.AnchorButtonPinnedTick.parent = (NuiObject) this.AnchorButtonPinned;
+        this.AnchorButtonPinnedTick.scale = new Vector2(0.7f, 0.7f);
+        scale = 0.35f;
+        localPositionX = -252f;
+        localPositionY = 449f;
+        this.vcText = NuiText.Create("vcText", fontRenderer, new Vector2(localPositionX, localPositionY), "4321", scale, Color.white, num1);
+        this.vcText.parent = (NuiObject) root;
+        scale = 0.3f;
+        localPositionX = -210f;
+        localPositionY = 466f;
+        this.vcText2 = NuiText.Create("vcText2", fontRenderer, new Vector2(localPositionX, localPositionY), "+123", scale, Color.white, num1);
+        this.vcText2.horizontalAnchor = Nui.HorizontalAnchor.Left;
+        this.vcText2.parent = (NuiObject) root;
+        scale = 0.35f;
+        localPositionX = -84f;
+        localPositionY = 415f;
+        this.tokensText = NuiText.Create("tokensText", fontRenderer, new Vector2(localPositionX, localPositionY), "0", scale, Color.white, num1);
+        this.tokensText.parent = (NuiObject) root;
+        localPositionX = 40f;
+        localPositionY = 514f;
+        scale = 0.35f;
+        float x1 = 0.0f;
+        float y = -38f;
+        this.progressText = NuiText.Create("progressText", fontRenderer, new Vector2(x1, y), "1234/5000", scale, Grid.hudtextcol, num1);
+        this.progressText.parent = (NuiObject) root;
+    }
+
+    public void SeeIfShowCoinDoublerAdvert()
+    {
+    }
+
+    public void DealWithHint()
+    {
+        if (Popup.comp.doingPopup)
+            return;
+        Info.hintState += Time.deltaTime * 4f;
+        if ((double)Info.hintState >= 2.0)
+        {
+            Info.hintState = 0.0f;
+            this.SeeIfShowCoinDoublerAdvert();
+        }
+    }
+
+    public void UpDateVCText()
+    {
+        int coinsShowing = PlayerProgress.getCoinsShowing();
+        this.vcText.text = "" + (object) coinsShowing;
+        if (PlayerProgress.GetCoinDoubler() == 1)
+        {
+            this.vcText2.text = "+" + (object) (PlayerProgress.getlastCoinsReward() / 2) + "x2";
+        }
+        else
+        {
+            this.vcText2.text = "+" + (object) PlayerProgress.getlastCoinsReward();
+        }
+
+        this.tokensText.text = "" + (object) PlayerProgress.GetTokens();
+    }
+
+    public void UpDateTokenText()
+    {
+        float num1 = Time.time - Info.tokenoldtime;
+        int num2 = PlayerProgress.GetTokens() - PlayerProgress.OldTokensBeforeReward;
+        if (num2 < 0)
+            PlayerProgress.OldTokensBeforeReward = PlayerProgress.GetTokens();
+        if (num2 > 0)
+        {
+            if (PlayerProgress.OldTokensBeforeReward + 1000 < PlayerProgress.GetTokens())
+            {
+                PlayerProgress.OldTokensBeforeReward = PlayerProgress.GetTokens() - 1000;
+            }
+            else
+            {
+                double num3 = 0.0250000003725290;
+                if (num2 < 10)
+                {
+                    num3 = 0.100000001490116;
+                    if (num2 > 8)
+                        Sfx.instance.Play("fanfare3");
+                }
+
+                if ((double)num1 > num3)
+                {
+                    ++PlayerProgress.OldTokensBeforeReward;
+                    if (num2 > 50)
+                        ++PlayerProgress.OldTokensBeforeReward;
+                    if (num2 > 100)
+                        PlayerProgress.OldTokensBeforeReward += 5;
+                    Info.tokenoldtime = Time.time;
+                }
+
+                this.tokensText.text = "" + (object) PlayerProgress.OldTokensBeforeReward;
+                float num4 = Mathf.Sin(Time.time * 20f);
+                if ((double)num4 < 0.0)
+                    num4 = -num4;
+                float num5 = num4 / 15f;
+                float num6 = num5 + 0.35f;
+                this.tokensText.scale = new Vector2(num6, num6);
+                return;
+            }
+        }
+
+        this.tokensText.scale = new Vector2(0.35f, 0.35f);
+        int tokensThreshold = PlayerProgress.getMaxRegenTokens();
+        if (PlayerProgress.GetTokens() >= tokensThreshold)
+        {
+            this.tokensText.text = "" + (object) PlayerProgress.GetTokens();
+        }
+        else
+        {
+            this.tokensText.text = "" + (object) PlayerProgress.GetTokens() + " (";
+            System.DateTime now = System.DateTime.Now;
+            int num7 = now.Second;
+            int num8 = num7 + now.Minute*60;
+            int num9 = num8 + now.Hour*60*60;
+            int num10 = PlayerProgress.getTokenTime() - num9;
+            this.tokensText.text += PlayerProgress.makeasmalltimestring(num10);
+            this.tokensText.text += ")";
+            this.tokensText.scale = new Vector2(0.35f, 0.35f);
+        }
+    }
+
+    public void AnimateVCText()
+    {
+        float num1 = PlayerProgress.getlastCoinsRewardshowtime();
+        if (!Popup.comp.doingPopup && !Popup.comp.doingQuestPopup && !Tutorials.comp.doingTutorial)
+        {
+            int num2 = PlayerProgress.getCoinsShowing();
+            int coins = PlayerProgress.GetCoins();
+            if (num2 < coins)
+                ++num2;
+            if (coins - num2 >= 100)
+                num2 = coins;
+            PlayerProgress.SetCoinsShowing(num2);
+            this.vcText.text = "" + (object) num2;
+            num1 -= Time.deltaTime;
+        }
+
+        if ((double)num1 < 0.0)
+        {
+            num1 = 0.0f;
+            this.vcText2.text = "";
+        }
+
+        PlayerProgress.setlastCoinsRewardshowtime(num1);
+    }
+
+    public void UpDateProgressText()
+    {
+        if (FrontEnd.comp.whichpuzzlepack == 1)
+        {
+            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 2)
+        {
+            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 4)
+        {
+            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 5)
+        {
+            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 7 || FrontEnd.comp.whichpuzzlepack == 8 || FrontEnd.comp.whichpuzzlepack == 9 || FrontEnd.comp.whichpuzzlepack == 10)
+        {
+            this.progressText.text = "" + (object)(PlayerProgress.GetNumberOfSectionsCompleted()) + "/100";
+        }
+        else if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
+        {
+            this.progressText.text = "" + (object)PlayerProgress.GetNumberOfSectionsCompleted() + "/225";
+        }
+        else
+            this.progressText.text = "" + (object)PlayerProgress.GetNumberOfSectionsCompleted() + "/400";
+    }
+
+    public void MoveHeadingsBar(float aimy)
+    {
+        float num1 = aimy;
+        float num2 = num1 - 100f;
+        float num3 = num2 - 8f;
+        Info.comp.topTouchButtonsContainer.localPositionY = num3 + Grid.comp.HUDBoxOffset;
+        Grid.comp.HudBar.localPositionY = num3 + 474f + Grid.comp.HUDBoxOffset;
+        if (FrontEnd.comp.whichpuzzlepack == 6)
+        {
+            Grid.comp.HudBarBack.hidden = false;
+        }
+        else
+        {
+            Grid.comp.HudBarBack.hidden = true;
+        }
+
+        Info.comp.pauseButton.localPositionY = num3 + 480f + Grid.comp.HUDBoxOffset;
+        Info.comp.salepauseButton.localPositionY = num3 + 480f + Grid.comp.HUDBoxOffset;
+        Grid.comp.progressbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
+        Grid.comp.Tokensbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
+        Grid.comp.Coinsbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
+
+        if (PlayerProgress.GetTokens() != PlayerProgress.OldTokensBeforeReward)
+        {
+            float num4 = Mathf.Sin(Time.time * 20f);
+            if ((double)num4 < 0.0)
+                num4 = -num4;
+            Info.comp.tokensText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset + num4 * 4f;
+        }
+
+        else
+            Info.comp.tokensText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
+        Info.comp.vcText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
+        Info.comp.vcText2.localPositionY = num3 + 472f + Grid.comp.HUDBoxOffset;
+        Info.comp.progressText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
+    }
+
+    private void ColourButtonPressedAction(int colournum)
+    {
+        if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
+        {
+            Sfx.instance.Play("select");
+            this.blackwhitemode = true;
+            this.whichcolourselected = colournum;
+            this.HUDtick.localPositionX = Info.comp.ColourButtons[colournum].localPositionX + 20f;
+            this.HUDtick.hidden = false;
+            Grid.comp.TweakCluesBasedOnColorSelected(colournum);
+            int cursorX = Grid.comp.cursorX;
+            int cursorX2 = Grid.comp.cursorX2;
+            if (cursorX > cursorX2)
+            {
+                cursorX = Grid.comp.cursorX2;
+                cursorX2 = Grid.comp.cursorX;
+            }
+
+            int cursorY = Grid.comp.cursorY;
+            int cursorY2 = Grid.comp.cursorY2;
+            if (cursorY > cursorY2)
+            {
+                cursorY = Grid.comp.cursorY2;
+                cursorY2 = Grid.comp.cursorY;
+            }
+
+            int num1 = 0;
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                {
+                    if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
+                        num1 = 1;
+                }
+            }
+
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                    Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+            }
+        }
+
+        else
+        {
+            Sfx.instance.Play("select");
+            this.blackwhitemode = true;
+            this.whichcolourselected = colournum;
+            this.HUDtick.localPositionX = Info.comp.ColourButtons[colournum].localPositionX + 20f;
+            this.HUDtick.hidden = false;
+            Grid.comp.TweakCluesBasedOnColorSelected(colournum);
+        }
+    }
+
+    private void FullButtonPressedAction()
+    {
+        if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
+        {
+            this.blackwhitemode = true;
+            Sfx.instance.Play("select");
+            this.XButton.hidden = false;
+            this.FullButton.hiddenRecursive = false;
+            this.HUDtick.localPositionX = this.FullButton.localPositionX + 20f;
+            this.HUDtick.hidden = false;
+            int cursorX = Grid.comp.cursorX;
+            int cursorX2 = Grid.comp.cursorX2;
+            if (cursorX > cursorX2)
+            {
+                cursorX = Grid.comp.cursorX2;
+                cursorX2 = Grid.comp.cursorX;
+            }
+
+            int cursorY = Grid.comp.cursorY;
+            int cursorY2 = Grid.comp.cursorY2;
+            if (cursorY > cursorY2)
+            {
+                cursorY = Grid.comp.cursorY2;
+                cursorY2 = Grid.comp.cursorY;
+            }
+
+            int num1 = 0;
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                {
+                    if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
+                        num1 = 1;
+                }
+            }
+
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                {
+                    if (num1 == 1)
+                    {
+                        if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
+                            Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                    }
+                    else if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 1)
+                        Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                }
+            }
+        }
+
+        else
+        {
+            bool flag = true;
+            if (Grid.comp.doingTutorial == 1)
+            {
+                flag = true;
+                if (Grid.comp.tutorialState == 15)
+                {
+                    ++Grid.comp.tutorialState;
+                    Grid.comp.tutorialStateChange = true;
+                }
+
+                if (Grid.comp.tutorialState == 11 || Grid.comp.tutorialState == 12 || Grid.comp.tutorialState == 20)
+                    flag = false;
+            }
+
+            if (!flag)
+                return;
+            Sfx.instance.Play("select");
+            this.blackwhitemode = true;
+            this.XButton.hidden = false;
+            this.FullButton.hiddenRecursive = false;
+            this.HUDtick.localPositionX = this.FullButton.localPositionX + 20f;
+            this.HUDtick.hidden = false;
+        }
+    }
+
+    private void XButtonPressedAction()
+    {
+        if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
+        {
+            Sfx.instance.Play("select");
+            this.blackwhitemode = false;
+            this.HUDtick.localPositionX = this.XButton.localPositionX + 20f;
+            this.HUDtick.hidden = false;
+            int cursorX = Grid.comp.cursorX;
+            int cursorX2 = Grid.comp.cursorX2;
+            if (cursorX > cursorX2)
+            {
+                cursorX = Grid.comp.cursorX2;
+                cursorX2 = Grid.comp.cursorX;
+            }
+
+            int cursorY = Grid.comp.cursorY;
+            int cursorY2 = Grid.comp.cursorY2;
+            if (cursorY > cursorY2)
+            {
+                cursorY = Grid.comp.cursorY2;
+                cursorY2 = Grid.comp.cursorY;
+            }
+
+            int num1 = 0;
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                {
+                    if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
+                        num1 = 1;
+                }
+            }
+
+            for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
+            {
+                for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
+                {
+                    if (num1 == 0)
+                    {
+                        if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 2)
+                            Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                    }
+                    else if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
+                        Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                }
+            }
+        }
+
+        else
+        {
+            bool flag = true;
+            if (Grid.comp.doingTutorial == 1)
+            {
+                flag = false;
+                if (Grid.comp.tutorialState == 11)
+                {
+                    ++Grid.comp.tutorialState;
+                    Grid.comp.tutorialStateChange = true;
+                    flag = true;
+                }
+
+                if (Grid.comp.tutorialState == 19)
+                    flag = true;
+            }
+
+            if (!flag)
+                return;
+            Sfx.instance.Play("select");
+            this.blackwhitemode = false;
+            this.HUDtick.localPositionX = this.XButton.localPositionX + 20f;
+            this.HUDtick.hidden = false;
+        }
+
+        Grid.comp.TweakCluesBasedOnColorSelected(-1);
+    }
+}

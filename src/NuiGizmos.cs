@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[AddComponentMenu("Nui/Gizmos")]
+public class NuiGizmos : NuiMonoBehaviour
+{
+}

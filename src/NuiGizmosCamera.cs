@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[AddComponentMenu("Nui/Gizmos Camera")]
+public class NuiGizmosCamera : NuiMonoBehaviour
+{
+	public bool m_DrawGizmos;
+}

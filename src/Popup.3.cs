@@ -1,0 +1,97 @@
+using UnityEngine;
+using Nui;
+
+public partial class Popup : MonoBehaviour
+{	
+    public enum popupid
+    {
+        NONE,
+        MAIN_GAME_PAUSE,
+        TROPHY_WORD_FOUND,
+        QUEST_BEATEN,
+        THEMED_SECTION_BEATEN,
+        PLACE_A_PIECE,
+        NOT_ENOUGH_COINS,
+        NOT_ENOUGH_TOKENS,
+        STORE_MENU,
+        STORE_COINS,
+        STORE_TOKENS,
+        STORE_SPECIALS,
+        SPECIALS_ADVERT,
+        QUESTS_MENU,
+        PROFILE_MENU,
+        PROFILE_TROPHIES,
+        PROFILE_ACHIEVEMENTS,
+        PROFILE_STATS,
+        SETTINGS_MENU,
+        SETTINGS_AUDIO,
+        SETTINGS_HELP,
+        SETTINGS_CREDITS,
+        SETTINGS_NOTICES,
+        SECTION_LOCKED,
+        ACHIEVEMENT_SPECIFICPUZZLE,
+        ACHIEVEMENT_ROTATED,
+        ACHIEVEMENT_X_PIECES_SOLVED,
+        ACHIEVEMENT_X_SECTIONS_FOUND,
+        SHOW_TROPHY,
+        SHOW_SECTION_REWARD,
+        SHOW_QUEST_REWARD,
+        BUY_TROPHY,
+        GIVE_DAILY_REWARDS,
+        DAILY_REWARDS,
+        PURCHASE_FAIL,
+        PURCHASE_CANCELLED,
+        PURCHASE_TOKENS_SUCCESS,
+        PURCHASE_COINS_SUCCESS,
+        PURCHASE_SPECIALS_SUCCESS,
+        PURCHASE_RESTORE_SUCCESS,
+        PURCHASE_TOKENS_PROCESSING,
+        PURCHASE_COINS_PROCESSING,
+        PURCHASE_SPECIALS_PROCESSING,
+        PURCHASE_RESTORE_FAIL,
+        PURCHASE_RESTORE_PROCESSING,
+        PRE_STORE_COINS,
+        PRE_STORE_TOKENS,
+        PRE_STORE_SPECIALS,
+        SHOWING_ADVERT,
+        FREE_TOKEN,
+        SHOWING_CHARTBOOST,
+        MORE_GAMES,
+        PROMOTE_THE_SALE,
+        PROMOTE_SPECIALOFFER1,
+        PROMOTE_SPECIALOFFER2,
+        PROMOTE_SPECIALOFFER3,
+        PROMOTE_SPECIALOFFER4,
+        NOT_ENOUGH_TOKENS_SPECIALOFFERRUNNING,
+        EVERYTHING_FOUND,
+        USED_UP_FLURRY_ADS,
+        FLURRY_ADS_NOT_AVAILABLE,
+        FLURRY_ADS_ERROR,
+        MAIN_MENU_RETURN,
+        SETTINGS_HELP_AT_START,
+        RATE_THIS_APP,
+        STORE_BUY_A_PACK,
+        PRE_STORE_BUY_A_PACK,
+        PURCHASE_PACK_PROCESSING,
+        PURCHASE_PACK_SUCCESS,
+        SHOW_GDPR
+    }
+	
+    public enum popupstatus
+    {
+        PRESTART,
+        START,
+        WAITING_FOR_INPUT,
+        DISMISS_POPUP,
+        GOTO_MENU
+    }
+	
+	public struct volumeControls
+	{
+		public NuiSlider slider;
+		public NuiPicture backBar;
+		public NuiPicture frontBar;
+		public NuiPicture slideBar;
+		public NuiText title;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Toolbox
+{
+    public class Surrogate : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class WP8Admob : MonoBehaviour
+{
+}
