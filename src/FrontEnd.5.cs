@@ -593,7 +593,7 @@ public partial class FrontEnd : MonoBehaviour
 		color.g = 0f;
 		color.b = 0f;
 		color.a = 1f;
-		if (Popup.comp.doingPopup && Popup.comp.popupStatus != Popup.popupstatus.SHOWN && Popup.comp.popupID != Popup.popupid.THEMED_SECTION_BEATEN)
+		if (Popup.comp.doingPopup && Popup.comp.popupStatus != Popup.popupstatus.DISMISS_POPUP && Popup.comp.popupID != Popup.popupid.THEMED_SECTION_BEATEN)
 		{
 			color.a = 0.6f;
 			fadebackground.colour = color;

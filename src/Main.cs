@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine.Networking;
-using Common.MoreGames;
 
 public class Main : MonoBehaviour
 {

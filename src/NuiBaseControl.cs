@@ -354,7 +354,7 @@ public abstract class NuiBaseControl : NuiMonoBehaviour
                 }
         }
         //----------------------------------------------------------
-        protected void SyncRequired(bool syncChildren)
+        protected void SyncRequired(bool syncChildren = false)
         {
                 // Calls made while Sync runs are lost, because Update clears this flag only after
                 // Sync returns.

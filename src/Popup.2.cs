@@ -2,9 +2,7 @@ using Prime31;
 using Supersonic;
 using UnityEngine;
 using UnityEngine.UI;
-using Tapjoy;
 using Newtonsoft.Json;
-using Assets.Scripts;
 
 public partial class Popup : MonoBehaviour
 {
@@ -563,7 +561,7 @@ public partial class Popup : MonoBehaviour
 		this.includehelpbutton = includehelp;
 		bool flag = false;
 		for (int i = 0; i < 10; i++) {
-			if (!flag && Popup.popupQueue[i] == Popup.popupid.NULL) {
+			if (!flag && Popup.popupQueue[i] == Popup.popupid.NONE) {
 				Popup.popupQueue[i] = type;
 				Popup.whichAchievement[i] = Achievements.comp.whichAchievement;
 				flag = true;

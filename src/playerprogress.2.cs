@@ -15,7 +15,6 @@ using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
 
-using Tapjoy;
 using Newtonsoft.Json;
 
 public partial class PlayerProgress

@@ -26,6 +26,11 @@ namespace Common
 			Vungle 
 		}
 
+		public static class PlacementTag
+		{
+			public const int MainMenu = 0;
+		}
+
 		public static AdWaterfall Instance { get; private set; }
 
 		public static event Action<Source> OnInterstitialLoadedEvent;
@@ -618,7 +623,7 @@ namespace Common
         }
 
 		#region Interstitial
-        public bool CanShowInterstitial(int id)
+        public bool CanShowInterstitial(int id = PlacementTag.MainMenu)
 		{
 			if (Application.internetReachability == NetworkReachability.NotReachable) return false;
 			if (IsInitialised == false) return false;
@@ -648,7 +653,7 @@ namespace Common
 		#endregion // Interstitial
 
 		#region Rewarded Video
-		public bool CanShowRewardedVideo(int id)
+		public bool CanShowRewardedVideo(int id = PlacementTag.MainMenu)
 		{
 			if (Application.internetReachability == NetworkReachability.NotReachable) return false;
 			if (IsInitialised == false) return false;

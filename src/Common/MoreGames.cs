@@ -15,6 +15,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityWebRequestExtensions = Toolbox.UnityWebRequestExtensions;
 
 namespace Common
 {

@@ -1,0 +1,163 @@
+// Stand-in for Unity's runtime: Time, Screen, Input (touches and keys fed by UnityHost), Application
+// (an Android device as far as the game can tell) and RuntimeInitializeOnLoadMethodAttribute.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		static float s_TimeScale = 1f;
+		public static float deltaTime { get; private set; }
+		public static float unscaledDeltaTime { get; private set; }
+		public static float time { get; private set; }
+		public static float unscaledTime { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }	// the host's unscaled clock
+		public static int frameCount { get; private set; }
+		public static float timeScale
+		{
+			get { return s_TimeScale; }
+			set { s_TimeScale = Math.Max(0f, value); }
+		}
+
+		internal static void Advance(float dt)
+		{
+			frameCount++;
+			unscaledDeltaTime = dt;
+			deltaTime = dt * s_TimeScale;
+			time += deltaTime;
+			unscaledTime += dt;
+			realtimeSinceStartup += dt;
+		}
+
+		internal static void ResetState()
+		{
+			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+			frameCount = 0;
+			s_TimeScale = 1f;
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return UnityHost.screenWidth; } }
+		public static int height { get { return UnityHost.screenHeight; } }
+		public static float dpi { get { return UnityHost.dpi; } }
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+	}
+
+	// One frame's input: what UnityHost.SetTouches/PressKey gave before the frame began.
+	public static class Input
+	{
+		internal static Touch[] s_PendingTouches = new Touch[0];
+		internal static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
+		static Touch[] s_Touches = new Touch[0];
+		static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
+
+		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
+		public static int touchCount { get { return s_Touches.Length; } }
+		public static Touch GetTouch(int index)
+		{
+			if (index < 0 || index >= s_Touches.Length) throw new ArgumentException("Index out of bounds.");
+			return s_Touches[index];
+		}
+		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
+		public static bool GetKey(KeyCode key) { return s_KeysDown.Contains(key); }
+
+		internal static void BeginFrame()
+		{
+			s_Touches = s_PendingTouches;
+			s_PendingTouches = new Touch[0];
+			s_KeysDown.UnionWith(s_PendingKeys);
+			s_PendingKeys.Clear();
+		}
+		internal static void EndFrame() { s_KeysDown.Clear(); }
+		internal static void ResetState()
+		{
+			s_Touches = s_PendingTouches = new Touch[0];
+			s_KeysDown.Clear();
+			s_PendingKeys.Clear();
+		}
+	}
+
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+
+	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+	public enum SystemLanguage
+	{
+		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
+		Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
+		Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
+		Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+	}
+
+	public static class Application
+	{
+		public static string persistentDataPath
+		{
+			get
+			{
+				Directory.CreateDirectory(UnityHost.persistentDataPath);
+				return UnityHost.persistentDataPath;
+			}
+		}
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static SystemLanguage systemLanguage { get { return UnityHost.systemLanguage; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return true; } }
+		public static NetworkReachability internetReachability { get { return UnityHost.internetReachability; } }
+		public static int targetFrameRate { get; set; } = -1;
+		public static string identifier { get { return UnityHost.applicationIdentifier; } }
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("Application.OpenURL: " + url);
+			UnityHost.openedUrls.Add(url);
+			UnityHost.onOpenURL?.Invoke(url);
+		}
+
+		public static void Quit()
+		{
+			if (UnityHost.quitRequested) return;
+			UnityHost.quitRequested = true;
+			UnityHost.BroadcastQuit();
+			PlayerPrefs.Save();
+		}
+
+		public static void LoadLevel(string name) { SceneManager.LoadScene(name, LoadSceneMode.Single); }
+		public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Additive); }
+	}
+
+	public enum RuntimeInitializeLoadType { AfterSceneLoad = 0, BeforeSceneLoad = 1 }
+
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
+	public class RuntimeInitializeOnLoadMethodAttribute : Attribute
+	{
+		public RuntimeInitializeLoadType loadType { get; private set; }
+		public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
+		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
+	}
+}

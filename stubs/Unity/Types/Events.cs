@@ -1,0 +1,59 @@
+// Stand-in for Unity's UnityEngine.Events (UnityAction delegates, UnityEvent with 0-3 arguments); runtime listeners only,
+// no inspector-persistent calls.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+	/// <summary>Holds the listeners; Invoke calls a snapshot, so listeners may add or remove listeners while it runs.</summary>
+	[Serializable]
+	public abstract class UnityEventBase
+	{
+		readonly List<Delegate> m_Listeners = new List<Delegate>();
+
+		protected void AddCall(Delegate call) { if (call != null) m_Listeners.Add(call); }
+		protected void RemoveCall(Delegate call) { int i = m_Listeners.LastIndexOf(call); if (i >= 0) m_Listeners.RemoveAt(i); }
+		protected Delegate[] Calls() => m_Listeners.ToArray();
+
+		public void RemoveAllListeners() { m_Listeners.Clear(); }
+		public int GetPersistentEventCount() => 0;
+	}
+
+	[Serializable]
+	public class UnityEvent : UnityEventBase
+	{
+		public void AddListener(UnityAction call) { AddCall(call); }
+		public void RemoveListener(UnityAction call) { RemoveCall(call); }
+		public void Invoke() { foreach (Delegate d in Calls()) ((UnityAction)d)(); }
+	}
+
+	[Serializable]
+	public abstract class UnityEvent<T0> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0> call) { AddCall(call); }
+		public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
+		public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
+	}
+
+	[Serializable]
+	public abstract class UnityEvent<T0, T1> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
+		public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
+		public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
+	}
+
+	[Serializable]
+	public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
+	{
+		public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+		public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2); }
+	}
+}

@@ -1,0 +1,161 @@
+// Stand-in for Unity's uGUI (UnityEngine.UI, UnityEngine.EventSystems), Canvas, CanvasGroup and RectTransform layout
+// members; nothing is drawn or laid out: the components keep the values the game sets; Button.onClick.Invoke() raises a click.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+
+	public sealed class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+
+		/// <summary>A screen-space canvas covers the whole screen.</summary>
+		public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
+	}
+
+	public sealed class CanvasGroup : Behaviour
+	{
+		public float alpha { get; set; } = 1f;
+		public bool interactable { get; set; } = true;
+		public bool blocksRaycasts { get; set; } = true;
+	}
+
+	public partial class RectTransform
+	{
+		public enum Axis { Horizontal = 0, Vertical = 1 }
+
+		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+		public Vector2 anchoredPosition { get; set; }
+		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
+
+		/// <summary>The size of the parent rect (the screen for a root), which stretched anchors take a share of.</summary>
+		Vector2 ParentSize()
+		{
+			RectTransform p = parent as RectTransform;
+			return p != null ? p.rect.size : new Vector2(Screen.width, Screen.height);
+		}
+
+		/// <summary>Local rect: the anchor span of the parent plus sizeDelta, placed around the pivot.</summary>
+		public Rect rect
+		{
+			get
+			{
+				Vector2 size = Vector2.Scale(ParentSize(), anchorMax - anchorMin) + sizeDelta;
+				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
+			}
+		}
+
+		public void SetSizeWithCurrentAnchors(Axis axis, float size)
+		{
+			int i = (int)axis;
+			Vector2 d = sizeDelta;
+			d[i] = size - ParentSize()[i] * (anchorMax[i] - anchorMin[i]);
+			sizeDelta = d;
+		}
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+	}
+
+	public class EventSystem : UIBehaviour
+	{
+		public static EventSystem current { get; set; }
+
+		protected virtual void OnEnable()
+		{
+			if (current == null)
+				current = this;
+		}
+
+		protected virtual void OnDisable()
+		{
+			if (current == this)
+				current = null;
+		}
+	}
+
+	public abstract class BaseInputModule : UIBehaviour
+	{
+	}
+
+	public class StandaloneInputModule : BaseInputModule
+	{
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.EventSystems;
+
+	public abstract class Graphic : UIBehaviour
+	{
+		public virtual Color color { get; set; } = Color.white;
+		public bool raycastTarget { get; set; } = true;
+		public RectTransform rectTransform => transform as RectTransform;
+	}
+
+	public abstract class MaskableGraphic : Graphic
+	{
+	}
+
+	public class Image : MaskableGraphic
+	{
+	}
+
+	public class RawImage : MaskableGraphic
+	{
+		public Texture texture { get; set; }
+		public Texture mainTexture => texture;
+	}
+
+	public class Text : MaskableGraphic
+	{
+		string m_Text = "";
+
+		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+		public int fontSize { get; set; } = 14;
+	}
+
+	public class Selectable : UIBehaviour
+	{
+		public bool interactable { get; set; } = true;
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable]
+		public class ButtonClickedEvent : UnityEvent { }
+
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+	}
+
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content { get; set; }
+		public bool horizontal { get; set; } = true;
+		public bool vertical { get; set; } = true;
+	}
+
+	public abstract class LayoutGroup : UIBehaviour
+	{
+	}
+
+	public class GridLayoutGroup : LayoutGroup
+	{
+		public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
+
+		public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
+		public Vector2 spacing { get; set; } = Vector2.zero;
+		public Constraint constraint { get; set; } = Constraint.Flexible;
+		int m_ConstraintCount = 2;
+		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Math.Max(1, value); } }
+	}
+}
