@@ -138,6 +138,7 @@ public class Grid : MonoBehaviour {
     private float m_gridXco;
     private float m_gridYco;
     public float m_gridScale;
+    public enum ViewMode { puzzle = 0, map = 1 }
     public float oldviewMode = 0.0f;
     public float viewMode = 0.0f;
     public float viewModeAim = 0.0f;
@@ -1534,7 +1535,7 @@ public class Grid : MonoBehaviour {
             NuiPicture fbtoken = NuiPicture.Create("fbtoken", Example.comp.popupBlendRenderer,
                 new Vector2(20, -48), "Icon_Token_An.png", base_offset);
             fbtoken.scale = new Vector2(0.75f, 0.75f);
-            fbplus = NuiText.Create("fbplus", Example.comp.popupFontRenderer, new Vector2(-25f, -28f), "+5", 0.4f, Color.white);
+            fbplus = NuiText.Create("fbplus", Example.comp.popupFontRenderer, new Vector2(-25f, -28f), "+5", 0.4f, Color.white, 0);
 
 
             logoFacebook = NuiButton.Create("fblogo", Example.comp.frontendBlendRenderer, new Vector2(210, -1920),
@@ -1569,7 +1570,7 @@ public class Grid : MonoBehaviour {
             NuiPicture tktoken = NuiPicture.Create("fbtoken", Example.comp.popupBlendRenderer,
                 new Vector2(20, -48), "Icon_Token_An.png", base_offset);
             tktoken.scale = new Vector2(0.75f, 0.75f);
-            twplus = NuiText.Create("fbplus", Example.comp.popupFontRenderer, new Vector2(-25f, -28f), "+5", 0.4f, Color.white);
+            twplus = NuiText.Create("fbplus", Example.comp.popupFontRenderer, new Vector2(-25f, -28f), "+5", 0.4f, Color.white, 0);
 
 
             logoTwitter = NuiButton.Create("twitterlogo", Example.comp.frontendBlendRenderer, new Vector2(210, -1920),
@@ -1709,7 +1710,7 @@ public class Grid : MonoBehaviour {
 
             for (int i = 0; i < 15; i++) {
                 acrosscluetext[i] = NuiText.Create("acrosscluetext" + i, Example.comp.gridFontRenderer, new Vector2(0, 0),
-                    "", 0.35f, entercoltext);
+                    "", 0.35f, entercoltext, 0);
 
                 acrosscluetext[i].localPositionX = -180.0f;
                 acrosscluetext[i].localPositionY = 170.0f - (494.475f / 15.0f * i);
@@ -1720,7 +1721,7 @@ public class Grid : MonoBehaviour {
             }
             for (int i = 0; i < 15; i++) {
                 downcluetext[i] = NuiFlowingText.Create("downcluetext" + i, Example.comp.gridFontRenderer, new Vector2(0, 0),
-                    20, "", 0.35f, entercoltext);
+                    20, "", 0.35f, entercoltext, 0);
                 downcluetext[i].localPositionX = -150 + (494.475f / 15.0f * i);
                 downcluetext[i].localPositionY = 210;
                 downcluetext[i].scale = new Vector2(0.35f, 0.325f);
@@ -1733,13 +1734,13 @@ public class Grid : MonoBehaviour {
                 for (int j = 0; j < 6; j++) {
                     acrosscluecolourtext[i * 6 + j] = NuiText.Create("acrosscluecolourtext" + (i * 6) + j,
                         Example.comp.gridFontRenderer, new Vector2(0, 0),
-                        "", 0.35f, Color.white);
+                        "", 0.35f, Color.white, 0);
                     acrosscluecolourtext[i * 6 + j].horizontalAnchor = Nui.HorizontalAnchor.Centre;
                     acrosscluecolourtext[i * 6 + j].parent = gridContainer;
                     acrosscluecolourtext[i * 6 + j].hiddenRecursive = true;
                     downcluecolourtext[i * 6 + j] = NuiText.Create("downcluecolourtext" + (i * 6) + j,
                         Example.comp.gridFontRenderer, new Vector2(0, 0),
-                        "", 0.35f, Color.white);
+                        "", 0.35f, Color.white, 0);
                     downcluecolourtext[i * 6 + j].horizontalAnchor = Nui.HorizontalAnchor.Centre;
                     downcluecolourtext[i * 6 + j].parent = gridContainer;
                     downcluecolourtext[i * 6 + j].hiddenRecursive = true;
@@ -3670,7 +3671,7 @@ public class Grid : MonoBehaviour {
             (FrontEnd.comp.solvedpuzzlepicborder as Component).transform.localPosition = new Vector3(fx, fy, 0);
             float cic = 19 * 26.025f;
             FrontEnd.comp.solvedpuzzlepic.size = new Vector2(cic, cic);
-            Prime31.TextureAtlas ta = Example.comp.lisamosaicBlendRenderer.textureAtlas;
+            TextureAtlas ta = Example.comp.lisamosaicBlendRenderer.textureAtlas;
             int adx;
             int ady;
             char cte;
@@ -3802,7 +3803,7 @@ public class Grid : MonoBehaviour {
             StartCoroutine(Twitter.comp.getPuzzleImageBytes("https://puzzle-images.example/images/" +
                                                             FacebookWBCW.comp.solvedPuzzlePictureName));
 
-            Prime31.TextureAtlas.SubTexture st = ta.GetSubTexture(s9);
+            TextureAtlas.SubTexture st = ta.GetSubTexture(s9);
             if (st == null) {
                 st = ta.GetSubTexture("A1.png");
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Supersonic;
 
 public class Quests : MonoBehaviour
 {

@@ -106,6 +106,7 @@ public class Tutorials : MonoBehaviour
 		ONLY_LOCKED_SECTIONS1,
 		ONLY_LOCKED_SECTIONS2,
 		PROMOTE_ALTERNATE_CONTROLS,
+		BUY_PUZZLE_FOR_TOKENS,
 	};
 	public enum tutorialstatus
 	{

@@ -27,6 +27,25 @@ namespace Toolbox
             }
         }
 
+        public static void CatchIndexOutOfRangeException<T>(string label, T[] array, int index, bool throwNewSystemException = true)
+        {
+            try
+            {
+                var t = array[index];
+            }
+            catch(IndexOutOfRangeException e)
+            {
+                e.Log();
+
+                string info = string.Format("[{0}] Length={1} Index={2} {3} ({4})", label, array.Length, index, array, platform);
+
+                if(throwNewSystemException)
+                {
+                    throw new Exception(info);
+                }
+            }
+        }
+
         public static void CatchNullReferenceException<T>(string label, T obj, bool throwNewSystemException = true)
         {
             if(obj == null)
