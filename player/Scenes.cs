@@ -102,7 +102,6 @@ namespace PhonePlayer
 			// Cameras: the reference camera draws every renderer but the clue text, which has its own
 			// camera whose viewport Grid sets to Example.BaseGridRect.
 			GameObject camGo = kit.Root("Main Camera");
-			camGo.tag = "MainCamera";
 			camGo.transform.position = new Vector3(0f, 0f, -10f);
 			Camera referenceCamera = SceneKit.Add<Camera>(camGo, c =>
 			{

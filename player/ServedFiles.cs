@@ -59,6 +59,7 @@ namespace PhonePlayer
 			if (output == null) throw new InvalidOperationException("a data text holds the wad separator");
 			// CreateWad's yyMMddHHmm version no longer fits the int that DataDownload parses (after 2021),
 			// and it changes every run; the data files' age gives a stable version that fits.
+			if (newest < new DateTime(2020, 1, 2)) newest = new DateTime(2020, 1, 2);
 			string version = ((int)(newest - new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMinutes).ToString();
 			string wad = version + output.wad.Substring(output.version.Length);
 			foreach (string bucket in new[] { "live", "test" })

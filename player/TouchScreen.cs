@@ -147,7 +147,7 @@ namespace PhonePlayer
 			float unitsToPixels = height / (2f * cam.orthographicSize);
 			Vector3 camPos = cam.transform.position;
 			var rows = new List<(float y, float x, string line)>();
-			foreach (NuiBaseControl c in Object.FindObjectsOfType<NuiBaseControl>())
+			foreach (NuiBaseControl c in UnityEngine.Object.FindObjectsOfType<NuiBaseControl>())
 			{
 				if (!c.gameObject.activeInHierarchy || c.hidden) continue;
 				bool structural = c is NuiContainer || c is NuiRoot;

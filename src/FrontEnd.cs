@@ -16,7 +16,7 @@ public partial class FrontEnd : MonoBehaviour
     public SuSprite solvedpuzzlepic;
     public int whichpuzzlepack;
 
-    NuiTouchArea frontendtouch;
+    public NuiTouchArea frontendtouch;
     Vector2 initialtouchpos;
     Vector2 originaltouchpos;
     public float xscroll;

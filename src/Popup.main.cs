@@ -231,6 +231,7 @@ public partial class Popup : MonoBehaviour
 				Popup.popupMenuArray[0] = popupID;
 				buttonPress = -1;
 				DisableLotsOfButtons();
+				FrontEnd.comp.frontendtouch.disabledRecursive = true; // no taps through the popup onto the pack carousel
 				Example.comp.updateTimeFlag = false;
 				popupStatus = Popup.popupstatus.WAITING_FOR_INPUT;
 				SetUpPopup();
@@ -251,6 +252,10 @@ public partial class Popup : MonoBehaviour
 
 			case Popup.popupstatus.DISMISS_POPUP:
 				restoreDisabledButtons();
+				if (Example.gameStatus == Example.GameStatus.Running_FrontEnd)
+				{
+					FrontEnd.comp.frontendtouch.disabledRecursive = false;
+				}
 				popupContainer.hiddenRecursive = true;
 				FrontEnd.comp.fadebackground.hidden = true;
 				doingPopup = false;
