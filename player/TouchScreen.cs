@@ -145,7 +145,6 @@ namespace PhonePlayer
 			Camera cam = ReferenceCamera();
 			if (cam == null) { m_Out.WriteLine("no reference camera (Main scene not loaded)"); return; }
 			float unitsToPixels = height / (2f * cam.orthographicSize);
-			Vector3 camPos = cam.transform.position;
 			var rows = new List<(float y, float x, string line)>();
 			foreach (NuiBaseControl c in UnityEngine.Object.FindObjectsOfType<NuiBaseControl>())
 			{
@@ -153,9 +152,8 @@ namespace PhonePlayer
 				bool structural = c is NuiContainer || c is NuiRoot;
 				if (structural && !all) continue;
 				if (!structural && c.colour.a <= 0.01f && !all) continue;
-				Vector3 w = c.transform.position;
-				float x = width / 2f + (w.x - camPos.x) * unitsToPixels;
-				float y = height / 2f - (w.y - camPos.y) * unitsToPixels;
+				Vector2 centre = ScreenPosition(c);
+				float x = centre.x, y = centre.y;
 				Vector3 lossy = c.transform.lossyScale;
 				float sw = Math.Abs(c.size.x * c.scale.x * lossy.x) * unitsToPixels;
 				float sh = Math.Abs(c.size.y * c.scale.y * lossy.y) * unitsToPixels;
@@ -169,6 +167,15 @@ namespace PhonePlayer
 			}
 			m_Out.WriteLine("controls: " + rows.Count + " (id, type, (x,y) centre in screen pixels from top-left, size)");
 			foreach (var r in rows.OrderBy(r => Math.Round(r.y)).ThenBy(r => r.x)) m_Out.WriteLine(r.line);
+		}
+
+		// A control's centre in screen pixels (origin top-left), through the reference camera.
+		public Vector2 ScreenPosition(NuiBaseControl c)
+		{
+			Camera cam = ReferenceCamera();
+			float unitsToPixels = height / (2f * cam.orthographicSize);
+			Vector3 w = c.transform.position, camPos = cam.transform.position;
+			return new Vector2(width / 2f + (w.x - camPos.x) * unitsToPixels, height / 2f - (w.y - camPos.y) * unitsToPixels);
 		}
 
 		static Camera ReferenceCamera()
