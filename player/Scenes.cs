@@ -230,6 +230,12 @@ namespace PhonePlayer
 			});
 			SceneKit.Add<GARMETIXManager>(Go("GARMETIXManager"), c => c.google.key = "test-analytics-key");
 			SceneKit.Add<TJManager>(Go("TJManager"), c => c.android.appId = "test-tapjoy-app-id");
+			// keeps the tokens store's offerwall placement requested
+			SceneKit.Add<TapjoyAssistant>(Go("TapjoyAssistant"), c =>
+			{
+				c.placements = new List<TapjoyAssistant.Placement>();
+				c.AddPlacement("offerwall");
+			});
 			SceneKit.Add<IAPManager>(Go("IAPManager"));
 			SceneKit.Add<SocialGamingManager>(Go("SocialGamingManager"));
 			SceneKit.Add<AF>(Go("AF"), c =>

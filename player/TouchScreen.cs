@@ -19,7 +19,8 @@ namespace PhonePlayer
 
 		readonly PlayerSettings m_Settings;
 		readonly TextWriter m_Out;
-		int m_Toasts, m_Alerts, m_Urls, m_Exceptions;
+		int m_Toasts, m_Alerts, m_Urls, m_Exceptions, m_Ads, m_Placements;
+		bool m_Background;
 
 		public TouchScreen(PlayerSettings settings, TextWriter output)
 		{
@@ -125,6 +126,12 @@ namespace PhonePlayer
 			var urls = UnityHost.openedUrls;
 			if (m_Urls > urls.Count) m_Urls = 0;
 			for (; m_Urls < urls.Count; m_Urls++) m_Out.WriteLine("[open url] " + urls[m_Urls]);
+			var ads = IronSource.Agent.shown;
+			for (; m_Ads < ads.Count; m_Ads++) m_Out.WriteLine("[ad] " + ads[m_Ads]);
+			var placements = TapjoyUnity.TJPlacement.shown;
+			for (; m_Placements < placements.Count; m_Placements++) m_Out.WriteLine("[ad] tapjoy:" + placements[m_Placements]);
+			if (UnityHost.movedToBackground && !m_Background) m_Out.WriteLine("[background] the app moved to the background");
+			m_Background = UnityHost.movedToBackground;
 			var exceptions = UnityHost.exceptions;
 			if (m_Exceptions > exceptions.Count) m_Exceptions = 0;
 			for (; m_Exceptions < exceptions.Count; m_Exceptions++)
@@ -167,6 +174,80 @@ namespace PhonePlayer
 			}
 			m_Out.WriteLine("controls: " + rows.Count + " (id, type, (x,y) centre in screen pixels from top-left, size)");
 			foreach (var r in rows.OrderBy(r => Math.Round(r.y)).ThenBy(r => r.x)) m_Out.WriteLine(r.line);
+			ShowGrid();
+		}
+
+		// The puzzle cells and map pictures are sprites, not NUI controls: prints where a tap finds each
+		// column and row by Grid's own touch test.
+		void ShowGrid()
+		{
+			int n = GridSize();
+			if (n == 0) return;
+			bool map = Grid.comp.viewMode == 1f;
+			var xs = new List<string>();
+			var ys = new List<string>();
+			for (int i = 0; i < n; i++)
+			{
+				Vector2 p = CellTapPoint(i, i);
+				float gy = GridUnitsY(i);
+				xs.Add(p.x >= 0 && p.x <= width ? ((int)p.x).ToString(CultureInfo.InvariantCulture) : "-");
+				ys.Add(p.y >= 0 && p.y <= height && (!map || (gy >= -300 && gy <= 370)) ? ((int)p.y).ToString(CultureInfo.InvariantCulture) : "-");
+			}
+			m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1}x{1} (tap points, '-' = off screen): column x {2}; row y {3}",
+				map ? "map" : "grid", n, string.Join(" ", xs), string.Join(" ", ys)));
+			if (!map)
+			{
+				Vector2 row = RowClueTapPoint(0), column = ColumnClueTapPoint(0);
+				m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "clues: tap a row's clue at x {0:0}, a column's clue at y {1:0}", row.x, column.y));
+			}
+		}
+
+		// Columns and rows of the puzzle grid (viewMode 0) or of the pack's map (viewMode 1); 0 when neither shows.
+		public int GridSize()
+		{
+			Grid grid = Grid.comp;
+			if (grid == null || grid.gridtouch == null || grid.gridtouch.hidden) return 0;
+			if (grid.viewMode == 0f) return grid.puzzlegridsize;
+			if (grid.viewMode != 1f) return 0;
+			int pack = FrontEnd.comp.whichpuzzlepack;
+			return pack == 0 || pack == 3 ? 20 : pack == 1 || pack == 2 ? 8 : pack >= 11 ? 15 : 10;
+		}
+
+		// Screen pixels of a puzzle cell or map picture as Grid's touch handlers find it: x within the
+		// column sprite's width, y from the row sprite's position up to twice its half height, in the
+		// touch's units after the GridBoxOffset shift.
+		public Vector2 CellTapPoint(int column, int row)
+		{
+			return GridToScreen(FrontEnd.comp.puzzleMapIconSprites[column].transform.localPosition.x, GridUnitsY(row));
+		}
+
+		// A row's clue (left of the grid) and a column's clue (above it), where Grid's touch test takes them.
+		public Vector2 RowClueTapPoint(int row)
+		{
+			SuSprite clue = FrontEnd.comp.puzzleMapIconSprites[240];
+			float d = clue.size.x / 2f * clue.transform.localScale.x;
+			return GridToScreen(clue.transform.localPosition.x - d / 4f, GridUnitsY(row));
+		}
+
+		public Vector2 ColumnClueTapPoint(int column)
+		{
+			SuSprite clue = FrontEnd.comp.puzzleMapIconSprites[225];
+			float d = clue.size.y / 2f * clue.transform.localScale.y;
+			return GridToScreen(FrontEnd.comp.puzzleMapIconSprites[column].transform.localPosition.x, clue.transform.localPosition.y + d / 2f);
+		}
+
+		float GridUnitsY(int row)
+		{
+			SuSprite s = FrontEnd.comp.puzzleMapIconSprites[row * GridSize()];
+			return s.transform.localPosition.y + s.size.y / 2f * s.transform.localScale.y;
+		}
+
+		Vector2 GridToScreen(float gx, float gy)
+		{
+			Camera cam = ReferenceCamera();
+			float w2 = cam.orthographicSize, w1 = w2 * cam.aspect;
+			if (Grid.comp.viewMode == 1f && Example.comp.realAspectRatio < 0.6666f) w2 = w2 * cam.aspect / Example.comp.realAspectRatio;
+			return new Vector2((gx / w1 + 1f) / 2f * width, height - ((gy + w2 * 0.02f - Grid.comp.GridBoxOffset) / w2 + 1f) / 2f * height);
 		}
 
 		// A control's centre in screen pixels (origin top-left), through the reference camera.

@@ -210,6 +210,7 @@ public class Example : MonoBehaviour
 		StartCoroutine(RequestProducts());
 		StartCoroutine(StartAnalyticsAds());
 		StartCoroutine(LoadMoreGames());
+		StartCoroutine(RequestUnreadHelpMessages());
 	}
 
 	void Update()
@@ -246,6 +247,11 @@ public class Example : MonoBehaviour
 				}
 			}
 			CheckForANewDay();
+			// sales and special offers are promoted on a pack's map
+			if ((gameStatus == 1 || gameStatus == 2) && Grid.comp.viewModeAim == 1f && !Popup.comp.doingPopup)
+			{
+				Exchange.comp.StartSpecialOfferIfDue();
+			}
 		}
 
 		if (gameStatus == 0)
@@ -334,6 +340,9 @@ public class Example : MonoBehaviour
 		}
 		PlayerProgress.SetLastPlayDate(today);
 		PlayerProgress.IncreaseTotalDaysPlayed();
+		// the rewarded adverts a day may pay for start again
+		PlayerProgress.SetNumFreeTokensLeftForWatchingAdverts(ConfigHandler.GetInt("MaxWatchableAdvertsForFreeTokenPerDay"));
+		PlayerProgress.SetNumFreeCoinsLeftForWatchingAdverts(ConfigHandler.GetInt("MaxWatchableAdvertsForFreeCoinsPerDay"));
 		Popup.comp.QueueAPopup(Popup.popupid.GIVE_DAILY_REWARDS, false);
 	}
 
@@ -428,6 +437,17 @@ public class Example : MonoBehaviour
 		Common.MoreGames.Load(Main.MGconfig);
 	}
 
+	// the help button's badge (Popup.UnreadhelpMessages) shows the support messages not read yet
+	IEnumerator RequestUnreadHelpMessages()
+	{
+		while (Common.HS.Instance == null || !Common.HS.Instance.IsInitialised)
+		{
+			yield return null;
+		}
+		Common.HS.OnReceivedUnreadMessageCountEvent += count => Popup.comp.UnreadhelpMessages = count;
+		Common.HS.Instance.RequestUnreadMessagesCount(true);
+	}
+
 	public void OnPurchaseCompleted(IAP.PurchaseResult result, string error, IAP.Transaction transaction)
 	{
 		if (result == IAP.PurchaseResult.Cancelled)
@@ -486,6 +506,7 @@ public class Example : MonoBehaviour
 			return;
 		}
 		// only the lasting purchases come back; tokens, coins and packs were used up when bought
+		int restored = 0;
 		if (transactions != null)
 		{
 			foreach (IAP.Transaction transaction in transactions)
@@ -494,12 +515,14 @@ public class Example : MonoBehaviour
 				if (special >= 0)
 				{
 					GiveSpecial(special);
+					restored++;
 				}
 			}
 		}
 		PlayerProgress.ForcePrefsSave();
 		PlayerProgress.SaveProgress();
-		ShowPurchasePopup(Popup.popupid.PURCHASE_RESTORE_SUCCESS);
+		// nothing to restore is reported like a failed restore
+		ShowPurchasePopup((restored > 0) ? Popup.popupid.PURCHASE_RESTORE_SUCCESS : Popup.popupid.PURCHASE_RESTORE_FAIL);
 	}
 
 	// special 0 doubles the coins won, special 1 removes the adverts

@@ -105,6 +105,18 @@ public class Exchange : MonoBehaviour
 		return amount;
 	}
 
+	// coins or tokens the pack gives without any sale or offer bonus
+	public int GetBaseAmountForItemID(string itemId)
+	{
+		int pack = System.Array.IndexOf(coinsPackItemIDs, itemId);
+		if (pack >= 0)
+		{
+			return coinsPackAmounts[pack];
+		}
+		pack = System.Array.IndexOf(tokensPackItemIDs, itemId);
+		return (pack >= 0) ? tokensPackAmounts[pack] : 0;
+	}
+
 	// the special's number, -1 if the product is not a special
 	public int GetSpecialNumberForItemID(string itemId)
 	{
@@ -146,6 +158,85 @@ public class Exchange : MonoBehaviour
 	public int GetTokensBonusPercentage()
 	{
 		return PlayerProgress.TokensExtraPercentage;
+	}
+
+	// On the map, once no sale or offer runs: starts the first of the four special offers whose config
+	// conditions hold (1 and 2 put coins on offer, 3 and 4 tokens; 2 and 4 also wait TimeSinceLastPurchase
+	// days after the last coins or tokens purchase), for TimeOnOffer seconds, at most
+	// once every DaysBetween days each, and promotes it; a running sale is promoted once a session
+	// after SectionsCompleteBeforePromotingSale sections.
+	public void StartSpecialOfferIfDue()
+	{
+		if (AreCoinsOnSpecialOffer() || AreTokensOnSpecialOffer())
+		{
+			return;
+		}
+		int completed = PlayerProgress.GetTotalNumberofSectionsCompletedOverallPacks();
+		if (AreCoinsOnSale() || AreTokensOnSale())
+		{
+			if (!salePromoted && completed >= Supersonic.ConfigHandler.GetInt("SectionsCompleteBeforePromotingSale"))
+			{
+				salePromoted = true;
+				Popup.comp.QueueAPopup(Popup.popupid.PROMOTE_THE_SALE, false);
+			}
+			return;
+		}
+		int coins = PlayerProgress.GetCoins();
+		int lastPurchase = System.Math.Max(PlayerProgress.DateOfLastCoinsPurchase, PlayerProgress.DateOfLastTokensPurchase);
+		if (OfferDue(PlayerProgress.SpecialOffer1Available, coins < PlayerProgress.SpecialOffer1LowCoinsThreshold, completed >= PlayerProgress.SpecialOffer1CompletedPuzzles, PlayerProgress.SpecialOffer1LastDateOffered, PlayerProgress.SpecialOffer1DaysBetween))
+		{
+			PlayerProgress.SetSpecialOffer1LastDateOffered();
+			StartSpecialOffer(true, PlayerProgress.SpecialOffer1Extra, PlayerProgress.SpecialOffer1TimeOnOffer, Popup.popupid.PROMOTE_SPECIALOFFER1);
+		}
+		else if (OfferDue(PlayerProgress.SpecialOffer2Available, coins < PlayerProgress.SpecialOffer2LowCoinsThreshold && DaysSince(lastPurchase) >= PlayerProgress.SpecialOffer2TimeSinceLastPurchase, completed >= PlayerProgress.SpecialOffer2CompletedPuzzles, PlayerProgress.SpecialOffer2LastDateOffered, PlayerProgress.SpecialOffer2DaysBetween))
+		{
+			PlayerProgress.SetSpecialOffer2LastDateOffered();
+			StartSpecialOffer(true, PlayerProgress.SpecialOffer2Extra, PlayerProgress.SpecialOffer2TimeOnOffer, Popup.popupid.PROMOTE_SPECIALOFFER2);
+		}
+		else if (OfferDue(PlayerProgress.SpecialOffer3Available, PlayerProgress.GetTokens() < PlayerProgress.SpecialOffer3LowTokensThreshold, completed >= PlayerProgress.SpecialOffer3CompletedPuzzles, PlayerProgress.SpecialOffer3LastDateOffered, PlayerProgress.SpecialOffer3DaysBetween))
+		{
+			PlayerProgress.SetSpecialOffer3LastDateOffered();
+			StartSpecialOffer(false, PlayerProgress.SpecialOffer3Extra, PlayerProgress.SpecialOffer3TimeOnOffer, Popup.popupid.PROMOTE_SPECIALOFFER3);
+		}
+		else if (OfferDue(PlayerProgress.SpecialOffer4Available, coins < PlayerProgress.SpecialOffer4LowCoinsThreshold && DaysSince(lastPurchase) >= PlayerProgress.SpecialOffer4TimeSinceLastPurchase, completed >= PlayerProgress.SpecialOffer4CompletedPuzzles, PlayerProgress.SpecialOffer4LastDateOffered, PlayerProgress.SpecialOffer4DaysBetween))
+		{
+			PlayerProgress.SetSpecialOffer4LastDateOffered();
+			StartSpecialOffer(false, PlayerProgress.SpecialOffer4Extra, PlayerProgress.SpecialOffer4TimeOnOffer, Popup.popupid.PROMOTE_SPECIALOFFER4);
+		}
+	}
+
+	bool salePromoted;
+
+	static bool OfferDue(int available, bool low, bool completed, int lastDateOffered, int daysBetween)
+	{
+		return available == 1 && low && completed && DaysSince(lastDateOffered) >= daysBetween;
+	}
+
+	// whole days from a yyyymmdd date to today; a very large number for never (-1)
+	static int DaysSince(int date)
+	{
+		if (date <= 0)
+		{
+			return int.MaxValue;
+		}
+		System.DateTime then = new System.DateTime(date / 10000, (date / 100) % 100, date % 100);
+		return (int)(System.DateTime.Today - then).TotalDays;
+	}
+
+	static void StartSpecialOffer(bool coins, int extra, int seconds, Popup.popupid promote)
+	{
+		if (coins)
+		{
+			PlayerProgress.CoinsOnSpecialOffer = 1;
+			PlayerProgress.CoinsExtraPercentage = extra;
+		}
+		else
+		{
+			PlayerProgress.TokensOnSpecialOffer = 1;
+			PlayerProgress.TokensExtraPercentage = extra;
+		}
+		PlayerProgress.SetSpecialOfferTimeStamp(seconds);
+		Popup.comp.QueueAPopup(promote, false);
 	}
 
 	void EndSpecialOfferIfTimeIsUp()

@@ -94,7 +94,8 @@ public class Main : MonoBehaviour
 
         TJManager.system.SetUserConsent(true);
         TJManager.system.Init();
-        yield return null;
+        while (!TJManager.system.isInitialised)
+            yield return null;
         TJManager.system.RequestCurrencyBalance(null);
 
     }

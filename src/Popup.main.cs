@@ -280,7 +280,9 @@ public partial class Popup : MonoBehaviour
 		{
 			Grid.comp.PuzzleDuck.hidden = true;
 			Info.comp.RevealButton.hiddenRecursive = true;
-			FrontEnd.comp.PictureCrossArcadeButtonPressed(0);
+			// the solved card flies from the middle of the screen into its place in the collection
+			FrontEnd.comp.PictureCrossArcadeButtonPressed(0.001f);
+			FrontEnd.comp.SetUpgachacardrewardsprite();
 		}
 		else if (Grid.comp.viewModeAim == 0)
 		{
@@ -449,27 +451,32 @@ public partial class Popup : MonoBehaviour
 			case Popup.popupid.MAIN_GAME_PAUSE:
 				popupTitle.text = TextHandler.GetString("pauseMess");
 				ShowPopupButton(0, TextHandler.GetString("storeMess"));
+				popupButton[0].localPositionY = 190;
 				PauseIconStore.hiddenRecursive = false;
 				PauseIconStore.localPosition = new Vector2(225, popupButton[0].localPositionY);
 				ShowPopupButton(1, TextHandler.GetString("progressMess"));
+				popupButton[1].localPositionY = 70;
 				PauseIconProgress.hiddenRecursive = false;
 				PauseIconProgress.localPosition = new Vector2(225, popupButton[1].localPositionY);
 				ShowPopupButton(8, TextHandler.GetString("settingsMess"));
-				popupButton[8].localPosition = new Vector2(-175, -130);
+				popupButton[8].localPosition = new Vector2(-175, -50);
 				ShowPopupButton(5, TextHandler.GetString("moreMess"));
-				popupButton[5].localPosition = new Vector2(175, -130);
+				popupButton[5].localPosition = new Vector2(175, -50);
+				ShowPopupButton(6, TextHandler.GetString("moregamesmoreMess") + " " + TextHandler.GetString("moregamesgamesMess"));
+				popupButton[6].localPosition = new Vector2(0, -170);
 				if (Grid.comp.viewModeAim == 0)
 				{
 					popupBackTomap.hiddenRecursive = false;
-					popupBackTomap.localPositionY = -270;
+					popupBackTomap.localPositionY = -290;
 					popupBackTohome.hiddenRecursive = false;
-					popupBackTohome.localPositionY = -270;
+					popupBackTohome.localPositionY = -290;
 					PauseIconMap.hiddenRecursive = false;
-					PauseIconMap.localPosition = new Vector2(popupBackTomap.localPositionX + 84, -270);
+					PauseIconMap.localPosition = new Vector2(popupBackTomap.localPositionX + 84, -290);
 				}
 				else
 				{
 					ShowPopupButton(3, TextHandler.GetString("MainMenuMess"));
+					popupButton[3].localPositionY = -290;
 					PauseIconMainMenu.hiddenRecursive = false;
 					PauseIconMainMenu.localPosition = new Vector2(225, popupButton[3].localPositionY);
 				}
@@ -1030,11 +1037,15 @@ public partial class Popup : MonoBehaviour
 				buypackIAPbackground.hiddenRecursive = false;
 				break;
 
+			// the consent notice of Common.GDPR (its legal strings), answered here: button 0 continues, 1 opens the FAQ
 			case Popup.popupid.SHOW_GDPR:
-				popupTitle.text = TextHandler.GetString("PCprivacyMess");
-				ShowPopupText(popuptext2, TextHandler.GetString("PCgdprMess"));
-				ShowPopupButton(0, TextHandler.GetString("okMess"));
-				ShowPopupButton(1, TextHandler.GetString("PCprivacyMess"));
+				{
+					string[] legal = (Common.GDPR.Instance != null) ? Common.GDPR.Instance.GetConsentStrings(Application.systemLanguage) : null;
+					popupTitle.text = (legal != null) ? legal[0] : TextHandler.GetString("PCprivacyMess");
+					ShowPopupText(popuptext2, (legal != null) ? legal[1] : TextHandler.GetString("PCgdprMess"));
+					ShowPopupButton(0, (legal != null) ? legal[3] : TextHandler.GetString("okMess"));
+					ShowPopupButton(1, (legal != null) ? legal[2] : TextHandler.GetString("PCprivacyMess"));
+				}
 				popupButton[0].localPositionY = -130;
 				popupButton[1].localPositionY = -270;
 				break;
@@ -1117,8 +1128,12 @@ public partial class Popup : MonoBehaviour
 		strikethrough[num].hidden = true;
 		strikethrough2[num].hidden = true;
 		storeboxtitleText[num].text = GetProductTitle(item);
-		storeboxline1Text[num].text = "";
-		storeboxline2Text[num].text = "";
+		// the amount, and during a sale or special offer the usual amount struck through above it
+		int amount = coins ? Exchange.comp.GetCoinsForItemID(item) : Exchange.comp.GetTokensForItemID(item);
+		int usual = Exchange.comp.GetBaseAmountForItemID(item);
+		storeboxline1Text[num].text = (amount != usual) ? "" + usual : "";
+		strikethrough[num].hidden = (amount == usual);
+		storeboxline2Text[num].text = amount + " " + TextHandler.GetString(coins ? "coinsMess" : "tokensMess");
 		storebuybuttonText[num].text = GetProductPrice(item);
 	}
 

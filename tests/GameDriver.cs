@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using DataServer;
 using PhonePlayer;
@@ -13,6 +14,8 @@ public sealed class GameDriver : IDisposable
 	public readonly PlayerSettings settings = new PlayerSettings();
 	public readonly StringWriter output = new StringWriter();
 	public TouchScreen screen;
+	// Requests the local server answered ("GET /path?query 200"), oldest first.
+	public readonly System.Collections.Concurrent.ConcurrentQueue<string> serverRequests = new System.Collections.Concurrent.ConcurrentQueue<string>();
 	LocalFileServer m_Server;
 	readonly bool m_OwnsData;
 
@@ -35,11 +38,13 @@ public sealed class GameDriver : IDisposable
 	{
 		UnityHost.Reset();
 		UnityEngine.Purchasing.UnityPurchasing.answersPaid = false;
+		ResetProcessStatics();
 		settings.ApplyToHost();
 		if (settings.serverEnabled)
 		{
 			ServedFiles.Prepare(settings, output);
 			m_Server = new LocalFileServer(settings.serverFolder);
+			m_Server.log = serverRequests.Enqueue;
 			m_Server.Start(0);
 			PlayerSettings.MapHosts(m_Server.baseUrl);
 		}
@@ -52,6 +57,24 @@ public sealed class GameDriver : IDisposable
 		UnityHost.LoadFirstScene("Boot");
 		for (int i = 0; i < 600 && Example.comp == null; i++) screen.Frame();
 		Wait(2f);
+	}
+
+	// Game statics a new process starts with, that no scene sets again: the More Games panel's load state
+	// and the coroutine surrogate Toolbox.Coroutines' static constructor made (UnityHost.Reset destroyed it;
+	// kept over the Boot scene's load here, as the constructor runs only after it in a new process).
+	static void ResetProcessStatics()
+	{
+		foreach (string name in new[] { "isLoading", "isLoaded", "instance" })
+		{
+			FieldInfo field = typeof(Common.MoreGames).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+			field.SetValue(null, field.FieldType == typeof(bool) ? (object)false : null);
+		}
+		if (Toolbox.Coroutines.surrogate == null)
+		{
+			var surrogate = new GameObject("[Toolbox.Coroutines.Surrogate]");
+			UnityEngine.Object.DontDestroyOnLoad(surrogate);
+			typeof(Toolbox.Coroutines).GetField("_surrogate", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, surrogate.AddComponent<Toolbox.Surrogate>());
+		}
 	}
 
 	// Quits (the game saves) and starts again on the same data, as a player reopening the app.

@@ -96,6 +96,27 @@ namespace Common
             return true;
         }
 
+        /// <summary>
+        /// The legal strings (title, message, privacy policy button, continue button) the consent popup shows for
+        /// the language, from the cached or the bundled JSON; null when there are none. The game's own popup
+        /// (Popup.popupid.SHOW_GDPR) shows them.
+        /// </summary>
+        public string[] GetConsentStrings(SystemLanguage language)
+        {
+            string text = PlayerPrefs.HasKey(JsonPrefsKey) ? PlayerPrefs.GetString(JsonPrefsKey) : (this.jsonAsset != null ? this.jsonAsset.text : null);
+            JsonObject json = (text != null) ? Toolbox.JsonHelper.DeserializeJson<JsonObject>(text) : null;
+            if (json == null || json.localisations == null)
+            {
+                return null;
+            }
+            Localisation found;
+            if (!json.localisations.TryGetValue(language.ToString().ToLower(), out found) && !json.localisations.TryGetValue("english", out found))
+            {
+                return null;
+            }
+            return (found.strings != null && found.strings.Length >= 4) ? found.strings : null;
+        }
+
         private IEnumerator ShowConsentPopupCR(SystemLanguage language, string privacyPolicyHelpshiftId, Action<bool> action)
         {
             var consent = false; // assume consent not given

@@ -71,6 +71,7 @@ namespace Facebook.Unity
 				link.contentDescription = contentDescription;
 				link.photoURL = photoURL;
 				sharedLinks.Add(link);
+				UnityEngine.Debug.Log("[FB] shared " + contentURL + " " + photoURL);
 				string postId = sharedLinks.Count.ToString();
 				result = new ShareResult(null, postId, "{\"postId\":\"" + postId + "\"}");
 			}

@@ -21,6 +21,8 @@ namespace Helpshift
 		public static bool conversationActive = false;
 		/// <summary>Screens opened: "faqs", "faqSection:&lt;id&gt;", "singleFAQ:&lt;id&gt;", "conversation".</summary>
 		public static readonly List<string> screensOpened = new List<string>();
+		/// <summary>The config each screen was opened with (same order; meta under "hs-custom-metadata").</summary>
+		public static readonly List<Dictionary<string, object>> screenConfigs = new List<Dictionary<string, object>>();
 
 		public string apiKey { get; private set; }
 		public string domainName { get; private set; }
@@ -52,9 +54,11 @@ namespace Helpshift
 				SdkRunner.SendToObject(target, method, value);
 		}
 
-		void OpenSession(string screen)
+		void OpenSession(string screen, Dictionary<string, object> config)
 		{
 			screensOpened.Add(screen);
+			screenConfigs.Add(config);
+			UnityEngine.Debug.Log("[Helpshift] " + screen + " " + JsonConvert.SerializeObject(config));
 			SdkRunner.Later(() =>
 			{
 				Send("helpshiftSessionBegan", "");
@@ -62,10 +66,10 @@ namespace Helpshift
 			});
 		}
 
-		public void showFAQs(Dictionary<string, object> config) { OpenSession("faqs"); }
-		public void showFAQSection(string sectionPublishId, Dictionary<string, object> config) { OpenSession("faqSection:" + sectionPublishId); }
-		public void showSingleFAQ(string questionPublishId, Dictionary<string, object> config) { OpenSession("singleFAQ:" + questionPublishId); }
-		public void showConversation(Dictionary<string, object> config) { OpenSession("conversation"); }
+		public void showFAQs(Dictionary<string, object> config) { OpenSession("faqs", config); }
+		public void showFAQSection(string sectionPublishId, Dictionary<string, object> config) { OpenSession("faqSection:" + sectionPublishId, config); }
+		public void showSingleFAQ(string questionPublishId, Dictionary<string, object> config) { OpenSession("singleFAQ:" + questionPublishId, config); }
+		public void showConversation(Dictionary<string, object> config) { OpenSession("conversation", config); }
 
 		public void updateMetaData(Dictionary<string, object> metaData)
 		{

@@ -1,8 +1,9 @@
 // Stand-in for the Prime31 Android plugins: Etcetera (toast, alert, review prompt, local notifications),
 // Flurry Analytics, Play Game Services, Twitter, Utils, and the P31RestKit namespace. No device or
 // service is reached: an alert reports the button named by EtceteraAndroid.alertButtonToPress
-// (default the first), notifications and analytics events are kept in static lists, sign-in and
-// Twitter login succeed, and answers come on a later frame like the native callbacks.
+// (default the first), notifications and analytics events are kept in static lists, sign-in (unless
+// PlayGameServices.declineSignIn) and Twitter login succeed, and answers come on a later frame like
+// the native callbacks.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -88,12 +89,14 @@ namespace Prime31
 			n.extraData = extraData;
 			notifications.RemoveAll(x => x.id == n.id);
 			notifications.Add(n);
+			Debug.Log("[EtceteraAndroid] notification " + n.id + " in " + secondsFromNow + " s: " + subtitle);
 			return n.id;
 		}
 
 		public static void cancelNotification(int notificationId)
 		{
-			notifications.RemoveAll(x => x.id == notificationId);
+			if (notifications.RemoveAll(x => x.id == notificationId) > 0)
+				Debug.Log("[EtceteraAndroid] notification " + notificationId + " cancelled");
 		}
 	}
 
@@ -187,6 +190,12 @@ namespace Prime31
 			if (authenticationSucceededEvent != null)
 				authenticationSucceededEvent(playerId);
 		}
+
+		internal static void OnAuthenticationFailed(string error)
+		{
+			if (authenticationFailedEvent != null)
+				authenticationFailedEvent(error);
+		}
 	}
 
 	public static class PlayGameServices
@@ -199,14 +208,20 @@ namespace Prime31
 		public static readonly Dictionary<string, long> bestScores = new Dictionary<string, long>();
 		/// <summary>Screens opened: "achievements" or "leaderboard:&lt;id&gt;".</summary>
 		public static readonly List<string> screensShown = new List<string>();
+		/// <summary>Test hook: the player cancels the sign-in dialog (and is signed out).</summary>
+		public static bool declineSignIn = false;
 		static bool signedIn;
 
 		public static void authenticate()
 		{
 			SdkRunner.Later(() =>
 			{
-				signedIn = true;
-				GPGManager.OnAuthenticated(playerId);
+				signedIn = !declineSignIn;
+				Debug.Log("[PlayGameServices] " + (signedIn ? "signed in" : "sign-in cancelled"));
+				if (signedIn)
+					GPGManager.OnAuthenticated(playerId);
+				else
+					GPGManager.OnAuthenticationFailed("sign-in cancelled");
 			});
 		}
 
@@ -218,6 +233,7 @@ namespace Prime31
 		public static void showAchievements()
 		{
 			screensShown.Add("achievements");
+			Debug.Log("[PlayGameServices] achievements shown");
 		}
 
 		public static void showLeaderboard(string leaderboardId)
@@ -237,6 +253,7 @@ namespace Prime31
 			int steps;
 			if (achievementSteps.TryGetValue(achievementId, out steps))
 				achievementSteps[achievementId] = steps + numSteps;
+			Debug.Log("[PlayGameServices] achievement " + achievementId + " +" + numSteps);
 		}
 
 		public static List<GPGAchievementMetadata> getAllAchievementMetadata()
@@ -331,6 +348,7 @@ namespace Prime31
 				post.status = status;
 				post.image = image;
 				posts.Add(post);
+				Debug.Log("[TwitterAndroid] posted: " + status + (image == null ? "" : " (image " + image.Length + " bytes)"));
 				var response = new Dictionary<string, object>();
 				response.Add("id", posts.Count);
 				response.Add("text", status);

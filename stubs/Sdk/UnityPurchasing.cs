@@ -27,7 +27,7 @@ namespace UnityEngine.Purchasing
 		}
 	}
 
-	/// <summary>Store listing; the stand-in store has no prices, so only the title (the id) is filled.</summary>
+	/// <summary>Store listing: the title is the id; the price is the one set in UnityPurchasing.prices, if any.</summary>
 	public class ProductMetadata
 	{
 		public string localizedPriceString { get; internal set; } = "";
@@ -51,6 +51,13 @@ namespace UnityEngine.Purchasing
 			this.definition = definition;
 			metadata = new ProductMetadata();
 			metadata.localizedTitle = definition.id;
+			decimal price;
+			if (UnityPurchasing.prices.TryGetValue(definition.id, out price))
+			{
+				metadata.localizedPrice = price;
+				metadata.isoCurrencyCode = "USD";
+				metadata.localizedPriceString = "$" + price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+			}
 		}
 	}
 
@@ -142,6 +149,8 @@ namespace UnityEngine.Purchasing
 	{
 		/// <summary>Test hook: false (the default) makes every purchase fail as cancelled. Only tests set it.</summary>
 		public static bool answersPaid = false;
+		/// <summary>The store console's price list (product id to price in USD); products not in it have no price.</summary>
+		public static readonly Dictionary<string, decimal> prices = new Dictionary<string, decimal>();
 		/// <summary>Non-consumables bought while paid (product id to transaction id); a restore replays them.</summary>
 		public static readonly Dictionary<string, string> ownedProducts = new Dictionary<string, string>();
 

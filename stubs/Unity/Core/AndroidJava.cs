@@ -1,7 +1,8 @@
 // Stand-in for Unity's runtime: the Android JNI bridge (AndroidJavaObject, AndroidJavaClass). There is
 // no Java VM here: every call is logged and answers a default value. Object-valued static fields and
 // argument-less getters answer a further stand-in object (the activity, its services exist on any
-// device); object-valued calls with arguments (look-ups) answer null.
+// device); object-valued calls with arguments (look-ups) answer null. The activity's moveTaskToBack
+// is recorded in UnityHost.movedToBackground.
 using System;
 using System.Linq;
 
@@ -32,7 +33,11 @@ namespace UnityEngine
 		}
 
 		public void Call(string methodName, params object[] args) { Answer<object>(Describe(m_Name, methodName, args), true); }
-		public T Call<T>(string methodName, params object[] args) { return Answer<T>(Describe(m_Name, methodName, args), args != null && args.Length > 0); }
+		public T Call<T>(string methodName, params object[] args)
+		{
+			if (methodName == "moveTaskToBack") UnityHost.movedToBackground = true;
+			return Answer<T>(Describe(m_Name, methodName, args), args != null && args.Length > 0);
+		}
 		public void CallStatic(string methodName, params object[] args) { Answer<object>(Describe(m_Name, methodName, args), true); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(Describe(m_Name, methodName, args), args != null && args.Length > 0); }
 		public T Get<T>(string fieldName) { return Answer<T>(m_Name + "." + fieldName, false); }

@@ -30,6 +30,7 @@ namespace UnityEngine
 		// ---- Results the host can read (cleared by Reset) ----
 		public static List<string> openedUrls = new List<string>();
 		public static bool quitRequested;
+		public static bool movedToBackground;	// the activity's moveTaskToBack was called (Android back key on the front end)
 		public static List<Exception> exceptions = new List<Exception>();	// thrown by messages and coroutines
 
 		// ---- Engine state ----
@@ -105,6 +106,7 @@ namespace UnityEngine
 			Networking.UnityWebRequest.ResetState();
 			openedUrls.Clear();
 			quitRequested = false;
+			movedToBackground = false;
 			exceptions.Clear();
 		}
 
