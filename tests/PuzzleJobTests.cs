@@ -268,7 +268,7 @@ public class PuzzleJobTests
 			Vector2 a = game.screen.CellTapPoint(0, n - 1), b = game.screen.CellTapPoint(n - 1, n - 1);
 			game.Drag(a.x, a.y, b.x, b.y, 0.6f);
 			Assert.All(Enumerable.Range(0, n), x => Assert.Equal(1, Cell(x, n - 1)));
-			Assert.Equal(0, Grid.comp.acrosssolved[n - 1] == 1 && Enumerable.Range(0, n).Any(x => !answer(x, n - 1)) ? 1 : 0);
+			Assert.Equal(Enumerable.Range(0, n).All(x => answer(x, n - 1)) ? 1 : 0, Grid.comp.acrosssolved[n - 1]);
 			for (int x = 0; x < n; x++) if (!answer(x, n - 1)) TapCell(game, x, n - 1); // Full mode: clears
 
 			int coins = PlayerProgress.GetCoins();
@@ -355,6 +355,78 @@ public class PuzzleJobTests
 			game.Wait(1.1f);
 			Assert.Equal(3, PlayerProgress.GetTokens());
 			Assert.Equal("", game.Exceptions());
+		}
+	}
+
+	// ---- the rules the jobs rest on ----
+
+	// A row's clue is met by its runs of filled cells, wherever they lie, and no longer once another
+	// cell joins or starts a run; crossed cells count as empty.
+	[Fact]
+	public void ARowsClueIsMetByItsRunsNotByTheAnswersCells()
+	{
+		using (var game = WithPuzzle150())
+		{
+			OpenMainMap(game);
+			TapPuzzle(game, 150);
+			Tick(game);
+			int n = Grid.comp.puzzlegridsize;
+			bool[] row = Enumerable.Range(0, n).Select(x => TextDataCreator.comp.getPixelStatusOnAPuzzle(150, x, 0)).ToArray();
+			int first = System.Array.IndexOf(row, true);
+			Assert.True(first > 0, "the data's row 0 starts empty");
+			System.Action<int, int> set = (x, v) => Grid.comp.SetPuzzleSquareSprite(x, 0, v, n, false, 0);
+			// the answer's runs moved one cell left, the freed cells crossed
+			for (int x = 0; x < n; x++) set(x, x + 1 < n && row[x + 1] ? 1 : 2);
+			Assert.Equal(1, Grid.comp.acrosssolved[0]);
+			int gap = Enumerable.Range(0, n - 1).First(x => x + 1 < n && !row[x + 1]);
+			set(gap, 1);
+			Assert.Equal(0, Grid.comp.acrosssolved[0]);
+			set(gap, 0);
+			Assert.Equal(1, Grid.comp.acrosssolved[0]);
+			Assert.Equal(1, PlayerProgress.GetStatusOfThisPuzzle(150));
+		}
+	}
+
+	// Token costs come from the pack's TOKENCOST data, a solved puzzle's replay from the config's
+	// CostPerTimedChallenge; replaying takes those tokens and marks the puzzle as replayed (3).
+	[Fact]
+	public void ASolvedPuzzleReplaysForTheConfigsPriceAndLocksFollowTheSaveData()
+	{
+		using (var game = Returning(() => PlayerProgress.SetTokens(3)))
+		{
+			Assert.Equal(Supersonic.ConfigHandler.GetInt("CostPerTimedChallenge"), TextDataCreator.comp.getTokenCost(149));
+			Assert.True(PlayerProgress.IsThisPuzzleLocked(0));
+			Assert.False(PlayerProgress.IsThisPuzzleLocked(149));
+			OpenMainMap(game);
+			TapPuzzle(game, 149);
+			Tick(game);
+			Assert.Equal(3, PlayerProgress.GetStatusOfThisPuzzle(149));
+			Assert.Equal(3, PlayerProgress.GetStatusOfThisPuzzle(149));
+			Assert.Equal(0f, Grid.comp.viewModeAim);
+		}
+	}
+
+	// The paused grid of every cell value survives the two-bits-a-cell packing across a restart.
+	[Fact]
+	public void APausedGridRoundTripsThroughTheSavedWords()
+	{
+		using (var game = WithPuzzle150())
+		{
+			OpenMainMap(game);
+			TapPuzzle(game, 150);
+			Tick(game);
+			for (int i = 0; i < 225; i++)
+			{
+				Grid.comp.pixelsonoff[i] = (i * 7 + i / 15) % 3;
+			}
+			PlayerProgress.UpDateSaveForThisPuzzle(150);
+			game.Wait(0.1f);
+			game.Restart();
+			PlayerProgress.RestorePuzzleFromSaveData(150);
+			for (int i = 0; i < 225; i++)
+			{
+				Assert.Equal((i * 7 + i / 15) % 3, Grid.comp.pixelsonoff[i]);
+			}
 		}
 	}
 }
