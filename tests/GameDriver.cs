@@ -59,12 +59,15 @@ public sealed class GameDriver : IDisposable
 		Wait(2f);
 	}
 
-	// Game statics a new process starts with, that no scene sets again: the More Games panel's load state
-	// and the coroutine surrogate Toolbox.Coroutines' static constructor made (UnityHost.Reset destroyed it;
+	// Game statics a new process starts with, that no scene sets again: the More Games panel's load state,
+	// the handlers that each start adds to static events (the share reward, Tapjoy's balance), and the
+	// coroutine surrogate Toolbox.Coroutines' static constructor made (UnityHost.Reset destroyed it;
 	// kept over the Boot scene's load here, as the constructor runs only after it in a new process).
 	static void ResetProcessStatics()
 	{
-		foreach (string name in new[] { "isLoading", "isLoaded", "instance" })
+		FacebookWBCW.postSuccessfulAction = delegate { };
+		typeof(TJSystem).GetField("onCurrencyBalanceReceived", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		foreach (string name in new[] { "isLoading", "isLoaded", "instance", "config" })
 		{
 			FieldInfo field = typeof(Common.MoreGames).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
 			field.SetValue(null, field.FieldType == typeof(bool) ? (object)false : null);

@@ -4,7 +4,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -15,32 +14,13 @@ public class SocialServicesTests
 	// A returning player: the tutorial puzzle solved and the privacy notice seen.
 	static GameDriver Returning(bool withServer = false)
 	{
-		NewProcess();
 		var game = new GameDriver(withServer: withServer);
 		PlayerProgress.MiniPuzzleStatus[PlayerProgress.firstpuzzleY * PlayerProgress.MAXACHIEVEMENTS + PlayerProgress.firstpuzzleX] = 2;
 		PlayerProgress.setshowngdpr();
 		PlayerProgress.SetNeedToSave(255);
 		PlayerProgress.ForcePrefsSave();
-		Restart(game);
-		return game;
-	}
-
-	// Popup2.CreatePopup adds its share handler to a static event once per app start, and More Games
-	// loads once per app start: a new app process starts with neither, so the games before are dropped.
-	static void Restart(GameDriver game)
-	{
-		NewProcess();
 		game.Restart();
-	}
-
-	static void NewProcess()
-	{
-		FacebookWBCW.postSuccessfulAction = delegate { };
-		foreach (string name in new[] { "instance", "isLoading", "isLoaded", "config" })
-		{
-			FieldInfo f = typeof(Common.MoreGames).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
-			f.SetValue(null, f.FieldType == typeof(bool) ? (object)false : null);
-		}
+		return game;
 	}
 
 	// From the front end: the first pack, the open puzzle left of the tutorial's on the map, bought with tokens.
@@ -78,7 +58,7 @@ public class SocialServicesTests
 			Assert.Equal("https://share-host.example/", UnityHost.openedUrls.Last());
 			Assert.Equal(tokens + 5, PlayerProgress.GetTokens());
 			Assert.Null(game.Find<NuiButton>("fblogo"));
-			Restart(game);
+			game.Restart();
 			Assert.True(PlayerProgress.Getlikedonfacebook());
 			Assert.Equal(tokens + 5, PlayerProgress.GetTokens());
 			Assert.Null(game.Find<NuiButton>("fblogo"));
@@ -106,7 +86,7 @@ public class SocialServicesTests
 			game.Tap(game.Find<NuiButton>("twitterlogo"));
 			Assert.Equal("https://share-host.example/follow", UnityHost.openedUrls.Last());
 			Assert.Equal(tokens + 5, PlayerProgress.GetTokens());
-			Restart(game);
+			game.Restart();
 			Assert.True(PlayerProgress.Getfollowedontwitter());
 			Assert.Null(game.Find<NuiButton>("twitterlogo"));
 			Assert.Equal(tokens + 5, PlayerProgress.GetTokens());
@@ -154,7 +134,7 @@ public class SocialServicesTests
 			game.Wait(1f);
 			Assert.Equal("https://store.example/apps/game2", UnityHost.openedUrls.Last());
 			Assert.Contains(game.serverRequests, r => r.StartsWith("GET /track.php?platform=google&gamefrom=wbpc&gameto=game2 200"));
-			Restart(game);
+			game.Restart();
 			Assert.Equal(0, Common.MoreGames.GetNotificationCount());
 			Assert.Equal("", game.Exceptions());
 		}
@@ -261,7 +241,7 @@ public class SocialServicesTests
 			mine = EtceteraAndroid.notifications.Where(n => n.title == "WBPC").ToList();
 			Assert.Single(mine);
 			Assert.Equal(7 * 24 * 60 * 60, mine[0].secondsFromNow);
-			Restart(game);
+			game.Restart();
 			Assert.Equal(1, PlayerProgress.GetAskedAboutNotifications());
 			Assert.Equal("", game.Exceptions());
 		}

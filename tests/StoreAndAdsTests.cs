@@ -270,8 +270,6 @@ public class StoreAndAdsTests
 	[Fact]
 	public void TheTapjoyBalanceBecomesTokensOnceAndTheOfferwallShows()
 	{
-		// Main subscribes at each start; drop the handlers earlier starts in this process left behind
-		typeof(TJSystem).GetField("onCurrencyBalanceReceived", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		TapjoyUnity.Tapjoy.currencyBalance = 7;
 		using (var game = OnTheMap(0, 1))
 		{

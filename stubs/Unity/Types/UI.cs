@@ -1,5 +1,7 @@
 // Stand-in for Unity's uGUI (UnityEngine.UI, UnityEngine.EventSystems), Canvas, CanvasGroup and RectTransform layout
-// members; nothing is drawn or laid out: the components keep the values the game sets; Button.onClick.Invoke() raises a click.
+// members; nothing is drawn: the components keep the values the game sets, RectTransform.GetWorldCorners places a rect
+// under a screen-space canvas (world units = screen pixels), a GridLayoutGroup drives its active children into cells,
+// and Button.onClick.Invoke() raises a click.
 using System;
 using UnityEngine.Events;
 
@@ -13,6 +15,9 @@ namespace UnityEngine
 
 		/// <summary>A screen-space canvas covers the whole screen.</summary>
 		public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
+
+		/// <summary>Screen pixels per canvas unit (what a CanvasScaler sets).</summary>
+		public float scaleFactor { get; set; } = 1f;
 	}
 
 	public sealed class CanvasGroup : Behaviour
@@ -39,14 +44,44 @@ namespace UnityEngine
 			return p != null ? p.rect.size : new Vector2(Screen.width, Screen.height);
 		}
 
-		/// <summary>Local rect: the anchor span of the parent plus sizeDelta, placed around the pivot.</summary>
+		/// <summary>Local rect: the anchor span of the parent plus sizeDelta, placed around the pivot; a canvas covers the screen.</summary>
 		public Rect rect
 		{
 			get
 			{
-				Vector2 size = Vector2.Scale(ParentSize(), anchorMax - anchorMin) + sizeDelta;
+				Canvas canvas = GetComponent<Canvas>();
+				Vector2 size = canvas != null ? new Vector2(Screen.width, Screen.height) / canvas.scaleFactor
+					: Vector2.Scale(ParentSize(), anchorMax - anchorMin) + sizeDelta;
 				return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
 			}
+		}
+
+		/// <summary>Bottom-left, top-left, top-right, bottom-right; under a screen-space canvas world units are screen pixels.</summary>
+		public void GetWorldCorners(Vector3[] fourCornersArray)
+		{
+			Rect r = WorldRect(out float _);
+			fourCornersArray[0] = new Vector3(r.xMin, r.yMin);
+			fourCornersArray[1] = new Vector3(r.xMin, r.yMax);
+			fourCornersArray[2] = new Vector3(r.xMax, r.yMax);
+			fourCornersArray[3] = new Vector3(r.xMax, r.yMin);
+		}
+
+		// The rect in screen pixels, and the pixels per local unit (the canvas's scale factor; scales and rotations
+		// below it are not applied). A layout group places this rect first, as the canvas's layout pass does.
+		Rect WorldRect(out float scale)
+		{
+			Canvas canvas = GetComponent<Canvas>();
+			RectTransform p = parent as RectTransform;
+			if (canvas != null || p == null)
+			{
+				scale = canvas != null ? canvas.scaleFactor : 1f;
+				return new Rect(0f, 0f, Screen.width, Screen.height);
+			}
+			UI.GridLayoutGroup grid = p.GetComponent<UI.GridLayoutGroup>();
+			if (grid != null && grid.isActiveAndEnabled) grid.SetLayout();
+			Rect pw = p.WorldRect(out scale), pr = p.rect, r = rect;
+			Vector2 pivotPos = pr.min + Vector2.Scale(pr.size, Vector2.LerpUnclamped(anchorMin, anchorMax, pivot)) + anchoredPosition;
+			return new Rect(pw.x + (pivotPos.x + r.x - pr.x) * scale, pw.y + (pivotPos.y + r.y - pr.y) * scale, r.width * scale, r.height * scale);
 		}
 
 		public void SetSizeWithCurrentAnchors(Axis axis, float size)
@@ -157,5 +192,22 @@ namespace UnityEngine.UI
 		public Constraint constraint { get; set; } = Constraint.Flexible;
 		int m_ConstraintCount = 2;
 		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Math.Max(1, value); } }
+
+		/// <summary>Puts the active children in cells, row by row from the upper left corner (no padding).</summary>
+		internal void SetLayout()
+		{
+			RectTransform rt = (RectTransform)transform;
+			Vector2 step = cellSize + spacing;
+			int columns = constraint == Constraint.FixedColumnCount ? constraintCount : Math.Max(1, (int)((rt.rect.width + spacing.x) / step.x));
+			int i = 0;
+			for (int c = 0; c < rt.childCount; c++)
+			{
+				if (!(rt.GetChild(c) is RectTransform child) || !child.gameObject.activeSelf) continue;
+				child.anchorMin = child.anchorMax = new Vector2(0f, 1f);
+				child.sizeDelta = cellSize;
+				child.anchoredPosition = new Vector2(i % columns * step.x + child.pivot.x * cellSize.x, -(i / columns) * step.y - (1f - child.pivot.y) * cellSize.y);
+				i++;
+			}
+		}
 	}
 }
