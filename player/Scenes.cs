@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Common;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -269,41 +270,61 @@ namespace PhonePlayer
 
 		// ---- MoreGames (loaded additively by Common.MoreGames.Load) ----
 
+		// The panel is laid out for a 1080-unit-wide canvas scaled to the screen's width (as a CanvasScaler would),
+		// the featured game at the top, the grid of the others at the bottom; the buttons call the panel's
+		// handlers as the prefab's persistent onClick calls do.
+		public const float MoreGamesReferenceWidth = 1080f;
+
 		static void BuildMoreGames(PlayerSettings settings)
 		{
 			var kit = new SceneKit();
 			GameObject root = kit.Root("MoreGames");
+			MoreGames moreGames = SceneKit.Add<MoreGames>(root);
 			GameObject canvasGo = SceneKit.Child(root.transform, "Canvas");
 			canvasGo.AddComponent<RectTransform>();
-			Canvas canvas = SceneKit.Add<Canvas>(canvasGo);
+			Canvas canvas = SceneKit.Add<Canvas>(canvasGo, c => c.scaleFactor = Screen.width / MoreGamesReferenceWidth);
 
-			GameObject UiChild(Transform parent, string name)
+			GameObject UiChild(Transform parent, string name, Vector2 anchorMin, Vector2 anchorMax, Vector2 pivot, Vector2 position, Vector2 size)
 			{
 				GameObject go = SceneKit.Child(parent, name);
-				go.AddComponent<RectTransform>();
+				RectTransform rt = go.AddComponent<RectTransform>();
+				rt.anchorMin = anchorMin;
+				rt.anchorMax = anchorMax;
+				rt.pivot = pivot;
+				rt.anchoredPosition = position;
+				rt.sizeDelta = size;
 				return go;
 			}
-			Image background = SceneKit.Add<Image>(UiChild(canvasGo.transform, "Background"));
-			Text titleBar = SceneKit.Add<Text>(UiChild(canvasGo.transform, "TitleBar"));
-			RawImage mainIcon = SceneKit.Add<RawImage>(UiChild(canvasGo.transform, "MainIcon"));
-			Text mainTitle = SceneKit.Add<Text>(UiChild(canvasGo.transform, "MainTitle"));
-			Text mainInfo = SceneKit.Add<Text>(UiChild(canvasGo.transform, "MainInfo"));
-			Text mainExtra = SceneKit.Add<Text>(UiChild(canvasGo.transform, "MainExtra"));
-			GameObject mainPlay = UiChild(canvasGo.transform, "MainPlayIcon");
-			GameObject iPhoneX = UiChild(canvasGo.transform, "iPhoneX");
-			GameObject scrollGo = UiChild(canvasGo.transform, "Scroll");
-			GameObject content = UiChild(scrollGo.transform, "Content");
+			Vector2 top = new Vector2(0.5f, 1f), centre = new Vector2(0.5f, 0.5f);
+			GameObject Top(Transform parent, string name, float x, float y, float w, float h)
+			{
+				return UiChild(parent, name, top, top, centre, new Vector2(x, y), new Vector2(w, h));
+			}
+			Transform c0 = canvasGo.transform;
+			Image background = SceneKit.Add<Image>(UiChild(c0, "Background", Vector2.zero, Vector2.one, centre, Vector2.zero, Vector2.zero));
+			Text titleBar = SceneKit.Add<Text>(UiChild(c0, "TitleBar", new Vector2(0f, 1f), Vector2.one, top, Vector2.zero, new Vector2(0f, 150f)));
+			GameObject mainIconGo = Top(c0, "MainIcon", 0f, -400f, 400f, 400f);
+			RawImage mainIcon = SceneKit.Add<RawImage>(mainIconGo);
+			Button mainButton = SceneKit.Add<Button>(mainIconGo);
+			GameObject mainPlay = UiChild(mainIconGo.transform, "MainPlayIcon", Vector2.one, Vector2.one, Vector2.one, Vector2.zero, new Vector2(100f, 100f));
+			Text mainExtra = SceneKit.Add<Text>(Top(c0, "MainExtra", 250f, -400f, 500f, 400f));
+			Text mainTitle = SceneKit.Add<Text>(Top(c0, "MainTitle", 0f, -670f, 1000f, 100f));
+			Text mainInfo = SceneKit.Add<Text>(Top(c0, "MainInfo", 0f, -770f, 1000f, 80f));
+			GameObject iPhoneX = UiChild(c0, "iPhoneX", new Vector2(0f, 1f), Vector2.one, top, Vector2.zero, new Vector2(0f, 60f));
+			GameObject scrollGo = UiChild(c0, "Scroll", Vector2.zero, new Vector2(1f, 0f), new Vector2(0.5f, 0f), Vector2.zero, new Vector2(0f, 780f));
+			GameObject content = UiChild(scrollGo.transform, "Content", top, top, top, Vector2.zero, new Vector2(900f, 0f));
 			ScrollRect scroll = SceneKit.Add<ScrollRect>(scrollGo, s => { s.content = content.GetComponent<RectTransform>(); s.vertical = true; });
-			GridLayoutGroup grid = SceneKit.Add<GridLayoutGroup>(content);
+			GridLayoutGroup grid = SceneKit.Add<GridLayoutGroup>(content, g => g.constraint = GridLayoutGroup.Constraint.FixedColumnCount);
+			Button closeButton = SceneKit.Add<Button>(UiChild(c0, "CloseButton", Vector2.one, Vector2.one, Vector2.one, Vector2.zero, new Vector2(150f, 150f)));
 
-			GameObject element = UiChild(content.transform, "SubGame");
-			element.GetComponent<RectTransform>().sizeDelta = new Vector2(300f, 360f);
+			// The template element: its button covers the cell and hands the element to the panel.
+			GameObject element = Top(content.transform, "SubGame", 0f, 0f, 300f, 360f);
 			CanvasGroup group = SceneKit.Add<CanvasGroup>(element);
-			RawImage elementIcon = SceneKit.Add<RawImage>(UiChild(element.transform, "Icon"));
-			Button elementButton = SceneKit.Add<Button>(UiChild(element.transform, "Button"));
-			Text elementText = SceneKit.Add<Text>(UiChild(element.transform, "Title"));
-			GameObject elementPlay = UiChild(element.transform, "PlayIcon");
-			GameObject elementAlert = UiChild(element.transform, "AlertIcon");
+			RawImage elementIcon = SceneKit.Add<RawImage>(UiChild(element.transform, "Icon", top, top, top, new Vector2(0f, -10f), new Vector2(260f, 260f)));
+			Button elementButton = SceneKit.Add<Button>(UiChild(element.transform, "Button", Vector2.zero, Vector2.one, centre, Vector2.zero, Vector2.zero));
+			Text elementText = SceneKit.Add<Text>(UiChild(element.transform, "Title", new Vector2(0.5f, 0f), new Vector2(0.5f, 0f), centre, new Vector2(0f, 45f), new Vector2(300f, 80f)));
+			GameObject elementPlay = UiChild(element.transform, "PlayIcon", Vector2.one, Vector2.one, Vector2.one, Vector2.zero, new Vector2(80f, 80f));
+			GameObject elementAlert = UiChild(element.transform, "AlertIcon", new Vector2(0f, 1f), new Vector2(0f, 1f), new Vector2(0f, 1f), Vector2.zero, new Vector2(80f, 80f));
 			MoreGamesSubGameElement template = SceneKit.Add<MoreGamesSubGameElement>(element, e =>
 			{
 				SceneKit.Set(e, "canvasGroup", group);
@@ -314,21 +335,21 @@ namespace PhonePlayer
 				SceneKit.Set(e, "alertIcon", elementAlert);
 			});
 
-			SceneKit.Add<MoreGames>(root, m =>
-			{
-				SceneKit.Set(m, "canvas", canvas);
-				SceneKit.Set(m, "background", background);
-				SceneKit.Set(m, "subGamesGridLayoutGroup", grid);
-				SceneKit.Set(m, "subGameElementToClone", template);
-				SceneKit.Set(m, "mainRawImage", mainIcon);
-				SceneKit.Set(m, "mainTitleText", mainTitle);
-				SceneKit.Set(m, "mainInfoText", mainInfo);
-				SceneKit.Set(m, "mainExtraText", mainExtra);
-				SceneKit.Set(m, "scrollRect", scroll);
-				SceneKit.Set(m, "mainPlayIcon", mainPlay);
-				SceneKit.Set(m, "titleBarText", titleBar);
-				SceneKit.Set(m, "iPhoneX", iPhoneX);
-			});
+			UnityEventTools.AddObjectPersistentListener<MoreGamesSubGameElement>(elementButton.onClick, moreGames.OnSubGameButton, template);
+			UnityEventTools.AddPersistentListener(mainButton.onClick, moreGames.OnMainGameButton);
+			UnityEventTools.AddPersistentListener(closeButton.onClick, moreGames.OnCloseButton);
+			SceneKit.Set(moreGames, "canvas", canvas);
+			SceneKit.Set(moreGames, "background", background);
+			SceneKit.Set(moreGames, "subGamesGridLayoutGroup", grid);
+			SceneKit.Set(moreGames, "subGameElementToClone", template);
+			SceneKit.Set(moreGames, "mainRawImage", mainIcon);
+			SceneKit.Set(moreGames, "mainTitleText", mainTitle);
+			SceneKit.Set(moreGames, "mainInfoText", mainInfo);
+			SceneKit.Set(moreGames, "mainExtraText", mainExtra);
+			SceneKit.Set(moreGames, "scrollRect", scroll);
+			SceneKit.Set(moreGames, "mainPlayIcon", mainPlay);
+			SceneKit.Set(moreGames, "titleBarText", titleBar);
+			SceneKit.Set(moreGames, "iPhoneX", iPhoneX);
 			kit.Activate();
 		}
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the phone's touch screen and display: runs frames at 60 fps of game time, turns typed
 // gestures into Unity touches (screen pixels, origin top-left as a person sees it, sent bottom-left as
-// Unity reports them), and prints what the screen shows: toasts, alerts, opened links, and on `show`
-// the visible NUI controls with their screen positions plus the game's state.
+// Unity reports them) or into clicks on a uGUI button under the finger, and prints what the screen shows:
+// toasts, alerts, opened links, and on `show` the visible uGUI elements and NUI controls with their screen
+// positions plus the game's state.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -58,6 +59,15 @@ namespace PhonePlayer
 
 		public void Tap(float x, float y)
 		{
+			// A uGUI button under the finger takes the tap (the EventSystem clicks it on release); the panel
+			// covers the game, so the game does not get the touch.
+			UnityEngine.UI.Button button = UiButtonAt(x, y);
+			if (button != null)
+			{
+				button.onClick.Invoke();
+				Run(SettleSeconds);
+				return;
+			}
 			Vector2 p = ToUnity(x, y);
 			Touches(MakeTouch(0, p, Vector2.zero, TouchPhase.Began));
 			Touches(MakeTouch(0, p, Vector2.zero, TouchPhase.Stationary));
@@ -145,10 +155,63 @@ namespace PhonePlayer
 			return line.StartsWith("at ") ? line.Substring(3) : line;
 		}
 
-		// Game state and the visible NUI controls (on screen only, unless all).
+		// ---- uGUI (screen-space canvases) ----
+
+		// The active uGUI components of type T on active canvases, in hierarchy order (the last drawn on top).
+		static List<T> UiComponents<T>() where T : Component
+		{
+			return UnityEngine.Object.FindObjectsOfType<Canvas>().Where(c => c.isActiveAndEnabled)
+				.SelectMany(c => c.GetComponentsInChildren<T>()).Where(t => !(t is Behaviour b) || b.isActiveAndEnabled).ToList();
+		}
+
+		// The topmost active, interactable button whose rect holds the point (screen pixels from top-left).
+		public UnityEngine.UI.Button UiButtonAt(float x, float y)
+		{
+			return UiComponents<UnityEngine.UI.Button>().LastOrDefault(b =>
+			{
+				if (!b.interactable) return false;
+				Vector2 c = ScreenPosition(Rt(b)), size = ScreenSize(Rt(b));
+				return Math.Abs(x - c.x) <= size.x / 2f && Math.Abs(y - c.y) <= size.y / 2f;
+			});
+		}
+
+		static RectTransform Rt(Component c) { return (RectTransform)c.transform; }
+
+		// A uGUI rect's centre in screen pixels (origin top-left), and its size in pixels.
+		public Vector2 ScreenPosition(RectTransform rt)
+		{
+			var corners = new Vector3[4];
+			rt.GetWorldCorners(corners);
+			return new Vector2((corners[0].x + corners[2].x) / 2f, height - (corners[0].y + corners[2].y) / 2f);
+		}
+
+		public static Vector2 ScreenSize(RectTransform rt)
+		{
+			var corners = new Vector3[4];
+			rt.GetWorldCorners(corners);
+			return new Vector2(corners[2].x - corners[0].x, corners[2].y - corners[0].y);
+		}
+
+		// The active uGUI buttons, texts and pictures: name (parent/name), type, centre, size, text.
+		void ShowUi()
+		{
+			var items = UiComponents<Component>().Where(c => c is UnityEngine.UI.Button || c is UnityEngine.UI.Text || c is UnityEngine.UI.RawImage).ToList();
+			if (items.Count == 0) return;
+			m_Out.WriteLine("ui: " + items.Count + " (uGUI: parent/name, type, (x,y) centre in screen pixels from top-left, size)");
+			foreach (Component c in items.OrderBy(c => Math.Round(ScreenPosition(Rt(c)).y)).ThenBy(c => ScreenPosition(Rt(c)).x))
+			{
+				Vector2 p = ScreenPosition(Rt(c)), size = ScreenSize(Rt(c));
+				string text = c is UnityEngine.UI.Text t ? " \"" + t.text.Replace("\n", "\\n") + "\"" : "";
+				m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0,-34} {1,-16} ({2,5:0},{3,5:0}) {4,4:0}x{5,-4:0}{6}",
+					c.transform.parent.name + "/" + c.name, c.GetType().Name, p.x, p.y, size.x, size.y, text));
+			}
+		}
+
+		// Game state, the visible uGUI elements and the visible NUI controls (on screen only, unless all).
 		public void Show(bool all)
 		{
 			m_Out.WriteLine("state: " + State());
+			ShowUi();
 			Camera cam = ReferenceCamera();
 			if (cam == null) { m_Out.WriteLine("no reference camera (Main scene not loaded)"); return; }
 			float unitsToPixels = height / (2f * cam.orthographicSize);

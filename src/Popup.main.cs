@@ -157,6 +157,7 @@ public partial class Popup : MonoBehaviour
 	public bool doingQuestPopup;
 	public bool fromstorebutton;
 	public bool gBeatenGroup;
+	private int rewardedQuestGroup = -1;
 	public bool includehelpbutton;
 	public bool menuFromPopup;
 	public bool restartTimerFlag;
@@ -519,13 +520,18 @@ public partial class Popup : MonoBehaviour
 			case Popup.popupid.QUEST_BEATEN:
 				{
 					int group = PlayerProgress.LastQuestBeaten / 3;
-					gBeatenGroup = true;
+					// a group's reward comes once, even when two of its quests are beaten in the same frame
+					gBeatenGroup = group != rewardedQuestGroup;
 					for (int i = 0; i < 3; i++)
 					{
 						if (PlayerProgress.GetHasPlayerBeatenQuests(group * 3 + i) != 65535)
 						{
 							gBeatenGroup = false;
 						}
+					}
+					if (gBeatenGroup)
+					{
+						rewardedQuestGroup = group;
 					}
 					popupTitle.text = TextHandler.GetString("PCquestbeatenMess");
 					ShowPopupText(popuptext1, Quests.comp.GetQuestInfoString());

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 
 /**
  * The IAP back end over Unity IAP (Google Play). Unity IAP must know the products before it sells
- * them, so Request and Purchase first hand their ids to the store (initialising it the first time);
+ * them, so Request and Purchase first hand their ids to the store (initialising it the first time;
+ * the game's specials, Exchange's lasting purchases, as non-consumables, the rest as consumables);
  * Restore asks the Google Play extension to replay the owned purchases. Results reach the IAPSystem
  * END helpers through the IStoreListener callbacks. One operation runs at a time.
  */
@@ -31,7 +32,7 @@ public class UnityIAP : IAPSystem, IStoreListener
 
         var definitions = new HashSet<ProductDefinition>();
         foreach (string id in ids)
-            definitions.Add(new ProductDefinition(id, ProductType.Consumable));
+            definitions.Add(new ProductDefinition(id, Exchange.comp.GetSpecialNumberForItemID(id) >= 0 ? ProductType.NonConsumable : ProductType.Consumable));
 
         AddProducts(definitions, (success, error) =>
         {

@@ -67,6 +67,9 @@ public class PopupMenuTests
 				Assert.Equal(Popup.popupid.MAIN_GAME_PAUSE, Shown);
 			}
 			Assert.True(Common.MoreGames.IsVisible());
+			// the panel covers the game until its close button shuts it
+			Vector2 close = game.screen.ScreenPosition((RectTransform)GameObject.Find("CloseButton").transform);
+			game.Tap(close.x, close.y);
 
 			game.Tap(Popup.comp.xButton);
 			Assert.Equal(Popup.popupid.NONE, Shown);

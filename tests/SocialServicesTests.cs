@@ -128,12 +128,16 @@ public class SocialServicesTests
 			Assert.Null(game.Find<NuiPicture>("moregamesexclamation"));
 			Assert.Equal("FE_MORE_GAMES_CLICKED", FlurryAnalytics.events.Skip(events).Single().name);
 
-			// the panel's button on a listed game (uGUI, wired in the scene file)
+			// the panel's button on a listed game (uGUI, wired in the scene file), then its close button
 			var element = Object.FindObjectsOfType<Common.MoreGamesSubGameElement>().First(e => e.GameId == "game2");
-			Object.FindObjectOfType<Common.MoreGames>().OnSubGameButton(element);
+			Vector2 p = game.screen.ScreenPosition((RectTransform)element.GetComponentInChildren<UnityEngine.UI.Button>().transform);
+			game.Tap(p.x, p.y);
 			game.Wait(1f);
 			Assert.Equal("https://store.example/apps/game2", UnityHost.openedUrls.Last());
 			Assert.Contains(game.serverRequests, r => r.StartsWith("GET /track.php?platform=google&gamefrom=wbpc&gameto=game2 200"));
+			p = game.screen.ScreenPosition((RectTransform)GameObject.Find("CloseButton").transform);
+			game.Tap(p.x, p.y);
+			Assert.False(Common.MoreGames.IsVisible());
 			game.Restart();
 			Assert.Equal(0, Common.MoreGames.GetNotificationCount());
 			Assert.Equal("", game.Exceptions());

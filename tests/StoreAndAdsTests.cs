@@ -142,6 +142,25 @@ public class StoreAndAdsTests
 				Assert.Equal(7, PlayerPrefs.GetInt("lifetimeIAPvalue"));
 				Assert.Equal("", game.Exceptions());
 			}
+			// a fresh install: a restore gives back the lasting purchases (and nothing while the store answers unpaid)
+			using (var game = OnTheMap(0, 1))
+			{
+				foreach (bool paid in new[] { false, true })
+				{
+					UnityPurchasing.answersPaid = paid;
+					Popup.comp.QueueAPopup(Popup.popupid.STORE_SPECIALS, false);
+					game.Wait(1);
+					game.Tap(Popup.comp.popupButton[2]);
+					game.Wait(1);
+					Assert.Equal(paid ? Popup.popupid.PURCHASE_RESTORE_SUCCESS : Popup.popupid.PURCHASE_RESTORE_FAIL, Popup.comp.popupID);
+					Assert.Equal(paid ? 1 : 0, PlayerProgress.GetCoinDoubler());
+					Assert.Equal(paid ? 1 : 0, PlayerProgress.GetNoAdverts());
+					TapX(game);
+				}
+				Assert.Equal(0, PlayerProgress.IsRestaurantBought());
+				Assert.Equal(100, PlayerProgress.GetCoins());
+				Assert.Equal("", game.Exceptions());
+			}
 		}
 		finally
 		{
@@ -222,6 +241,64 @@ public class StoreAndAdsTests
 			Assert.Equal(Popup.popupid.FLURRY_ADS_NOT_AVAILABLE, Popup.comp.popupID);
 			Assert.Equal(coins, PlayerProgress.GetCoins());
 			Assert.Equal(videos, Shown("rewardedvideo"));
+		}
+	}
+
+	[Fact]
+	public void TheRewardScreensVideoPaysItsTokensAndGoesOnToTheMap()
+	{
+		using (var game = OnTheMap(0, 1))
+		{
+			game.Tap(36, 232);
+			game.Tap(game.Find<NuiButton>("titleboxtickButton"));
+			game.Wait(2);
+			int puzzle = Grid.comp.validGrids[0], size = Grid.comp.puzzlegridsize;
+			for (int y = 0; y < size; y++)
+				for (int x = 0; x < size; x++)
+					if (TextDataCreator.comp.getPixelStatusOnAPuzzle(puzzle, x, y))
+					{
+						Vector2 p = game.screen.CellTapPoint(x, y);
+						game.Tap(p.x, p.y);
+					}
+			game.Wait(5);
+			game.Tap(Popup.comp.popupButton[0]);
+			game.Wait(2);
+			Assert.Equal(Popup.popupid.SHOW_SECTION_REWARD, Popup.comp.popupID);
+			Assert.Equal("Watch an advert +1 token", game.Find<NuiFlowingText>("rewardwatchadvertText").text);
+			int tokens = PlayerProgress.GetTokens(), videos = Shown("rewardedvideo");
+			game.Tap(game.Find<NuiButton>("rewardwatchadvertButton"));
+			game.Wait(2);
+			Assert.Equal(videos + 1, Shown("rewardedvideo"));
+			Assert.Equal(tokens + PlayerProgress.GetRewardScreenRewardTokens(), PlayerProgress.GetTokens());
+			Assert.Equal(1f, Grid.comp.viewModeAim);
+			Assert.Equal(5, PlayerProgress.GetNumFreeTokensFromWatchingAd());
+			Assert.Equal("", game.Exceptions());
+		}
+	}
+
+	// Without purchases and short of tokens, once the first open puzzles are solved, the cheapest locked
+	// puzzle flashes on the map after a puzzle is bought: a video opens it for free.
+	[Fact]
+	public void TheFlashingVideoPuzzleOpensForAVideoInsteadOfTokens()
+	{
+		using (var game = OnTheMap(0, 1))
+		{
+			foreach (int i in new[] { 129, 148, 150, 169 })
+			{
+				PlayerProgress.MiniPuzzleStatus[i] = 2;
+			}
+			PlayAPuzzleAndGoBackToTheMap(game);
+			int puzzle = Grid.comp.highlightaffordablepuzzle, tokens = PlayerProgress.GetTokens(), videos = Shown("rewardedvideo");
+			Vector2 p = game.screen.CellTapPoint(puzzle % 20, puzzle / 20);
+			game.Tap(p.x, p.y);
+			Assert.Equal("Cost Watch an advert", game.Find<NuiText>("titleboxCost").text);
+			game.Tap(game.Find<NuiButton>("titleboxtickButton"));
+			game.Wait(2);
+			Assert.Equal(videos + 1, Shown("rewardedvideo"));
+			Assert.Equal(tokens, PlayerProgress.GetTokens());
+			Assert.Equal(0f, Grid.comp.viewModeAim);
+			Assert.Equal(0, PlayerPrefs.GetInt("MiniPuzzlesLocked" + puzzle));
+			Assert.Equal("", game.Exceptions());
 		}
 	}
 

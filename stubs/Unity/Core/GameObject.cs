@@ -77,7 +77,6 @@ namespace UnityEngine
 				foreach (Type required in RequiredTypes(attr))
 					if (GetComponent(required) == null) AddComponent(required);
 			var c = (Component)UnityHost.New(componentType);
-			if (c is MonoBehaviour) Cloner.FillSerializedDefaults(c);
 			c.ResetEngineState(this);
 			m_Components.Add(c);
 			UnityHost.ComponentAdded(c);

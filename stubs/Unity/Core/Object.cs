@@ -97,7 +97,6 @@ namespace UnityEngine
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var so = (ScriptableObject)UnityHost.New(type);
-			Cloner.FillSerializedDefaults(so);
 			UnityHost.AssetLoaded(so);
 			return so;
 		}
@@ -133,7 +132,7 @@ namespace UnityEngine
 			var pairs = new List<KeyValuePair<Component, Component>>();
 			GameObject root = CopyTree(srcGo, map, pairs);
 			foreach (var p in pairs)
-				if (!(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
+				CopyFields(p.Key, p.Value, map);
 			root.name = srcGo.name + "(Clone)";
 			Transform rt = root.transform, st = srcGo.transform;
 			if (parent != null && keepLocal) rt.SetParent(parent, false);
@@ -186,20 +185,6 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly && !engine) continue;
 					if (engine || IsSerialized(f)) f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
-				}
-		}
-
-		// A new script's null fields of [Serializable] class types (a UnityEvent, say) get an
-		// instance, as Unity's serializer gives them.
-		internal static void FillSerializedDefaults(object o)
-		{
-			for (Type bt = o.GetType(); bt != null && bt != typeof(object); bt = bt.BaseType)
-				foreach (FieldInfo f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					Type t = f.FieldType;
-					if (!f.IsInitOnly && IsSerialized(f) && t.IsClass && t.IsSerializable && !t.IsAbstract && !t.IsArray && t != typeof(string)
-						&& !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly && f.GetValue(o) == null)
-						f.SetValue(o, UnityHost.New(t));
 				}
 		}
 

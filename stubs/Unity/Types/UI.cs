@@ -80,7 +80,7 @@ namespace UnityEngine
 			UI.GridLayoutGroup grid = p.GetComponent<UI.GridLayoutGroup>();
 			if (grid != null && grid.isActiveAndEnabled) grid.SetLayout();
 			Rect pw = p.WorldRect(out scale), pr = p.rect, r = rect;
-			Vector2 pivotPos = pr.min + Vector2.Scale(pr.size, Vector2.LerpUnclamped(anchorMin, anchorMax, pivot)) + anchoredPosition;
+			Vector2 pivotPos = pr.min + Vector2.Scale(pr.size, anchorMin + Vector2.Scale(anchorMax - anchorMin, pivot)) + anchoredPosition;
 			return new Rect(pw.x + (pivotPos.x + r.x - pr.x) * scale, pw.y + (pivotPos.y + r.y - pr.y) * scale, r.width * scale, r.height * scale);
 		}
 
