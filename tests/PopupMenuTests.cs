@@ -401,18 +401,24 @@ public class PopupMenuTests
 		}
 	}
 
+	// Into a puzzle of the main pack's map, then back to the map through the pause popup (rate-this-app's timer run out).
+	static void BackToTheMapFromAPuzzle(GameDriver game)
+	{
+		PlayerProgress.ratethisapptimer = 0;
+		OpenMap(game);
+		Grid.comp.SetPuzzleMode();
+		game.Wait(2);
+		game.Tap(game.Find<NuiButton>("pauseButton"));
+		game.Tap(Popup.comp.popupBackTomap);
+		game.Wait(2);
+	}
+
 	[Fact]
 	public void RateThisAppAfterTheSectionsThumbsUpOpensTheReviewPageAndStopsAsking()
 	{
 		using (var game = Returning(solved: 3))
 		{
-			PlayerProgress.ratethisapptimer = 0;
-			OpenMap(game);
-			Grid.comp.SetPuzzleMode();
-			game.Wait(2);
-			game.Tap(game.Find<NuiButton>("pauseButton"));
-			game.Tap(Popup.comp.popupBackTomap);
-			game.Wait(2);
+			BackToTheMapFromAPuzzle(game);
 			Assert.Equal(Popup.popupid.RATE_THIS_APP, Shown);
 			game.Tap(Popup.comp.thumbsup);
 			Assert.Equal(Popup.popupid.NONE, Shown);
@@ -420,13 +426,7 @@ public class PopupMenuTests
 			Assert.True(PlayerProgress.GetNoMoreRateThisApp());
 
 			game.Restart();
-			PlayerProgress.ratethisapptimer = 0;
-			OpenMap(game);
-			Grid.comp.SetPuzzleMode();
-			game.Wait(2);
-			game.Tap(game.Find<NuiButton>("pauseButton"));
-			game.Tap(Popup.comp.popupBackTomap);
-			game.Wait(2);
+			BackToTheMapFromAPuzzle(game);
 			Assert.Equal(Popup.popupid.NONE, Shown);
 			Assert.Equal("", game.Exceptions());
 		}
@@ -437,13 +437,7 @@ public class PopupMenuTests
 	{
 		using (var game = Returning(solved: 3))
 		{
-			PlayerProgress.ratethisapptimer = 0;
-			OpenMap(game);
-			Grid.comp.SetPuzzleMode();
-			game.Wait(2);
-			game.Tap(game.Find<NuiButton>("pauseButton"));
-			game.Tap(Popup.comp.popupBackTomap);
-			game.Wait(2);
+			BackToTheMapFromAPuzzle(game);
 			Assert.Equal(Popup.popupid.RATE_THIS_APP, Shown);
 			int opened = Helpshift.HelpshiftSdk.screensOpened.Count;
 			game.Tap(Popup.comp.thumbsdown);
