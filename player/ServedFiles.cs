@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -32,14 +31,13 @@ namespace PhonePlayer
 			WriteText(Path.Combine(root, "gdpr.json"), GdprJson());
 			WriteText(Path.Combine(root, "moregames.json"), MoreGamesJson());
 			foreach (string id in new[] { "game1", "game2", "game3" })
-				WriteIfMissing(Path.Combine(root, "icon_" + id + ".png"), () => Png(128, 128, 0x40, 0x90, 0xE0));
+				WriteIfMissing(Path.Combine(root, "icon_" + id + ".png"), Png);
 			WriteText(Path.Combine(root, "track.php"), "ok\n");
-			WriteIfMissing(Path.Combine(root, "images", "icon_1024x512.png"), () => Png(64, 32, 0xF0, 0xC0, 0x30));
-			byte[] picture = Png(64, 32, 0xFF, 0xFF, 0xFF);
+			WriteIfMissing(Path.Combine(root, "images", "icon_1024x512.png"), Png);
 			foreach (var (name, size) in Packs)
 				for (int col = 1; col <= size; col++)
 					for (int row = 0; row < size; row++)
-						WriteIfMissing(Path.Combine(root, "images", name, name + (char)('A' + row) + col + "_1024x512.png"), () => picture);
+						WriteIfMissing(Path.Combine(root, "images", name, name + (char)('A' + row) + col + "_1024x512.png"), Png);
 			log?.WriteLine("player: data server folder " + root + " (data version " + version + ")");
 		}
 
@@ -123,7 +121,7 @@ namespace PhonePlayer
 					icon = "icon_game1.png",
 					iconVersion = 1,
 					displayedGameIds = new[] { "game1", "game2", "game3" },
-					localisations = new Dictionary<string, object> { { "english", new { strings = new[] { "Picture Cross", "", "" } } } },
+					localisations = new Dictionary<string, object> { { "english", new { strings = new[] { "Placeholder Game", "", "" } } } },
 					revision = 1,
 				},
 				Game("game1", "Placeholder Game One"),
@@ -141,82 +139,20 @@ namespace PhonePlayer
 			File.WriteAllText(path, text);
 		}
 
-		static void WriteIfMissing(string path, Func<byte[]> bytes)
+		static void WriteIfMissing(string path, byte[] bytes)
 		{
 			if (File.Exists(path)) return;
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllBytes(path, bytes());
+			File.WriteAllBytes(path, bytes);
 		}
 
-		// ---- A solid-colour PNG (8-bit RGBA) ----
-
-		public static byte[] Png(int width, int height, byte r, byte g, byte b)
+		// A blank 2x1 RGBA PNG: every served picture (the Texture2D stand-in reads only the size).
+		static readonly byte[] Png =
 		{
-			var raw = new byte[height * (1 + width * 4)];
-			for (int y = 0, i = 0; y < height; y++)
-			{
-				raw[i++] = 0;	// filter: none
-				for (int x = 0; x < width; x++) { raw[i++] = r; raw[i++] = g; raw[i++] = b; raw[i++] = 0xFF; }
-			}
-			byte[] idat;
-			using (var ms = new MemoryStream())
-			{
-				using (var z = new ZLibStream(ms, CompressionLevel.Optimal, true)) z.Write(raw, 0, raw.Length);
-				idat = ms.ToArray();
-			}
-			using (var png = new MemoryStream())
-			{
-				png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
-				var ihdr = new byte[13];
-				WriteBE(ihdr, 0, width);
-				WriteBE(ihdr, 4, height);
-				ihdr[8] = 8;	// bit depth
-				ihdr[9] = 6;	// RGBA
-				Chunk(png, "IHDR", ihdr);
-				Chunk(png, "IDAT", idat);
-				Chunk(png, "IEND", new byte[0]);
-				return png.ToArray();
-			}
-		}
-
-		static void Chunk(Stream s, string type, byte[] data)
-		{
-			var head = new byte[8];
-			WriteBE(head, 0, data.Length);
-			for (int i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
-			s.Write(head, 0, 8);
-			s.Write(data, 0, data.Length);
-			uint crc = Crc32(head, 4, 4, 0xFFFFFFFFu);
-			crc = Crc32(data, 0, data.Length, crc) ^ 0xFFFFFFFFu;
-			var tail = new byte[4];
-			WriteBE(tail, 0, (int)crc);
-			s.Write(tail, 0, 4);
-		}
-
-		static void WriteBE(byte[] buffer, int offset, int value)
-		{
-			buffer[offset] = (byte)(value >> 24);
-			buffer[offset + 1] = (byte)(value >> 16);
-			buffer[offset + 2] = (byte)(value >> 8);
-			buffer[offset + 3] = (byte)value;
-		}
-
-		static uint[] s_CrcTable;
-
-		static uint Crc32(byte[] data, int offset, int count, uint crc)
-		{
-			if (s_CrcTable == null)
-			{
-				s_CrcTable = new uint[256];
-				for (uint n = 0; n < 256; n++)
-				{
-					uint c = n;
-					for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-					s_CrcTable[n] = c;
-				}
-			}
-			for (int i = offset; i < offset + count; i++) crc = s_CrcTable[(crc ^ data[i]) & 0xFF] ^ (crc >> 8);
-			return crc;
-		}
+			0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0x00, 0x00, 0x00, 0x0D, 0x49, 0x48, 0x44, 0x52, 0x00, 0x00, 0x00, 0x02,
+			0x00, 0x00, 0x00, 0x01, 0x08, 0x06, 0x00, 0x00, 0x00, 0xF4, 0x22, 0x7F, 0x8A, 0x00, 0x00, 0x00, 0x0B, 0x49, 0x44, 0x41,
+			0x54, 0x78, 0xDA, 0x63, 0xF8, 0x0F, 0x05, 0x00, 0x23, 0xE5, 0x07, 0xF9, 0x19, 0x90, 0x0F, 0x54, 0x00, 0x00, 0x00, 0x00,
+			0x49, 0x45, 0x4E, 0x44, 0xAE, 0x42, 0x60, 0x82,
+		};
 	}
 }
