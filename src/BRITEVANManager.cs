@@ -52,10 +52,5 @@ public class BRITEVANManager : MonoBehaviour
 		public bool disabled = false;
 		public string appId;
 		public string placementId;
-		public bool debugLogging = true;
-		public override string ToString()
-		{
-			return string.Format ("[BRITEVANManager.Config: {0} \"{1}\" \"{2}\"]", disabled, appId, placementId);
-		}
 	}
 }

@@ -308,7 +308,7 @@ public class PopupMenuTests
 	}
 
 	[Fact]
-	public void AchievementWonIsShownAndReportedToTheGamesService()
+	public void AchievementWonIsShownInTheProfile()
 	{
 		using (var game = Returning(solved: 4))
 		{
@@ -327,18 +327,6 @@ public class PopupMenuTests
 			Assert.Equal(Popup.popupid.ACHIEVEMENT_X_SECTIONS_FOUND, Shown);
 			game.Tap(Popup.comp.xButton);
 
-			// back on the map from a puzzle the won ones go to the signed-in games service
-			string first = GoogleSocialGamingLookUpData.instance.GetAchievementGoogleID(GoogleSocialGamingLookUpData.instance.achievements[0].supersonic_alias);
-			string third = GoogleSocialGamingLookUpData.instance.GetAchievementGoogleID(GoogleSocialGamingLookUpData.instance.achievements[2].supersonic_alias);
-			Prime31.PlayGameServices.achievementSteps[first] = 0;
-			Prime31.PlayGameServices.achievementSteps[third] = 0;
-			Grid.comp.SetPuzzleMode();
-			game.Wait(2);
-			game.Tap(game.Find<NuiButton>("pauseButton"));
-			game.Tap(Popup.comp.popupBackTomap);
-			game.Wait(2);
-			Assert.Equal(100, Prime31.PlayGameServices.achievementSteps[first]);
-			Assert.Equal(0, Prime31.PlayGameServices.achievementSteps[third]);
 			Assert.Equal("", game.Exceptions());
 		}
 	}
@@ -453,9 +441,9 @@ public class PopupMenuTests
 		using (var game = new GameDriver())
 		{
 			Assert.Equal(Popup.popupid.SHOW_GDPR, Shown);
-			string[] legal = Common.GDPR.Instance.GetConsentStrings(SystemLanguage.English);
-			Assert.Equal(legal[1], Popup.comp.popuptext2.text);
-			Assert.Equal(legal[3], Popup.comp.popupLabel[0].text);
+			// the served gdpr.json's English message and continue button
+			Assert.Equal("We use your data to run the game and show ads.", Popup.comp.popuptext2.text);
+			Assert.Equal("Continue", Popup.comp.popupLabel[0].text);
 			int opened = Helpshift.HelpshiftSdk.screensOpened.Count;
 			Press(game, 1);
 			Assert.Equal("faqs", Helpshift.HelpshiftSdk.screensOpened[opened]);

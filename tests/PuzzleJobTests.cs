@@ -401,7 +401,7 @@ public class PuzzleJobTests
 			TapPuzzle(game, 149);
 			Tick(game);
 			Assert.Equal(3, PlayerProgress.GetStatusOfThisPuzzle(149));
-			Assert.Equal(3, PlayerProgress.GetStatusOfThisPuzzle(149));
+			Assert.Equal(3 - Supersonic.ConfigHandler.GetInt("CostPerTimedChallenge"), PlayerProgress.GetTokens());
 			Assert.Equal(0f, Grid.comp.viewModeAim);
 		}
 	}

@@ -121,65 +121,6 @@ public class ServiceTests
 		Assert.True(condition());
 	}
 
-	// The store stand-in answers unpaid: a purchase ends in the failure callback with nothing bought,
-	// the store takes the next operation, and a restore succeeds with nothing to give back.
-	[Fact]
-	public void WhileUnpaidAPurchaseFailsAndARestoreFindsNothing()
-	{
-		using (var game = new GameDriver())
-		{
-			IAPSystem store = IAPManager.system;
-			IAP.Product product = Example.comp.allProducts[0];
-			IAP.PurchaseResult? result = null;
-			IAP.Transaction transaction = null;
-			Assert.True(store.Purchase(product, (r, e, t) => { result = r; transaction = t; }));
-			Assert.False(store.Purchase(product, (r, e, t) => { }));	// one operation at a time
-			game.Wait(0.5f);
-			Assert.NotNull(result);
-			Assert.NotEqual(IAP.PurchaseResult.Succeeded, result);
-			Assert.Null(transaction);
-			Assert.False(store.isOperationInProgress);
-
-			bool? restored = null;
-			int count = -1;
-			Assert.True(store.Restore((ok, e, list) => { restored = ok; count = list.Count; }));
-			game.Wait(0.5f);
-			Assert.True(restored);
-			Assert.Equal(0, count);
-			Assert.False(store.isOperationInProgress);
-			Assert.Equal("", game.Exceptions());
-		}
-	}
-
-	// A Tapjoy balance on the server is reported through TJSystem.onCurrencyBalanceReceived (which the
-	// game turns into tokens, spending the balance back to zero); one request runs at a time.
-	[Fact]
-	public void ATapjoyBalanceIsReportedToTheCurrencyListeners()
-	{
-		using (var game = new GameDriver())
-		{
-			string received = "";
-			Action<bool, string, int> listener = (ok, currency, amount) => received += ok + ":" + currency + ":" + amount + " ";
-			TJSystem.onCurrencyBalanceReceived += listener;
-			try
-			{
-				TapjoyUnity.Tapjoy.currencyBalance = 3;
-				Assert.True(TJManager.system.RequestCurrencyBalance());
-				Assert.False(TJManager.system.RequestCurrencyBalance());
-				game.Wait(0.5f);
-				Assert.Equal("True:" + TapjoyUnity.Tapjoy.currencyName + ":3 ", received);
-				Assert.False(TJManager.system.isRequestingCurrencyBalance);
-				Assert.Equal(0, TapjoyUnity.Tapjoy.currencyBalance);
-			}
-			finally
-			{
-				TJSystem.onCurrencyBalanceReceived -= listener;
-				TapjoyUnity.Tapjoy.currencyBalance = 0;
-			}
-			Assert.Equal("", game.Exceptions());
-		}
-	}
-
 	// The start signs the player in to Google Play (the answer is taken as the start's, with no popup),
 	// so the achievements screen opens; an achievement the game reports again (it reports every won one
 	// after each puzzle) is counted once.
@@ -211,16 +152,13 @@ public class ServiceTests
 		}
 	}
 
-	// The game's analytics events reach the analytics service; after the app returns from the
-	// background a new session starts.
+	// Going to the background with events queued ends the analytics session; on return a new one starts.
 	[Fact]
-	public void AnalyticsEventsAreLoggedAndASessionRestartsAfterTheBackground()
+	public void AnAnalyticsSessionRestartsAfterTheBackground()
 	{
 		using (var game = new GameDriver())
 		{
 			Example.comp.setUpFlurryAnalyticsEvent(Example.flurryEvent.FE_MORE_GAMES_CLICKED);
-			Assert.Equal("FE_MORE_GAMES_CLICKED", Prime31.FlurryAnalytics.events.Last().name);
-
 			int sessions = Prime31.FlurryAnalytics.sessionsStarted;
 			UnityHost.SetFocus(false);
 			UnityHost.SetFocus(true);

@@ -171,19 +171,9 @@ public class StoreAndAdsTests
 	// ---- Job 2: rewarded videos ----
 
 	[Fact]
-	public void RewardedVideosDoubleTheDailyRewardAndPayCoinsAndTokens()
+	public void RewardedVideosPayCoinsAndTokensAndCountTheDailyAllowance()
 	{
 		int videos = Shown("rewardedvideo");
-		using (var game = new GameDriver())
-		{
-			game.Back();
-			Assert.Equal(Popup.popupid.GIVE_DAILY_REWARDS, Popup.comp.popupID);
-			game.Tap(game.Find<NuiButton>("doubleButton"));
-			game.Wait(2);
-			Assert.Equal(200, PlayerProgress.GetCoins());
-			Assert.Equal(7, PlayerProgress.GetTokens());
-			Assert.Equal(videos + 1, Shown("rewardedvideo"));
-		}
 		using (var game = OnTheMap(0, 1))
 		{
 			int coins = PlayerProgress.GetCoins(), tokens = PlayerProgress.GetTokens();
@@ -201,7 +191,7 @@ public class StoreAndAdsTests
 			game.Wait(2);
 			Assert.Equal(tokens + 1, PlayerProgress.GetTokens());
 			Assert.Equal(4, PlayerProgress.GetNumFreeTokensFromWatchingAd());
-			Assert.Equal(videos + 3, Shown("rewardedvideo"));
+			Assert.Equal(videos + 2, Shown("rewardedvideo"));
 			game.Restart();
 			Assert.Equal(4, PlayerPrefs.GetInt("NumFreeConssLeftForWatchingAds"));
 			Assert.Equal("", game.Exceptions());

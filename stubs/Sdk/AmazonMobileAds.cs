@@ -7,9 +7,9 @@ using SdkStandIns;
 namespace com.amazon.mas.cpt.ads
 {
 	public enum AdType { BANNER, INTERSTITIAL }
-	public enum AdFit { FIT_SCREEN_WIDTH, FIT_AD_SIZE }
+	public enum AdFit { FIT_AD_SIZE }
 	public enum Dock { TOP, BOTTOM }
-	public enum HorizontalAlign { LEFT, CENTER, RIGHT }
+	public enum HorizontalAlign { CENTER }
 
 	public class Ad
 	{
@@ -19,7 +19,6 @@ namespace com.amazon.mas.cpt.ads
 
 	public class AdPosition
 	{
-		public Ad Ad { get; set; }
 	}
 
 	public class ApplicationKey { public string StringValue { get; set; } }

@@ -58,8 +58,4 @@ public static class AppsFlyer
 
 public class AppsFlyerTrackerCallbacks : MonoBehaviour
 {
-	void onInAppBillingFailure(string error)
-	{
-		Debug.Log("[AppsFlyer] validation failure: " + error);
-	}
 }

@@ -16,13 +16,11 @@ namespace UnityEngine
 
 		public static void Log(object message) { if (UnityHost.logEnabled) Console.WriteLine(Text(message)); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { if (UnityHost.logEnabled) Console.WriteLine("Warning: " + Text(message)); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + Text(message)); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
 		public static void Break() { Log("Debug.Break (no editor to pause)"); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }

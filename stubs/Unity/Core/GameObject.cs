@@ -95,7 +95,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_Destroyed); }
-		public T[] GetComponents<T>() { return m_Components.Where(c => c is T && !c.m_Destroyed).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -158,8 +157,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
@@ -168,17 +165,6 @@ namespace UnityEngine
 	{
 		internal bool m_Enabled = true;
 
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set
-			{
-				if (m_Enabled == value) return;
-				m_Enabled = value;
-				if (this is MonoBehaviour mb && mb.m_Awoken && m_GameObject != null && m_GameObject.m_ActiveApplied && !m_Destroyed)
-					UnityHost.Send(this, value ? "OnEnable" : "OnDisable");
-			}
-		}
 		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
 	}
 
@@ -204,22 +190,5 @@ namespace UnityEngine
 			return Coroutine.Start(this, routine);
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			MethodInfo m = UnityHost.FindMessage(GetType(), methodName);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType) || m.GetParameters().Length != 0)
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, null));
-			if (c != null) c.m_MethodName = methodName;
-			return c;
-		}
-
-		public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, c => c.m_Root == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, c => c == routine); }
-		public void StopCoroutine(string methodName) { Coroutine.Stop(this, c => c.m_MethodName == methodName); }
-		public void StopAllCoroutines() { Coroutine.Stop(this, c => true); }
 	}
 }

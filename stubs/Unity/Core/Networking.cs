@@ -45,7 +45,6 @@ namespace UnityEngine.Networking
 		public string error { get; private set; }
 		public long responseCode { get; private set; }
 		public float downloadProgress { get { return isDone ? 1f : m_Fetch != null ? 0f : -1f; } }
-		public ulong downloadedBytes { get { return (ulong)(downloadHandler?.data?.Length ?? 0); } }
 		public bool isNetworkError { get { return result == Result.ConnectionError; } }
 		public bool isHttpError { get { return result == Result.ProtocolError; } }
 
@@ -78,16 +77,6 @@ namespace UnityEngine.Networking
 				downloadHandler.isDone = true;
 			}
 			result = f.status >= 400 ? Result.ProtocolError : f.error != null ? Result.ConnectionError : Result.Success;
-			isDone = true;
-			m_Operation?.SetDone();
-		}
-
-		public void Abort()
-		{
-			if (m_Fetch == null || isDone) return;
-			m_Fetch.Cancel();
-			error = "Request aborted";
-			result = Result.ConnectionError;
 			isDone = true;
 			m_Operation?.SetDone();
 		}
@@ -228,7 +217,6 @@ namespace UnityEngine
 			isDone = true;
 		}
 
-		public string url { get { return m_Url; } }
 		public bool isDone { get; private set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get; private set; }

@@ -24,7 +24,6 @@ namespace UnityEngine
 		internal virtual string GetNameInternal() { return m_Name ?? ""; }
 		internal virtual void SetNameInternal(string value) { m_Name = value; }
 
-		public int GetInstanceID() { return m_InstanceID; }
 		internal void NewInstanceID() { m_InstanceID = ++s_NextId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -49,11 +48,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			UnityHost.QueueDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj)) return;
-			UnityHost.DestroyNow(obj);
-		}
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -68,9 +62,7 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, true); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindAll(type).FirstOrDefault(); }
@@ -93,7 +85,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			var so = (ScriptableObject)UnityHost.New(type);

@@ -28,18 +28,10 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get { return m_Data?.buildIndex ?? -1; } }
 		public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
 		public bool IsValid() { return m_Data != null; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
-		public GameObject[] GetRootGameObjects()
-		{
-			SceneData d = m_Data;
-			return UnityHost.AllGameObjects().Where(g => g.transform.parent == null && g.m_Scene == d && d != null).ToArray();
-		}
 
 		public bool Equals(Scene other) { return m_Data == other.m_Data; }
 		public override bool Equals(object obj) { return obj is Scene s && Equals(s); }
 		public override int GetHashCode() { return handle; }
-		public static bool operator ==(Scene a, Scene b) { return a.m_Data == b.m_Data; }
-		public static bool operator !=(Scene a, Scene b) { return a.m_Data != b.m_Data; }
 	}
 
 	public static class SceneManager

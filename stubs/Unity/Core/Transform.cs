@@ -25,7 +25,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) { return m_Children[index]; }
 		public IEnumerator GetEnumerator() { return m_Children.ToList().GetEnumerator(); }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == m_Parent) return;
@@ -57,7 +56,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = Normalize(value); } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
 		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
@@ -71,7 +69,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? m_LocalRotation : (m_Parent.rotation * m_LocalRotation); }
 			set { m_LocalRotation = Normalize(m_Parent == null ? value : (Quaternion.Inverse(m_Parent.rotation) * value)); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get
@@ -82,7 +79,6 @@ namespace UnityEngine
 		}
 		public Vector3 right { get { return (rotation * new Vector3(1f, 0f, 0f)); } }
 		public Vector3 up { get { return (rotation * new Vector3(0f, 1f, 0f)); } }
-		public Vector3 forward { get { return (rotation * new Vector3(0f, 0f, 1f)); } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{

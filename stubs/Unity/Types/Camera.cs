@@ -2,7 +2,7 @@
 // and the orthographic size.
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3 }
 
 	public class Camera : Behaviour
 	{
@@ -11,7 +11,6 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
@@ -52,6 +51,5 @@ namespace UnityEngine
 			set { m_Aspect = value; }
 		}
 
-		public void ResetAspect() { m_Aspect = null; }
 	}
 }

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+	public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14 }
+	public enum TextureFormat { RGBA32 = 4 }
 
 	public sealed class Mesh : Object
 	{
@@ -22,18 +22,11 @@ namespace UnityEngine
 		public Mesh() { name = ""; }
 
 		public Bounds bounds { get; set; }
-		public int vertexCount => m_Vertices.Length;
-		public bool isDynamic { get; private set; }
 
 		// Like Unity, arrays are copied in and out.
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
 		public Vector2[] uv { get { return (Vector2[])m_UV.Clone(); } set { m_UV = value == null ? new Vector2[0] : (Vector2[])value.Clone(); } }
 		public Color[] colors { get { return (Color[])m_Colors.Clone(); } set { m_Colors = value == null ? new Color[0] : (Color[])value.Clone(); } }
-		public Color32[] colors32
-		{
-			get { return Array.ConvertAll(m_Colors, c => (Color32)c); }
-			set { m_Colors = value == null ? new Color[0] : Array.ConvertAll(value, c => (Color)c); }
-		}
 		public int[] triangles
 		{
 			get { return (int[])m_Triangles.Clone(); }
@@ -85,7 +78,6 @@ namespace UnityEngine
 			bounds = b;
 		}
 
-		public void MarkDynamic() { isDynamic = true; }
 	}
 
 	public sealed class MeshFilter : Component
@@ -102,7 +94,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public bool receiveShadows { get; set; } = true;
 		public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
-		public int sortingOrder { get; set; }
 
 		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_Instanced = false; } }
 
@@ -163,20 +154,14 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
 		public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
 		public Texture GetTexture(string name) { Texture t; return m_Textures.TryGetValue(name, out t) ? t : null; }
-		public void SetColor(string name, Color value) { m_Colors[name] = value; }
-		public Color GetColor(string name) { Color c; return m_Colors.TryGetValue(name, out c) ? c : Color.white; }
 	}
 
 	public class Texture : Object
 	{
 		protected int m_Width, m_Height;
-
-		public virtual int width { get { return m_Width; } set { throw new NotSupportedException("Texture.width can not be set"); } }
-		public virtual int height { get { return m_Height; } set { throw new NotSupportedException("Texture.height can not be set"); } }
 	}
 
 	public sealed class Texture2D : Texture
@@ -205,8 +190,6 @@ namespace UnityEngine
 			isReadable = !markNonReadable;
 			return ok;
 		}
-
-		public bool LoadImage(byte[] data) => LoadImage(data, false);
 
 		static int BigEndian(byte[] d, int at, int count)
 		{

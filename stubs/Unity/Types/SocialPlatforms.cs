@@ -1,5 +1,7 @@
 // Stand-in for Unity's UnityEngine.SocialPlatforms namespace (imported by src/, nothing in it is called).
 namespace UnityEngine.SocialPlatforms
 {
-	public enum TimeScope { Today, Week, AllTime }
+	internal static class NamespaceHolder
+	{
+	}
 }

@@ -7,12 +7,8 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
 	public sealed class Canvas : Behaviour
 	{
-		public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-
 		/// <summary>A screen-space canvas covers the whole screen.</summary>
 		public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
 
@@ -22,14 +18,11 @@ namespace UnityEngine
 
 	public sealed class CanvasGroup : Behaviour
 	{
-		public float alpha { get; set; } = 1f;
-		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 	}
 
 	public partial class RectTransform
 	{
-		public enum Axis { Horizontal = 0, Vertical = 1 }
+		public enum Axis { Vertical = 1 }
 
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
@@ -133,8 +126,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public virtual Color color { get; set; } = Color.white;
-		public bool raycastTarget { get; set; } = true;
-		public RectTransform rectTransform => transform as RectTransform;
 	}
 
 	public abstract class MaskableGraphic : Graphic
@@ -148,7 +139,6 @@ namespace UnityEngine.UI
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture { get; set; }
-		public Texture mainTexture => texture;
 	}
 
 	public class Text : MaskableGraphic
@@ -175,7 +165,6 @@ namespace UnityEngine.UI
 	public class ScrollRect : UIBehaviour
 	{
 		public RectTransform content { get; set; }
-		public bool horizontal { get; set; } = true;
 		public bool vertical { get; set; } = true;
 	}
 
@@ -185,7 +174,7 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
+		public enum Constraint { Flexible = 0, FixedColumnCount = 1 }
 
 		public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
 		public Vector2 spacing { get; set; } = Vector2.zero;
