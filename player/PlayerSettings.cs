@@ -1,4 +1,5 @@
-// Settings of the start program: the phone it plays (screen, language, storage) and the local data server.
+// Settings of the start program: the phone it plays (screen, language, storage), the local data server,
+// and the outside services' side at start (what their consoles hold, what the player did there).
 using System;
 using System.IO;
 using UnityEngine;
@@ -26,6 +27,11 @@ namespace PhonePlayer
 		public bool serverLog = false;
 		// null = the stand-in's default (nearest Resources folder).
 		public string resourcesPath;
+		// Tapjoy currency earned on the offerwall since the last start, Helpshift replies unread, and
+		// whether the player declines the Google Play Games sign-in at start.
+		public int tapjoyBalance = 0;
+		public int helpshiftUnread = 0;
+		public bool declineSignIn = false;
 
 		// Inspector values: the data buckets (hosts mapped to the local server) and the wad's name.
 		public string liveBucketUrl = "https://data.bucket.example";
@@ -51,6 +57,37 @@ namespace PhonePlayer
 			UnityHost.persistentDataPath = persistentDataPath;
 			if (resourcesPath != null) UnityHost.resourcesPath = Path.GetFullPath(resourcesPath);
 			UnityHost.logEnabled = unityLog;
+		}
+
+		// The Play Console's side: every achievement the game maps (AddGoogleItems) and every product it
+		// asks the store for (Exchange), with placeholder titles and prices.
+		public const int Achievements = 10;
+		public static readonly (string id, string title, decimal price)[] Products =
+		{
+			("wbpc.tokens1", "10 Tokens", 0.99m), ("wbpc.tokens2", "25 Tokens", 1.99m),
+			("wbpc.tokens3", "60 Tokens", 3.99m), ("wbpc.tokens4", "150 Tokens", 7.99m),
+			("wbpc.coins1", "500 Coins", 0.99m), ("wbpc.coins2", "1200 Coins", 1.99m), ("wbpc.coins3", "2500 Coins", 3.99m),
+			("wbpc.coins4", "6000 Coins", 7.99m), ("wbpc.coins5", "15000 Coins", 14.99m),
+			("wbpc.coindoubler", "Coin Doubler", 2.99m), ("wbpc.noadverts", "No Adverts", 2.99m), ("wbpc.unlockpack", "Unlock Pack", 1.99m),
+		};
+
+		// Sets the services' stand-ins as the start finds them; the store still answers unpaid.
+		public void ApplyToServices()
+		{
+			TapjoyUnity.Tapjoy.currencyBalance = tapjoyBalance;
+			Helpshift.HelpshiftSdk.unreadMessagesCount = helpshiftUnread;
+			if (declineSignIn)
+			{
+				// only the start's sign-in dialog is cancelled; the sign-in button's goes through
+				Prime31.PlayGameServices.declineSignIn = true;
+				Prime31.GPGManager.authenticationFailedEvent += error => Prime31.PlayGameServices.declineSignIn = false;
+			}
+			for (int i = 0; i < Achievements; i++) Prime31.PlayGameServices.achievementSteps["YOUR_GOOGLE_ACHIEVEMENT_ID_" + i] = 0;
+			foreach (var p in Products)
+			{
+				UnityEngine.Purchasing.UnityPurchasing.titles[p.id] = p.title;
+				UnityEngine.Purchasing.UnityPurchasing.prices[p.id] = p.price;
+			}
 		}
 
 		// Points every host the game names at baseUrl (the local server), or at nothing when the server is off.

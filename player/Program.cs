@@ -1,6 +1,6 @@
 // The start program: plays the Unity player (scenes Boot then Main, frames at 60 fps of game time) with
 // a local data server standing in for the game's web hosts, and reads typed commands (one a line) for
-// the phone's touch screen: tap, drag, pinch, back, wait, show, quit.
+// the phone's touch screen: tap, drag, pinch, back, home, resume, wait, show, quit.
 using System;
 using System.Globalization;
 using System.IO;
@@ -25,11 +25,16 @@ options (environment variable in brackets):
   --resources DIR      the game's Resources folder (default: nearest ./Resources upwards)
   --log                show the game's Debug.Log output
   --server-log         show each request the data server answers
+  --tapjoy-balance N   Tapjoy currency earned on the offerwall since the last start (default 0)
+  --helpshift-unread N support replies waiting unread in Helpshift (default 0)
+  --decline-sign-in    the player declines the Google Play Games sign-in at start
 commands:
   tap X Y                      touch and release at screen pixel X,Y (origin top-left)
   drag X1 Y1 X2 Y2 [SECONDS]   press at X1,Y1, move to X2,Y2 (default 0.3 s), release
   pinch X Y D1 D2 [SECONDS]    two fingers around X,Y going from D1 to D2 pixels apart
   back                         the Android back key
+  home                         leave the app (home key): it goes to the background
+  resume                       come back to the app
   wait SECONDS                 run the game for SECONDS of game time
   show [all]                   game state and the visible NUI controls
   quit                         end (also at the end of the input)";
@@ -49,6 +54,7 @@ commands:
 
 			if (clearData && Directory.Exists(settings.persistentDataPath)) Directory.Delete(settings.persistentDataPath, true);
 			settings.ApplyToHost();
+			settings.ApplyToServices();
 			TextWriter output = Console.Out;
 
 			LocalFileServer server = null;
@@ -106,10 +112,12 @@ commands:
 					case "drag": Need(w, 5); screen.Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), w.Length > 5 ? F(w[5]) : 0.3f); break;
 					case "pinch": Need(w, 5); screen.Pinch(F(w[1]), F(w[2]), F(w[3]), F(w[4]), w.Length > 5 ? F(w[5]) : 0.3f); break;
 					case "back": screen.Back(); break;
+					case "home": screen.Home(); break;
+					case "resume": screen.Resume(); break;
 					case "wait": Need(w, 2); screen.Run(F(w[1])); break;
 					case "show": screen.Show(w.Length > 1 && w[1] == "all"); break;
 					case "quit": case "exit": return false;
-					default: Console.WriteLine("unknown command: " + w[0] + " (tap, drag, pinch, back, wait, show, quit)"); break;
+					default: Console.WriteLine("unknown command: " + w[0] + " (tap, drag, pinch, back, home, resume, wait, show, quit)"); break;
 				}
 			}
 			catch (FormatException) { Console.WriteLine("bad number in: " + line); }
@@ -156,6 +164,9 @@ commands:
 					case "--resources": s.resourcesPath = Value(); break;
 					case "--log": s.unityLog = true; break;
 					case "--server-log": s.serverLog = true; break;
+					case "--tapjoy-balance": s.tapjoyBalance = Count(args[i], Value()); break;
+					case "--helpshift-unread": s.helpshiftUnread = Count(args[i], Value()); break;
+					case "--decline-sign-in": s.declineSignIn = true; break;
 					case "-h": case "--help": return null;
 					default: throw new ArgumentException("unknown option " + args[i]);
 				}
@@ -176,6 +187,12 @@ commands:
 		{
 			if (Enum.TryParse(value, true, out SystemLanguage lang)) return lang;
 			throw new ArgumentException("unknown language " + value);
+		}
+
+		static int Count(string option, string value)
+		{
+			if (int.TryParse(value, out int n) && n >= 0) return n;
+			throw new ArgumentException(option + " needs a whole number, not " + value);
 		}
 
 		static int Port(string value)

@@ -45,7 +45,7 @@ namespace PhonePlayer
 		public void Run(float seconds)
 		{
 			int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime - 1e-4));
-			for (int i = 0; i < frames && !UnityHost.quitRequested; i++) Frame();
+			for (int i = 0; i < frames && !UnityHost.quitRequested && !m_Background; i++) Frame();
 		}
 
 		// ---- Gestures ----
@@ -59,6 +59,7 @@ namespace PhonePlayer
 
 		public void Tap(float x, float y)
 		{
+			if (InBackground()) return;
 			// A uGUI button under the finger takes the tap (the EventSystem clicks it on release); the panel
 			// covers the game, so the game does not get the touch.
 			UnityEngine.UI.Button button = UiButtonAt(x, y);
@@ -78,6 +79,7 @@ namespace PhonePlayer
 
 		public void Drag(float x1, float y1, float x2, float y2, float seconds)
 		{
+			if (InBackground()) return;
 			Vector2 a = ToUnity(x1, y1), b = ToUnity(x2, y2);
 			int steps = Math.Max(2, (int)Math.Round(seconds / FrameTime));
 			Touches(MakeTouch(0, a, Vector2.zero, TouchPhase.Began));
@@ -95,6 +97,7 @@ namespace PhonePlayer
 		// Two fingers on a horizontal line through (x, y), from distance d1 to d2 apart.
 		public void Pinch(float x, float y, float d1, float d2, float seconds)
 		{
+			if (InBackground()) return;
 			Vector2 c = ToUnity(x, y);
 			Vector2 Finger(int f, float d) { return c + new Vector2(f == 0 ? -d / 2f : d / 2f, 0f); }
 			int steps = Math.Max(2, (int)Math.Round(seconds / FrameTime));
@@ -113,9 +116,40 @@ namespace PhonePlayer
 
 		public void Back()
 		{
+			if (InBackground()) return;
 			UnityHost.PressKey(KeyCode.Escape);
 			Frame();
 			Run(SettleSeconds);
+		}
+
+		// ---- The app leaving the screen and coming back ----
+
+		// The home key (or the activity's moveTaskToBack): Unity tells every active script, and the player
+		// loop stops until the app comes back.
+		public void Home()
+		{
+			if (m_Background) return;
+			m_Background = true;
+			m_Out.WriteLine("[background] the app moved to the background");
+			UnityHost.SetFocus(false);
+			UnityHost.SetPause(true);
+		}
+
+		public void Resume()
+		{
+			if (!m_Background) { m_Out.WriteLine("the app is not in the background"); return; }
+			m_Background = false;
+			UnityHost.movedToBackground = false;
+			m_Out.WriteLine("[foreground] the app came back");
+			UnityHost.SetPause(false);
+			UnityHost.SetFocus(true);
+			Run(SettleSeconds);
+		}
+
+		bool InBackground()
+		{
+			if (m_Background) m_Out.WriteLine("the app is in the background: no touch reaches the game (resume first)");
+			return m_Background;
 		}
 
 		void Touches(params Touch[] touches)
@@ -140,8 +174,7 @@ namespace PhonePlayer
 			for (; m_Ads < ads.Count; m_Ads++) m_Out.WriteLine("[ad] " + ads[m_Ads]);
 			var placements = TapjoyUnity.TJPlacement.shown;
 			for (; m_Placements < placements.Count; m_Placements++) m_Out.WriteLine("[ad] tapjoy:" + placements[m_Placements]);
-			if (UnityHost.movedToBackground && !m_Background) m_Out.WriteLine("[background] the app moved to the background");
-			m_Background = UnityHost.movedToBackground;
+			if (UnityHost.movedToBackground && !m_Background) Home();
 			var exceptions = UnityHost.exceptions;
 			if (m_Exceptions > exceptions.Count) m_Exceptions = 0;
 			for (; m_Exceptions < exceptions.Count; m_Exceptions++)

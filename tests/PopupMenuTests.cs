@@ -99,6 +99,7 @@ public class PopupMenuTests
 			game.Back();
 			Assert.True(UnityHost.movedToBackground);
 			Assert.Equal(0, Example.gameStatus);
+			game.screen.Resume();
 
 			// a map: its popup closes first, then the front end
 			OpenMap(game);

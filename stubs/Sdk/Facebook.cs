@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity). No network is reached: Init
 // completes on the next frame, ShareLink posts at once and answers its callback on the next frame with
-// a result holding the new post id, and app events are kept in a static list that tests can read.
+// a result holding the new post id, and app events are logged and kept in a static list that tests can read.
 using System;
 using System.Collections.Generic;
 using SdkStandIns;
@@ -89,6 +89,7 @@ namespace Facebook.Unity
 			e.valueToSum = valueToSum;
 			e.parameters = parameters == null ? new Dictionary<string, object>() : new Dictionary<string, object>(parameters);
 			appEvents.Add(e);
+			UnityEngine.Debug.Log("[FB] app event " + logEvent);
 		}
 
 		class ShareResult : IShareResult

@@ -3,7 +3,7 @@
 // service is reached: an alert reports the button named by EtceteraAndroid.alertButtonToPress
 // (default the first), notifications and analytics events are kept in static lists, sign-in (unless
 // PlayGameServices.declineSignIn) and Twitter login succeed, and answers come on a later frame like
-// the native callbacks.
+// the native callbacks. Flurry's session ends when the app goes to the background, as the SDK's does.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -135,10 +135,25 @@ namespace Prime31
 		public static string userId { get; private set; }
 		public static int? age { get; private set; }
 
+		static bool sessionActive;
+
+		static FlurryAnalytics()
+		{
+			UnityHost.activityPaused += paused =>
+			{
+				if (!paused || !sessionActive)
+					return;
+				sessionActive = false;
+				Debug.Log("[FlurryAnalytics] session ended");
+			};
+		}
+
 		public static void startSession(string key, bool enableCrashReporting)
 		{
 			apiKey = key;
 			sessionsStarted++;
+			sessionActive = true;
+			Debug.Log("[FlurryAnalytics] session started");
 		}
 
 		public static void setUserID(string id)

@@ -27,7 +27,7 @@ namespace UnityEngine.Purchasing
 		}
 	}
 
-	/// <summary>Store listing: the title is the id; the price is the one set in UnityPurchasing.prices, if any.</summary>
+	/// <summary>Store listing: the title set in UnityPurchasing.titles (else the id); the price set in UnityPurchasing.prices, if any.</summary>
 	public class ProductMetadata
 	{
 		public string localizedPriceString { get; internal set; } = "";
@@ -50,7 +50,8 @@ namespace UnityEngine.Purchasing
 		{
 			this.definition = definition;
 			metadata = new ProductMetadata();
-			metadata.localizedTitle = definition.id;
+			string title;
+			metadata.localizedTitle = UnityPurchasing.titles.TryGetValue(definition.id, out title) ? title : definition.id;
 			decimal price;
 			if (UnityPurchasing.prices.TryGetValue(definition.id, out price))
 			{
@@ -151,6 +152,8 @@ namespace UnityEngine.Purchasing
 		public static bool answersPaid = false;
 		/// <summary>The store console's price list (product id to price in USD); products not in it have no price.</summary>
 		public static readonly Dictionary<string, decimal> prices = new Dictionary<string, decimal>();
+		/// <summary>The store console's product titles (product id to title); products not in it show their id.</summary>
+		public static readonly Dictionary<string, string> titles = new Dictionary<string, string>();
 		/// <summary>Non-consumables bought while paid (product id to transaction id); a restore replays them.</summary>
 		public static readonly Dictionary<string, string> ownedProducts = new Dictionary<string, string>();
 

@@ -115,7 +115,9 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { Input.s_PendingKeys.Add(key); }
 
 		// ---- Application events ----
-		public static void SetPause(bool paused) { Broadcast("OnApplicationPause", paused); }
+		public static void SetPause(bool paused) { Broadcast("OnApplicationPause", paused); activityPaused?.Invoke(paused); }
+		// The activity's own pause and resume, for the SDK stand-ins that follow it as native plugins do.
+		internal static event Action<bool> activityPaused;
 		public static void SetFocus(bool focused) { Broadcast("OnApplicationFocus", focused); }
 		public static void Quit() { Application.Quit(); }
 
