@@ -11,7 +11,6 @@ namespace PhonePlayer
 		// Portrait 2:3, the reference aspect the layout assumes.
 		public int screenWidth = 640;
 		public int screenHeight = 960;
-		public float dpi = 320f;
 		public SystemLanguage language = SystemLanguage.English;
 		public string persistentDataPath = Path.GetFullPath(".playerdata");
 		// Folder the local data server serves (prepared at start).
@@ -51,7 +50,6 @@ namespace PhonePlayer
 		{
 			UnityHost.screenWidth = screenWidth;
 			UnityHost.screenHeight = screenHeight;
-			UnityHost.dpi = dpi;
 			UnityHost.systemLanguage = language;
 			Directory.CreateDirectory(persistentDataPath);
 			UnityHost.persistentDataPath = persistentDataPath;

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (namespace Facebook.Unity). No network is reached: Init
 // completes on the next frame, ShareLink posts at once and answers its callback on the next frame with
-// a result holding the new post id, and app events are logged and kept in a static list that tests can read.
+// a result whose raw answer holds the new post id, and app events are logged and kept in a static list that tests can read.
 using System;
 using System.Collections.Generic;
 using SdkStandIns;
@@ -20,7 +20,6 @@ namespace Facebook.Unity
 
 	public interface IShareResult : IResult
 	{
-		string PostId { get; }
 	}
 
 	public static class FB
@@ -61,7 +60,7 @@ namespace Facebook.Unity
 			ShareResult result;
 			if (!IsInitialized)
 			{
-				result = new ShareResult("FB.Init() has not been called", null, "");
+				result = new ShareResult("FB.Init() has not been called", "");
 			}
 			else
 			{
@@ -73,7 +72,7 @@ namespace Facebook.Unity
 				sharedLinks.Add(link);
 				UnityEngine.Debug.Log("[FB] shared " + contentURL + " " + photoURL);
 				string postId = sharedLinks.Count.ToString();
-				result = new ShareResult(null, postId, "{\"postId\":\"" + postId + "\"}");
+				result = new ShareResult(null, "{\"postId\":\"" + postId + "\"}");
 			}
 			SdkRunner.Later(() =>
 			{
@@ -97,12 +96,10 @@ namespace Facebook.Unity
 			public string Error { get; private set; }
 			public bool Cancelled { get { return false; } }
 			public string RawResult { get; private set; }
-			public string PostId { get; private set; }
 
-			public ShareResult(string error, string postId, string rawResult)
+			public ShareResult(string error, string rawResult)
 			{
 				Error = error;
-				PostId = postId;
 				RawResult = rawResult;
 			}
 		}

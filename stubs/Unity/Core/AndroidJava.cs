@@ -12,18 +12,12 @@ namespace UnityEngine
 	{
 		readonly string m_Name;
 
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			m_Name = className;
-			Debug.Log("AndroidJava: new " + className + "(" + string.Join(", ", args ?? new object[0]) + ")");
-		}
-
-		internal AndroidJavaObject(string name, bool quiet) { m_Name = name; }
+		internal AndroidJavaObject(string name) { m_Name = name; }
 
 		static T Answer<T>(string what, bool lookUp)
 		{
 			Debug.Log("AndroidJava: " + what);
-			if (typeof(AndroidJavaObject).IsAssignableFrom(typeof(T)) && !lookUp) return (T)(object)new AndroidJavaObject(what, true);
+			if (typeof(AndroidJavaObject).IsAssignableFrom(typeof(T)) && !lookUp) return (T)(object)new AndroidJavaObject(what);
 			return default(T);
 		}
 
@@ -32,21 +26,18 @@ namespace UnityEngine
 			return owner + "." + member + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a is AndroidJavaObject o ? o.m_Name : a)) + ")";
 		}
 
-		public void Call(string methodName, params object[] args) { Answer<object>(Describe(m_Name, methodName, args), true); }
 		public T Call<T>(string methodName, params object[] args)
 		{
 			if (methodName == "moveTaskToBack") UnityHost.movedToBackground = true;
 			return Answer<T>(Describe(m_Name, methodName, args), args != null && args.Length > 0);
 		}
-		public void CallStatic(string methodName, params object[] args) { Answer<object>(Describe(m_Name, methodName, args), true); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(Describe(m_Name, methodName, args), args != null && args.Length > 0); }
-		public T Get<T>(string fieldName) { return Answer<T>(m_Name + "." + fieldName, false); }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(m_Name + "." + fieldName, false); }
 		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className, true) { Debug.Log("AndroidJava: class " + className); }
+		public AndroidJavaClass(string className) : base(className) { Debug.Log("AndroidJava: class " + className); }
 	}
 }

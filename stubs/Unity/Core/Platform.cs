@@ -9,24 +9,18 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float s_TimeScale = 1f;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }	// the host's unscaled clock
 		public static int frameCount { get; private set; }
-		public static float timeScale
-		{
-			get { return s_TimeScale; }
-			set { s_TimeScale = Math.Max(0f, value); }
-		}
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			deltaTime = dt * s_TimeScale;
+			deltaTime = dt;
 			time += deltaTime;
 			unscaledTime += dt;
 			realtimeSinceStartup += dt;
@@ -36,7 +30,6 @@ namespace UnityEngine
 		{
 			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
-			s_TimeScale = 1f;
 		}
 	}
 
@@ -44,7 +37,6 @@ namespace UnityEngine
 	{
 		public static int width { get { return UnityHost.screenWidth; } }
 		public static int height { get { return UnityHost.screenHeight; } }
-		public static float dpi { get { return UnityHost.dpi; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -61,10 +53,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+		Escape = 27
 	}
 
 	// One frame's input: what UnityHost.SetTouches/PressKey gave before the frame began.
@@ -75,7 +64,6 @@ namespace UnityEngine
 		static Touch[] s_Touches = new Touch[0];
 		static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 
-		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
 		public static int touchCount { get { return s_Touches.Length; } }
 		public static Touch GetTouch(int index)
 		{
@@ -83,7 +71,6 @@ namespace UnityEngine
 			return s_Touches[index];
 		}
 		public static bool GetKeyDown(KeyCode key) { return s_KeysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_KeysDown.Contains(key); }
 
 		internal static void BeginFrame()
 		{
@@ -101,9 +88,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
 	public enum SystemLanguage
 	{
@@ -123,11 +108,7 @@ namespace UnityEngine
 				return UnityHost.persistentDataPath;
 			}
 		}
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static SystemLanguage systemLanguage { get { return UnityHost.systemLanguage; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static NetworkReachability internetReachability { get { return UnityHost.internetReachability; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string identifier { get { return UnityHost.applicationIdentifier; } }
@@ -157,7 +138,6 @@ namespace UnityEngine
 	public class RuntimeInitializeOnLoadMethodAttribute : Attribute
 	{
 		public RuntimeInitializeLoadType loadType { get; private set; }
-		public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
 		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static string resourcesPath = FindResourcesFolder();
 		public static int screenWidth = 1080;
 		public static int screenHeight = 1920;
-		public static float dpi = 420f;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static Dictionary<string, string> hostMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -80,12 +79,6 @@ namespace UnityEngine
 			finally { s_InStep = false; }
 		}
 
-		public static void RunSeconds(float seconds, float deltaTime = 1f / 60f)
-		{
-			int frames = (int)Math.Ceiling(seconds / deltaTime - 1e-4);
-			for (int i = 0; i < frames; i++) Step(deltaTime);
-		}
-
 		// Destroys every object (with OnDisable/OnDestroy) and clears the engine's state; settings and
 		// registered scenes stay. PlayerPrefs are read from their file again at the next use.
 		public static void Reset()
@@ -119,7 +112,6 @@ namespace UnityEngine
 		// The activity's own pause and resume, for the SDK stand-ins that follow it as native plugins do.
 		internal static event Action<bool> activityPaused;
 		public static void SetFocus(bool focused) { Broadcast("OnApplicationFocus", focused); }
-		public static void Quit() { Application.Quit(); }
 
 		// Blocks until the web requests in flight have finished (the next Step publishes them).
 		public static bool WaitForRequests(int timeoutMs = 10000) { return Networking.UnityWebRequest.WaitAll(timeoutMs); }
