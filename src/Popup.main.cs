@@ -232,7 +232,7 @@ public partial class Popup : MonoBehaviour
 				Popup.popupMenuArray[0] = popupID;
 				buttonPress = -1;
 				DisableLotsOfButtons();
-				FrontEnd.comp.frontendtouch.disabledRecursive = true; // no taps through the popup onto the pack carousel
+				FrontEnd.comp.frontendtouch.disabledRecursive = (Example.gameStatus == Example.GameStatus.Running_FrontEnd); // no taps through the popup onto the pack carousel, which only the front end shows
 				Example.comp.updateTimeFlag = false;
 				popupStatus = Popup.popupstatus.WAITING_FOR_INPUT;
 				SetUpPopup();

@@ -34,6 +34,7 @@ public class PopupMenuTests
 		game.Tap(game.Find<NuiTouchArea>("frontendtouch"));
 		game.Wait(2);
 		Assert.Equal(1f, Grid.comp.viewModeAim);
+		Assert.Equal(2, Example.gameStatus);
 	}
 
 	static void Pause(GameDriver game)
@@ -85,7 +86,7 @@ public class PopupMenuTests
 			Press(game, 1);
 			game.Wait(2);
 			Assert.Equal(0, Example.gameStatus);
-			Assert.NotNull(game.Find<NuiTouchArea>("frontendtouch"));
+			OpenMap(game);
 			Assert.Equal("", game.Exceptions());
 		}
 	}
