@@ -287,7 +287,7 @@ namespace PhonePlayer
 		// A row's clue (left of the grid) and a column's clue (above it), where Grid's touch test takes them.
 		public Vector2 RowClueTapPoint(int row)
 		{
-			SuSprite clue = FrontEnd.comp.puzzleMapIconSprites[240];
+			SuSprite clue = FrontEnd.comp.puzzleMapIconSprites[225 + Grid.comp.puzzlegridsize];
 			float d = clue.size.x / 2f * clue.transform.localScale.x;
 			return GridToScreen(clue.transform.localPosition.x - d / 4f, GridUnitsY(row));
 		}

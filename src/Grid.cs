@@ -912,7 +912,7 @@ public class Grid : MonoBehaviour {
                             safe = Titles.comp.TutorialAllowTouchInClue(bestx, besty);
                         }
                         if (safe && bestx == -1 && besty != -1) {
-                            int uvnum = 240;
+                            int uvnum = 225 + puzzlegridsize;
                             float d = FrontEnd.comp.puzzleMapIconSprites[uvnum].size.x / 2 *
                                 FrontEnd.comp.puzzleMapIconSprites[uvnum].transform.localScale.x;
                             if (scaledpos.x >

@@ -241,13 +241,14 @@ public class PuzzleJobTests
 	[Fact]
 	public void SolvingAPuzzleWithFillsCrossesAndAHintRewardsAndReturnsToTheMap()
 	{
-		using (var game = WithPuzzle150(() => PlayerProgress.SetCoins(100)))
+		// puzzle 130: 5 x 5, the commonest size
+		using (var game = Returning(() => { PlayerProgress.OpenMiniPuzzle(130); PlayerProgress.SetCoins(100); }))
 		{
 			OpenMainMap(game);
-			TapPuzzle(game, 150);
+			TapPuzzle(game, 130);
 			Tick(game);
 			int n = Grid.comp.puzzlegridsize;
-			System.Func<int, int, bool> answer = (x, y) => TextDataCreator.comp.getPixelStatusOnAPuzzle(150, x, y);
+			System.Func<int, int, bool> answer = (x, y) => TextDataCreator.comp.getPixelStatusOnAPuzzle(130, x, y);
 
 			// the first clue tap explains hints for free, the next one pays and solves the row
 			Vector2 clue = game.screen.RowClueTapPoint(0);
@@ -272,11 +273,11 @@ public class PuzzleJobTests
 			for (int x = 0; x < n; x++) if (!answer(x, n - 1)) TapCell(game, x, n - 1); // Full mode: clears
 
 			int coins = PlayerProgress.GetCoins();
-			int reward = TextDataCreator.comp.getSectionReward(150);
+			int reward = TextDataCreator.comp.getSectionReward(130);
 			for (int y = 1; y < n; y++)
 				for (int x = 0; x < n; x++)
 					if (answer(x, y) && Cell(x, y) != 1) TapCell(game, x, y);
-			Assert.Equal(2, PlayerProgress.GetStatusOfThisPuzzle(150));
+			Assert.Equal(2, PlayerProgress.GetStatusOfThisPuzzle(130));
 			Assert.Equal(Popup.popupid.THEMED_SECTION_BEATEN, Shown);
 			game.Wait(4);
 			Assert.True(FrontEnd.comp.solvedpuzzlepic.gameObject.activeSelf);
@@ -286,7 +287,7 @@ public class PuzzleJobTests
 			game.Wait(2);
 			Assert.Equal(coins + reward, PlayerProgress.GetCoins());
 			Assert.Equal(1f, Grid.comp.viewModeAim);
-			Assert.Equal(2, PlayerPrefs.GetInt("MiniPuzzleStatus150"));
+			Assert.Equal(2, PlayerPrefs.GetInt("MiniPuzzleStatus130"));
 			Assert.Equal("", game.Exceptions());
 		}
 	}
