@@ -225,6 +225,8 @@ public class Example : MonoBehaviour
 			Grid.comp.ScrollAroundGrid(fontRenderer);
 			Grid.comp.PulseAffordable();
 			Grid.comp.PulseDailyVIPOffer();
+			// the offer bar's buy-a-pack button (Info), on the map of a pack that can be bought (7 to 12) and is not yet
+			showingcompletepackIAP = Grid.comp.viewModeAim == 1f && PlayerProgress.Getallowpurchasepacks() == 1 && FrontEnd.comp.whichpuzzlepack >= 7 && Grid.comp.FindHasBeenBought() == 0;
 		}
 
 		Info.comp.AnimateVCText();

@@ -4197,7 +4197,7 @@ public class Grid : MonoBehaviour {
         return 0;
     }
 
-    private int FindHasBeenBought() {
+    public int FindHasBeenBought() {
         int o = 0;
         if ((FrontEnd.comp.whichpuzzlepack == 7))
             o = (PlayerProgress.IsHomeSweetHomeBought());

@@ -85,6 +85,17 @@ public class StoreAndAdsTests
 			Assert.Equal(100, PlayerProgress.GetCoins());
 			Assert.Equal(0, PlayerProgress.GetlifetimeIAPvalue());
 
+			// the map of a pack for sale: the offer bar's unlock button opens the pack store
+			FrontEnd.comp.whichpuzzlepack = 7;
+			game.Wait(0.1f);
+			game.Tap(game.Find<NuiButton>("BuyPackIAPButton"));
+			Assert.Equal(Popup.popupid.STORE_BUY_A_PACK, Popup.comp.popupID);
+			game.Tap(Popup.comp.buypackIAPlowerpanel);
+			game.Wait(1);
+			Assert.Equal(Popup.popupid.PURCHASE_CANCELLED, Popup.comp.popupID);
+			TapX(game);
+			Assert.Equal(0, PlayerProgress.IsHomeSweetHomeBought());
+
 			Popup.comp.QueueAPopup(Popup.popupid.STORE_SPECIALS, false);
 			game.Wait(1);
 			game.Tap(Popup.comp.popupButton[2]);
