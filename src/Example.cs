@@ -468,6 +468,8 @@ public class Example : MonoBehaviour
 		IAP.Product product = (num >= 0) ? allProducts[num] : iapproduct;
 		PlayerProgress.AddtolifetimeIAPvalue(PriceTier(product));
 		setUpFlurryAnalyticsEvent(flurryEvent.FE_PURCHASE_MADE);
+		// the store promises no adverts with any purchase (noadswithpurchaseMess)
+		PlayerProgress.SetNoAdverts();
 
 		Popup.popupid shown = Popup.popupid.PURCHASE_FAIL;
 		int tokens = Exchange.comp.GetTokensForItemID(item);

@@ -126,6 +126,7 @@ public class StoreAndAdsTests
 				TapX(game);
 				Assert.Equal(600, PlayerProgress.GetCoins());
 				Assert.Equal(2, PlayerProgress.GetlifetimeIAPvalue());
+				Assert.Equal(1, PlayerProgress.GetNoAdverts()); // no adverts with any purchase
 
 				int tokens = PlayerProgress.GetTokens();
 				Popup.comp.purchasingTokens(1);
