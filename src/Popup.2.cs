@@ -564,6 +564,8 @@ public partial class Popup : MonoBehaviour
 			if (!flag && Popup.popupQueue[i] == Popup.popupid.NONE) {
 				Popup.popupQueue[i] = type;
 				Popup.whichAchievement[i] = Achievements.comp.whichAchievement;
+				Popup.whichQuest[i] = PlayerProgress.LastQuestBeaten;
+				Popup.questInfo[i] = Quests.comp.GetQuestInfoString();
 				flag = true;
 			}
 		}

@@ -180,8 +180,13 @@ public partial class Popup : MonoBehaviour
 
 	public static int AdClickedStatus;
 	public static int trophytobuy;
+	// the quest beaten and its text, kept with each queued popup as QueueAPopup queues it
+	public static int[] whichQuest = new int[10];
+	public static string[] questInfo = new string[10];
 
 	private int currentAchievement;
+	private int currentQuest;
+	private string currentQuestInfo;
 	private float questprogressTimer;
 
 	void Awake()
@@ -208,10 +213,14 @@ public partial class Popup : MonoBehaviour
 				popupStatus = Popup.popupstatus.PRESTART;
 				popupID = Popup.popupQueue[0];
 				currentAchievement = Popup.whichAchievement[0];
+				currentQuest = Popup.whichQuest[0];
+				currentQuestInfo = Popup.questInfo[0];
 				for (int i = 1; i < 10; i++)
 				{
 					Popup.popupQueue[i - 1] = Popup.popupQueue[i];
 					Popup.whichAchievement[i - 1] = Popup.whichAchievement[i];
+					Popup.whichQuest[i - 1] = Popup.whichQuest[i];
+					Popup.questInfo[i - 1] = Popup.questInfo[i];
 				}
 				Popup.popupQueue[9] = Popup.popupid.NONE;
 				Example.comp.updateTimeFlag = false;
@@ -519,7 +528,7 @@ public partial class Popup : MonoBehaviour
 
 			case Popup.popupid.QUEST_BEATEN:
 				{
-					int group = PlayerProgress.LastQuestBeaten / 3;
+					int group = currentQuest / 3;
 					// a group's reward comes once, even when two of its quests are beaten in the same frame
 					gBeatenGroup = group != rewardedQuestGroup;
 					for (int i = 0; i < 3; i++)
@@ -534,7 +543,7 @@ public partial class Popup : MonoBehaviour
 						rewardedQuestGroup = group;
 					}
 					popupTitle.text = TextHandler.GetString("PCquestbeatenMess");
-					ShowPopupText(popuptext1, Quests.comp.GetQuestInfoString());
+					ShowPopupText(popuptext1, currentQuestInfo);
 					ShowQuestBoxes(gBeatenGroup);
 					ShowPopupButton(0, TextHandler.GetString("okMess"));
 					popupButton[0].localPositionY = -300;
@@ -556,7 +565,7 @@ public partial class Popup : MonoBehaviour
 
 			case Popup.popupid.SHOW_QUEST_REWARD:
 				{
-					int group = PlayerProgress.LastQuestBeaten / 3;
+					int group = currentQuest / 3;
 					backButton.hiddenRecursive = true;
 					xButton.hiddenRecursive = true;
 					PlayerProgress.IncreaseCoins(TextDataCreator.comp.getQuestReward(group));

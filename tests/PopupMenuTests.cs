@@ -257,13 +257,20 @@ public class PopupMenuTests
 			game.Wait(0.5f);
 			Press(game, 0);
 			Assert.Equal(Popup.popupid.NONE, Shown);
+			// the same solve also beats a quest of the next group: each popup keeps its own quest
+			string beaten = Quests.comp.findNameofValidQuestforSlotNum(0, true, false);
 			Quests.comp.EventHappened(Quests.questType.COMPLETETHEMEDSECTION);
+			Quests.comp.EventHappened(Quests.questType.OPENTOKENS);
 			game.Wait(0.5f);
+			Assert.Equal(beaten, Popup.comp.popuptext1.text);
 			int coins = PlayerProgress.GetCoins();
 			Press(game, 0);
 			Assert.Equal(Popup.popupid.SHOW_QUEST_REWARD, Shown);
 			Assert.Equal(coins + TextDataCreator.comp.getQuestReward(0), PlayerProgress.GetCoins());
 			Assert.Equal(1, Quests.comp.findFirstNonCompleteQuestGroup());
+			Press(game, 0);
+			Assert.Equal(Popup.popupid.QUEST_BEATEN, Shown);
+			Assert.NotEqual(beaten, Popup.comp.popuptext1.text);
 			Assert.Equal("", game.Exceptions());
 		}
 	}
