@@ -197,6 +197,7 @@ public partial class Popup : MonoBehaviour
 			Popup.popupQueue[i] = Popup.popupid.NONE;
 			Popup.questprogressQueue[i] = "";
 		}
+		Common.MoreGames.onClose += () => comp.LeaveMoreGames();
 	}
 
 	// called once a frame by the game's state machine
@@ -998,16 +999,7 @@ public partial class Popup : MonoBehaviour
 				Common.MoreGames.ResetNotificationCount();
 				if (!Common.MoreGames.Show())
 				{
-					if (popupMenuArrayIndex < 1)
-					{
-						restartTimerFlag = (Grid.comp.viewModeAim != 1f);
-						popupStatus = Popup.popupstatus.DISMISS_POPUP;
-					}
-					else
-					{
-						popupMenuArrayIndex--;
-						popupStatus = Popup.popupstatus.GOTO_MENU;
-					}
+					LeaveMoreGames();
 				}
 				break;
 
@@ -1068,6 +1060,25 @@ public partial class Popup : MonoBehaviour
 			default:
 				ShowMessage("okMess");
 				break;
+		}
+	}
+
+	// the MORE_GAMES page ends when its panel closes (or at once when the panel cannot show): back to the page it came from
+	private void LeaveMoreGames()
+	{
+		if (!doingPopup || popupID != Popup.popupid.MORE_GAMES || popupStatus != Popup.popupstatus.WAITING_FOR_INPUT)
+		{
+			return;
+		}
+		if (popupMenuArrayIndex < 1)
+		{
+			restartTimerFlag = (Grid.comp.viewModeAim != 1f);
+			popupStatus = Popup.popupstatus.DISMISS_POPUP;
+		}
+		else
+		{
+			popupMenuArrayIndex--;
+			popupStatus = Popup.popupstatus.GOTO_MENU;
 		}
 	}
 

@@ -58,7 +58,7 @@ public class PopupMenuTests
 			var opens = new (int button, Popup.popupid popup)[]
 			{
 				(0, Popup.popupid.STORE_MENU), (1, Popup.popupid.PROFILE_MENU), (8, Popup.popupid.SETTINGS_AUDIO),
-				(5, Popup.popupid.SETTINGS_MENU), (6, Popup.popupid.MORE_GAMES), (3, Popup.popupid.MAIN_MENU_RETURN),
+				(5, Popup.popupid.SETTINGS_MENU), (3, Popup.popupid.MAIN_MENU_RETURN),
 			};
 			foreach (var (button, popup) in opens)
 			{
@@ -67,10 +67,13 @@ public class PopupMenuTests
 				game.Tap(Popup.comp.backButton);
 				Assert.Equal(Popup.popupid.MAIN_GAME_PAUSE, Shown);
 			}
+			// more games: the panel covers the game until its close button shuts it, then the pause popup is back
+			Press(game, 6);
+			Assert.Equal(Popup.popupid.MORE_GAMES, Shown);
 			Assert.True(Common.MoreGames.IsVisible());
-			// the panel covers the game until its close button shuts it
 			Vector2 close = game.screen.ScreenPosition((RectTransform)GameObject.Find("CloseButton").transform);
 			game.Tap(close.x, close.y);
+			Assert.Equal(Popup.popupid.MAIN_GAME_PAUSE, Shown);
 
 			game.Tap(Popup.comp.xButton);
 			Assert.Equal(Popup.popupid.NONE, Shown);
