@@ -241,6 +241,15 @@ public class Example : MonoBehaviour
 			if (updateTimeFlag)
 			{
 				PlayerProgress.IncMainTime();
+				// the play time is saved as it runs, and with it a puzzle's grid (not at the front end: its grid is a leftover)
+				if (gameStatus == 0)
+				{
+					PlayerProgress.SetNeedToSave(PlayerProgress.SAVE_MAINTIME);
+				}
+				else
+				{
+					PlayerProgress.SetMainTimeSave();
+				}
 				questSeconds++;
 				if (questSeconds >= 10)
 				{

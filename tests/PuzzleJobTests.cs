@@ -324,19 +324,24 @@ public class PuzzleJobTests
 			OpenMainMap(game);
 			TapPuzzle(game, 150);
 			Tick(game);
-			TapCell(game, 0, 0);
-			TapCell(game, 2, 1);
 			Assert.True(Example.comp.updateTimeFlag);
 			int played = PlayerProgress.getMainTime();
 			game.Wait(3);
 			Assert.InRange(PlayerProgress.getMainTime() - played, 2, 4);
-			game.Tap(game.Find<NuiButton>("pauseButton")); // saves the grid; the clock stops under the popup
+			game.Tap(game.Find<NuiButton>("pauseButton")); // the clock stops under the popup
 			Assert.False(Example.comp.updateTimeFlag);
 			played = PlayerProgress.getMainTime();
 			game.Wait(2);
 			Assert.Equal(played, PlayerProgress.getMainTime());
+			game.Tap(Popup.comp.xButton);
+			// quit from inside the puzzle: the clock has saved the play time and the grid
+			TapCell(game, 0, 0);
+			TapCell(game, 2, 1);
+			game.Wait(1);
+			played = PlayerProgress.getMainTime();
 			game.Restart();
 
+			Assert.InRange(PlayerProgress.getMainTime(), played, played + 3); // and the 2 s since the start
 			Assert.Equal(2, PlayerProgress.GetTokens());
 			Assert.Equal(77, PlayerProgress.GetCoins());
 			Assert.Equal(1, PlayerProgress.GetStatusOfThisPuzzle(150));
