@@ -225,6 +225,8 @@ public class Example : MonoBehaviour
 			Grid.comp.ScrollAroundGrid(fontRenderer);
 			Grid.comp.PulseAffordable();
 			Grid.comp.PulseDailyVIPOffer();
+			// the offer bar's buy-a-pack button (Info), on the map of a pack that can be bought (7 to 12) and is not yet
+			showingcompletepackIAP = Grid.comp.viewModeAim == 1f && PlayerProgress.Getallowpurchasepacks() == 1 && FrontEnd.comp.whichpuzzlepack >= 7 && Grid.comp.FindHasBeenBought() == 0;
 		}
 
 		Info.comp.AnimateVCText();
@@ -239,6 +241,15 @@ public class Example : MonoBehaviour
 			if (updateTimeFlag)
 			{
 				PlayerProgress.IncMainTime();
+				// the play time is saved as it runs, and with it a puzzle's grid (not at the front end: its grid is a leftover)
+				if (gameStatus == 0)
+				{
+					PlayerProgress.SetNeedToSave(PlayerProgress.SAVE_MAINTIME);
+				}
+				else
+				{
+					PlayerProgress.SetMainTimeSave();
+				}
 				questSeconds++;
 				if (questSeconds >= 10)
 				{
@@ -466,6 +477,8 @@ public class Example : MonoBehaviour
 		IAP.Product product = (num >= 0) ? allProducts[num] : iapproduct;
 		PlayerProgress.AddtolifetimeIAPvalue(PriceTier(product));
 		setUpFlurryAnalyticsEvent(flurryEvent.FE_PURCHASE_MADE);
+		// the store promises no adverts with any purchase (noadswithpurchaseMess)
+		PlayerProgress.SetNoAdverts();
 
 		Popup.popupid shown = Popup.popupid.PURCHASE_FAIL;
 		int tokens = Exchange.comp.GetTokensForItemID(item);

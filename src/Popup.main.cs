@@ -180,8 +180,13 @@ public partial class Popup : MonoBehaviour
 
 	public static int AdClickedStatus;
 	public static int trophytobuy;
+	// the quest beaten and its text, kept with each queued popup as QueueAPopup queues it
+	public static int[] whichQuest = new int[10];
+	public static string[] questInfo = new string[10];
 
 	private int currentAchievement;
+	private int currentQuest;
+	private string currentQuestInfo;
 	private float questprogressTimer;
 
 	void Awake()
@@ -192,6 +197,7 @@ public partial class Popup : MonoBehaviour
 			Popup.popupQueue[i] = Popup.popupid.NONE;
 			Popup.questprogressQueue[i] = "";
 		}
+		Common.MoreGames.onClose += () => comp.LeaveMoreGames();
 	}
 
 	// called once a frame by the game's state machine
@@ -208,10 +214,14 @@ public partial class Popup : MonoBehaviour
 				popupStatus = Popup.popupstatus.PRESTART;
 				popupID = Popup.popupQueue[0];
 				currentAchievement = Popup.whichAchievement[0];
+				currentQuest = Popup.whichQuest[0];
+				currentQuestInfo = Popup.questInfo[0];
 				for (int i = 1; i < 10; i++)
 				{
 					Popup.popupQueue[i - 1] = Popup.popupQueue[i];
 					Popup.whichAchievement[i - 1] = Popup.whichAchievement[i];
+					Popup.whichQuest[i - 1] = Popup.whichQuest[i];
+					Popup.questInfo[i - 1] = Popup.questInfo[i];
 				}
 				Popup.popupQueue[9] = Popup.popupid.NONE;
 				Example.comp.updateTimeFlag = false;
@@ -232,7 +242,7 @@ public partial class Popup : MonoBehaviour
 				Popup.popupMenuArray[0] = popupID;
 				buttonPress = -1;
 				DisableLotsOfButtons();
-				FrontEnd.comp.frontendtouch.disabledRecursive = true; // no taps through the popup onto the pack carousel
+				FrontEnd.comp.frontendtouch.disabledRecursive = (Example.gameStatus == Example.GameStatus.Running_FrontEnd); // no taps through the popup onto the pack carousel, which only the front end shows
 				Example.comp.updateTimeFlag = false;
 				popupStatus = Popup.popupstatus.WAITING_FOR_INPUT;
 				SetUpPopup();
@@ -519,7 +529,7 @@ public partial class Popup : MonoBehaviour
 
 			case Popup.popupid.QUEST_BEATEN:
 				{
-					int group = PlayerProgress.LastQuestBeaten / 3;
+					int group = currentQuest / 3;
 					// a group's reward comes once, even when two of its quests are beaten in the same frame
 					gBeatenGroup = group != rewardedQuestGroup;
 					for (int i = 0; i < 3; i++)
@@ -534,7 +544,7 @@ public partial class Popup : MonoBehaviour
 						rewardedQuestGroup = group;
 					}
 					popupTitle.text = TextHandler.GetString("PCquestbeatenMess");
-					ShowPopupText(popuptext1, Quests.comp.GetQuestInfoString());
+					ShowPopupText(popuptext1, currentQuestInfo);
 					ShowQuestBoxes(gBeatenGroup);
 					ShowPopupButton(0, TextHandler.GetString("okMess"));
 					popupButton[0].localPositionY = -300;
@@ -556,7 +566,7 @@ public partial class Popup : MonoBehaviour
 
 			case Popup.popupid.SHOW_QUEST_REWARD:
 				{
-					int group = PlayerProgress.LastQuestBeaten / 3;
+					int group = currentQuest / 3;
 					backButton.hiddenRecursive = true;
 					xButton.hiddenRecursive = true;
 					PlayerProgress.IncreaseCoins(TextDataCreator.comp.getQuestReward(group));
@@ -989,16 +999,7 @@ public partial class Popup : MonoBehaviour
 				Common.MoreGames.ResetNotificationCount();
 				if (!Common.MoreGames.Show())
 				{
-					if (popupMenuArrayIndex < 1)
-					{
-						restartTimerFlag = (Grid.comp.viewModeAim != 1f);
-						popupStatus = Popup.popupstatus.DISMISS_POPUP;
-					}
-					else
-					{
-						popupMenuArrayIndex--;
-						popupStatus = Popup.popupstatus.GOTO_MENU;
-					}
+					LeaveMoreGames();
 				}
 				break;
 
@@ -1059,6 +1060,25 @@ public partial class Popup : MonoBehaviour
 			default:
 				ShowMessage("okMess");
 				break;
+		}
+	}
+
+	// the MORE_GAMES page ends when its panel closes (or at once when the panel cannot show): back to the page it came from
+	private void LeaveMoreGames()
+	{
+		if (!doingPopup || popupID != Popup.popupid.MORE_GAMES || popupStatus != Popup.popupstatus.WAITING_FOR_INPUT)
+		{
+			return;
+		}
+		if (popupMenuArrayIndex < 1)
+		{
+			restartTimerFlag = (Grid.comp.viewModeAim != 1f);
+			popupStatus = Popup.popupstatus.DISMISS_POPUP;
+		}
+		else
+		{
+			popupMenuArrayIndex--;
+			popupStatus = Popup.popupstatus.GOTO_MENU;
 		}
 	}
 

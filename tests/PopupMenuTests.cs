@@ -34,6 +34,7 @@ public class PopupMenuTests
 		game.Tap(game.Find<NuiTouchArea>("frontendtouch"));
 		game.Wait(2);
 		Assert.Equal(1f, Grid.comp.viewModeAim);
+		Assert.Equal(2, Example.gameStatus);
 	}
 
 	static void Pause(GameDriver game)
@@ -57,7 +58,7 @@ public class PopupMenuTests
 			var opens = new (int button, Popup.popupid popup)[]
 			{
 				(0, Popup.popupid.STORE_MENU), (1, Popup.popupid.PROFILE_MENU), (8, Popup.popupid.SETTINGS_AUDIO),
-				(5, Popup.popupid.SETTINGS_MENU), (6, Popup.popupid.MORE_GAMES), (3, Popup.popupid.MAIN_MENU_RETURN),
+				(5, Popup.popupid.SETTINGS_MENU), (3, Popup.popupid.MAIN_MENU_RETURN),
 			};
 			foreach (var (button, popup) in opens)
 			{
@@ -66,10 +67,13 @@ public class PopupMenuTests
 				game.Tap(Popup.comp.backButton);
 				Assert.Equal(Popup.popupid.MAIN_GAME_PAUSE, Shown);
 			}
+			// more games: the panel covers the game until its close button shuts it, then the pause popup is back
+			Press(game, 6);
+			Assert.Equal(Popup.popupid.MORE_GAMES, Shown);
 			Assert.True(Common.MoreGames.IsVisible());
-			// the panel covers the game until its close button shuts it
 			Vector2 close = game.screen.ScreenPosition((RectTransform)GameObject.Find("CloseButton").transform);
 			game.Tap(close.x, close.y);
+			Assert.Equal(Popup.popupid.MAIN_GAME_PAUSE, Shown);
 
 			game.Tap(Popup.comp.xButton);
 			Assert.Equal(Popup.popupid.NONE, Shown);
@@ -85,7 +89,7 @@ public class PopupMenuTests
 			Press(game, 1);
 			game.Wait(2);
 			Assert.Equal(0, Example.gameStatus);
-			Assert.NotNull(game.Find<NuiTouchArea>("frontendtouch"));
+			OpenMap(game);
 			Assert.Equal("", game.Exceptions());
 		}
 	}
@@ -257,13 +261,20 @@ public class PopupMenuTests
 			game.Wait(0.5f);
 			Press(game, 0);
 			Assert.Equal(Popup.popupid.NONE, Shown);
+			// the same solve also beats a quest of the next group: each popup keeps its own quest
+			string beaten = Quests.comp.findNameofValidQuestforSlotNum(0, true, false);
 			Quests.comp.EventHappened(Quests.questType.COMPLETETHEMEDSECTION);
+			Quests.comp.EventHappened(Quests.questType.OPENTOKENS);
 			game.Wait(0.5f);
+			Assert.Equal(beaten, Popup.comp.popuptext1.text);
 			int coins = PlayerProgress.GetCoins();
 			Press(game, 0);
 			Assert.Equal(Popup.popupid.SHOW_QUEST_REWARD, Shown);
 			Assert.Equal(coins + TextDataCreator.comp.getQuestReward(0), PlayerProgress.GetCoins());
 			Assert.Equal(1, Quests.comp.findFirstNonCompleteQuestGroup());
+			Press(game, 0);
+			Assert.Equal(Popup.popupid.QUEST_BEATEN, Shown);
+			Assert.NotEqual(beaten, Popup.comp.popuptext1.text);
 			Assert.Equal("", game.Exceptions());
 		}
 	}
