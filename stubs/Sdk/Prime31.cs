@@ -3,7 +3,8 @@
 // service is reached: an alert reports the button named by EtceteraAndroid.alertButtonToPress
 // (default the first), notifications and analytics events are kept in static lists, sign-in (unless
 // PlayGameServices.declineSignIn) and Twitter login succeed, and answers come on a later frame like
-// the native callbacks. Flurry's session ends when the app goes to the background, as the SDK's does.
+// the native callbacks. Flurry's session ends when the app goes to the background with events logged
+// in it, which the SDK then submits.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -136,12 +137,13 @@ namespace Prime31
 		public static int? age { get; private set; }
 
 		static bool sessionActive;
+		static int eventsInSession;
 
 		static FlurryAnalytics()
 		{
 			UnityHost.activityPaused += paused =>
 			{
-				if (!paused || !sessionActive)
+				if (!paused || !sessionActive || eventsInSession == 0)
 					return;
 				sessionActive = false;
 				Debug.Log("[FlurryAnalytics] session ended");
@@ -153,6 +155,7 @@ namespace Prime31
 			apiKey = key;
 			sessionsStarted++;
 			sessionActive = true;
+			eventsInSession = 0;
 			Debug.Log("[FlurryAnalytics] session started");
 		}
 
@@ -178,6 +181,7 @@ namespace Prime31
 			e.parameters = parameters == null ? new Dictionary<string, string>() : new Dictionary<string, string>(parameters);
 			e.isTimed = isTimed;
 			events.Add(e);
+			eventsInSession++;
 			Debug.Log("[FlurryAnalytics] " + eventName);
 		}
 
