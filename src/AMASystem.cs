@@ -98,10 +98,11 @@ public abstract class AMASystem : MonoBehaviour
 		isLoadingBanner = false;
 		isShowingBanner = success;
 		
-		// The callback is cleared after it runs, so a later END for the same banner does not call
+		// The callback is cleared before it runs, so a later END for the same banner does not call
 		// it a second time.
-		if( _loadBannerAction != null ) _loadBannerAction(success);
+		Action<bool> action = _loadBannerAction;
 		_loadBannerAction = null;
+		if( action != null ) action(success);
 	}
 
 	protected void REMOVE_BANNER()
