@@ -80,6 +80,8 @@ public class AndroidGARMETIX : GARMETIXSystem
         // Otherwise, we pass all the parameters to Flurry.
         else
             Prime31.FlurryAnalytics.logEvent(eventName, parameters, isTimed);
+
+        numQueuedEvends++;
         
     }
 
@@ -106,7 +108,10 @@ public class AndroidGARMETIX : GARMETIXSystem
     public void RestartSession()
     {
         if (!_sessionActive)
+        {
             Prime31.FlurryAnalytics.startSession(_key, false);
+            _sessionActive = true;
+        }
 
     }
 

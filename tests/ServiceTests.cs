@@ -153,6 +153,7 @@ public class ServiceTests
 	}
 
 	// Going to the background with events queued ends the analytics session; on return a new one starts.
+// A second trip with no events queued keeps that session.
 	[Fact]
 	public void AnAnalyticsSessionRestartsAfterTheBackground()
 	{
@@ -160,6 +161,10 @@ public class ServiceTests
 		{
 			Example.comp.setUpFlurryAnalyticsEvent(Example.flurryEvent.FE_MORE_GAMES_CLICKED);
 			int sessions = Prime31.FlurryAnalytics.sessionsStarted;
+			UnityHost.SetFocus(false);
+			UnityHost.SetFocus(true);
+			game.Wait(0.1f);
+			Assert.Equal(sessions + 1, Prime31.FlurryAnalytics.sessionsStarted);
 			UnityHost.SetFocus(false);
 			UnityHost.SetFocus(true);
 			game.Wait(0.1f);
