@@ -108,6 +108,7 @@ public static bool mapMode = true;
 
 	void OnDestroy() {
 		Debug.Log("QUIT BUTTON DESTROY");
+		Prime31.EtceteraAndroidManager.alertButtonClickedEvent -= alertButtonClickedEvent;
 	}
 
 	private void alertButtonClickedEvent( string positiveButton )
