@@ -1083,7 +1083,12 @@ namespace Common
 
 			BRITEVANSystem.onAdPlayed += onAdPlayed;
 
-			return BRITEVANManager.system.ShowAd();
+			if (BRITEVANManager.system.ShowAd() == false)
+			{
+				onDone();
+				return false;
+			}
+			return true;
 		}
 
 		private IEnumerator Chartboost_LoadRewardedVideoCR()
