@@ -49,10 +49,14 @@ namespace Common
             yield return null;
         }
 
+        private void OnDestroy()
+        {
+            EtceteraAndroidManager.alertButtonClickedEvent -= OnAlertButtonClicked;
+            HS.OnSessionEndedEvent -= OnHelpshiftSessionEnded;
+        }
+
         public bool ShowConsentPopup(SystemLanguage language, string privacyPolicyHelpshiftId, Action<bool> action = null)
         {
-            this.IsShowingConsentPopup = true;
-
             // Use the JSON cached in PlayerPrefs if present, else the bundled asset.
             JsonObject json = null;
             if (PlayerPrefs.HasKey(JsonPrefsKey))
@@ -92,6 +96,7 @@ namespace Common
             this.privacyPolicyButton = this.localisation.GetString(2);
             this.continueButton = this.localisation.GetString(3);
 
+            this.IsShowingConsentPopup = true;
             StartCoroutine(ShowConsentPopupCR(language, privacyPolicyHelpshiftId, action));
             return true;
         }
@@ -233,6 +238,7 @@ namespace Common
                 PlayerPrefs.SetString(JsonPrefsKey, text);
             }
 
+            www.Dispose();
             Destroy(go);
         }
 
