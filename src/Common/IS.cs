@@ -559,7 +559,7 @@ namespace Common
 			if (isShowingRewardedVideo)
 				return false;
 
-			if (!IsRewardedVideoAvailable())
+			if (!IsRewardedVideoAvailable(placement))
 				return false;
 
 			// Clear
