@@ -750,6 +750,7 @@ namespace Common
 			Application.OpenURL(game.googleStoreUrl);
 			yield return www.SendWebRequest();
 			UnityWebRequestExtensions.IsAnyError(www);
+			www.Dispose();
 		}
 
 		private bool IsInstalled(Game game)
