@@ -60,6 +60,14 @@ namespace Common
             Prime31.TwitterManager.requestDidFailEvent += OnRequestDidFailEvent;
         }
 
+        private void OnDestroy()
+        {
+            Prime31.TwitterManager.loginSucceededEvent -= OnLoginSucceededEvent;
+            Prime31.TwitterManager.loginFailedEvent -= OnLoginFailedEvent;
+            Prime31.TwitterManager.requestDidFinishEvent -= OnRequestDidFinishEvent;
+            Prime31.TwitterManager.requestDidFailEvent -= OnRequestDidFailEvent;
+        }
+
         /// <summary>
         /// Returns false without posting while another post is running. Otherwise it returns true,
         /// and the outcome arrives later through onDone.
