@@ -38,8 +38,8 @@ public class Data : MonoBehaviour
 			data = DataDownload.instance.GetText(name);
 		}
 		
-		// Any null coming from the download falls back to the bundled data.
-		if( data == null )
+		// Any null coming from the download falls back to the bundled data, while it is loaded.
+		if( data == null && dataAsset != null )
 		{
 			DataListAsset asset = null;
 			switch(Toolbox.UnityPlatform.id)
@@ -67,7 +67,7 @@ public class Data : MonoBehaviour
 					break;
 			}
 			
-			TextAsset txtAsset = asset.GetTextAsset(name);
+			TextAsset txtAsset = asset != null ? asset.GetTextAsset(name) : null;
 			if( txtAsset != null )
 				data = txtAsset.text;
 		}
