@@ -189,7 +189,14 @@ public class DataDownload : MonoBehaviour
                     {
                         string wadDataString = www.GetText();
                         _wadDic = ParseWad(wadDataString);
-                        File.WriteAllText(_cacheFilePath, wadDataString, _encoding);
+                        try
+                        {
+                            File.WriteAllText(_cacheFilePath, wadDataString, _encoding);
+                        }
+                        catch (System.Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
                     }
                     else if (_cachedWadDic != null)
                     {
