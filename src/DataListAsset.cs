@@ -14,7 +14,7 @@ public class DataListAsset : ScriptableObject
         if (textAssets != null)
         {
             int hash = name.GetHashCode();
-            asset = textAssets.FirstOrDefault(textAsset => (textAsset != null) && (textAsset.name.GetHashCode() == hash));
+            asset = textAssets.FirstOrDefault(textAsset => (textAsset != null) && (textAsset.name.GetHashCode() == hash) && (textAsset.name == name));
         }
         return asset;
     }
