@@ -25,7 +25,8 @@ public class Downloader : MonoBehaviour
 
     void OnDestroy()
     {
-        m_Instance = null;
+        if (m_Instance == this)
+            m_Instance = null;
     }
 
     public bool isDownloading
@@ -62,6 +63,7 @@ public class Downloader : MonoBehaviour
 
         // This is cleared only after the handlers return, so isDownloading is still true inside
         // them and a Download started from a handler returns false.
+        m_WWW.Dispose();
         m_WWW = null;
     }
 
