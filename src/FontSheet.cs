@@ -24,8 +24,8 @@ public class FontSheet
         while (reader.Peek() != -1)
         {
             string line = reader.ReadLine();
-            // Runs of spaces count as one separator, so "char   id=65" yields two parts.
-            string[] bits = line.Split(new char[]{' '}, System.StringSplitOptions.RemoveEmptyEntries);
+            // Runs of spaces outside quotes count as one separator, so "char   id=65" yields two parts.
+            string[] bits = SplitLine(line);
             if (bits.Length > 0)
             {
                 if (bits[0] == "info")
@@ -46,6 +46,37 @@ public class FontSheet
                 }
             }
         }
+    }
+
+    private static string[] SplitLine(string line)
+    {
+        System.Collections.Generic.List<string> parts = new System.Collections.Generic.List<string>();
+        System.Text.StringBuilder current = new System.Text.StringBuilder();
+        bool quoted = false;
+        foreach (char ch in line)
+        {
+            if (ch == '\"')
+            {
+                quoted = !quoted;
+            }
+            if (ch == ' ' && !quoted)
+            {
+                if (current.Length > 0)
+                {
+                    parts.Add(current.ToString());
+                    current.Length = 0;
+                }
+            }
+            else
+            {
+                current.Append(ch);
+            }
+        }
+        if (current.Length > 0)
+        {
+            parts.Add(current.ToString());
+        }
+        return parts.ToArray();
     }
 
     [Serializable]
@@ -240,11 +271,15 @@ public class FontSheet
         uint block = uc / 256;
         uint element = uc % 256;
 
-        // Any code without a stored glyph falls back to the glyph for code 32; this needs block 0
-        // to exist, and it returns null if code 32 was never read.
+        // Any code without a stored glyph falls back to the glyph for code 32, or to the first
+        // glyph read when code 32 was never read.
         if (m_Chars[block] == null || m_Chars[block].chars[element] == null)
         {
-            return m_Chars[0].chars[32];
+            if (m_Chars[0] != null && m_Chars[0].chars[32] != null)
+            {
+                return m_Chars[0].chars[32];
+            }
+            return m_DefaultChar;
         }
 
         ret = m_Chars[block].chars[element];
