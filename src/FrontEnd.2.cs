@@ -810,14 +810,14 @@ public partial class FrontEnd : MonoBehaviour
 				whichpuzzlepack = 11;
 				aa += PlayerProgress.GetNumberOfSectionsCompleted();
 				
-				totalsections = 1528+225;
+				totalsections += 225;
 
 				if (PARISON == 1)
 				{
 					whichpuzzlepack = 12;
 					aa += PlayerProgress.GetNumberOfSectionsCompleted();
 					
-					totalsections = 1528+225+175;
+					totalsections += 175;
 				}
 				
 				float a = (float)aa / (float)totalsections;
