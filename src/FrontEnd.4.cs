@@ -230,6 +230,10 @@ public partial class FrontEnd: MonoBehaviour
 			if(buttontouchnum == FrontendButtonTouched.GACHAPUZZLE)
 			{
 				xscroll = (400.0f*-9.0f - worldxpos);
+				if(PARISON != 1)
+				{
+					xscroll += 400.0f;
+				}
 
 				int collectiontogoto = 0;
 				for(int i = 0;i<17;i++)
