@@ -85,7 +85,7 @@ public class GoogleSocialGaming : SocialGamingSystem {
       if (achievementID != "error")
       {
         int current = GoogleSocialGamingLookUpData.instance.GetAchievementCurrentValue(id);
-        int amount = ((int)percent - current);
+        int amount = ((int)percent - Math.Max(current, alreadyReported));
 
         GoogleSocialGamingLookUpData.instance.SetAchievementCurrentValue(id, (int)percent);
 
