@@ -1806,8 +1806,8 @@ public class Grid : MonoBehaviour {
 
 
     private bool IsColLegallySolved(int col) {
-        int[] li = new int[8];
-        int[] ci = new int[8];
+        int[] li = new int[16];
+        int[] ci = new int[16];
         for (int i = 0; i < 8; i++) {
             li[i] = 0;
             ci[i] = -1;
@@ -1879,12 +1879,13 @@ public class Grid : MonoBehaviour {
                 if (li[i] != downcluesnums[(col * 8) + i]) cablecat = false;
             }
         }
+        if (li[8] != 0) cablecat = false;
         return cablecat;
     }
 
     private bool IsRowLegallySolved(int row) {
-        int[] li = new int[8];
-        int[] ci = new int[8];
+        int[] li = new int[16];
+        int[] ci = new int[16];
         for (int i = 0; i < 8; i++) {
             li[i] = 0;
             ci[i] = -1;
@@ -1956,6 +1957,7 @@ public class Grid : MonoBehaviour {
                 if (li[i] != acrosscluesnums[(row * 8) + i]) cablecat = false;
             }
         }
+        if (li[8] != 0) cablecat = false;
         return cablecat;
     }
     private bool HasRowBeenSolved(int row) {

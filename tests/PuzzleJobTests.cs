@@ -393,6 +393,43 @@ public class PuzzleJobTests
 		}
 	}
 
+	// In a colour pack (New York) a row or column of alternating colours, nine cells or more, holds more
+	// runs than the eight its clue has room for; it is simply not solved.
+	[Fact]
+	public void AColourRowOrColumnOfMoreRunsThanItsClueHoldsIsNotSolved()
+	{
+		using (var game = Returning(() =>
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				PlayerProgress.OnTheBeachPuzzleStatus[i] = 2;
+			}
+			PlayerProgress.SetTokens(100);
+		}))
+		{
+			ScrollTo(game, FrontEnd.comp.newyorkPicture);
+			ScrollTo(game, FrontEnd.comp.newyorkPicture);
+			game.Tap(FrontEnd.comp.newyorkPicture);
+			game.Wait(2);
+			CloseHint(game);
+			Assert.Equal(11, FrontEnd.comp.whichpuzzlepack);
+			int big = Enumerable.Range(0, 225).First(i => TextDataCreator.comp.getpuzzlesize(i) > 8);
+			TapCell(game, big % 15, big / 15);
+			game.Wait(1);
+			Tick(game);
+			int n = Grid.comp.puzzlegridsize;
+			Assert.True(n > 8);
+			for (int k = 0; k < n; k++)
+			{
+				Grid.comp.SetPuzzleSquareSprite(k, 0, 1, n, false, k % 2);
+				Grid.comp.SetPuzzleSquareSprite(0, k, 1, n, false, k % 2);
+			}
+			Assert.Equal("", game.Exceptions());
+			Assert.Equal(0, Grid.comp.acrosssolved[0]);
+			Assert.Equal(0, Grid.comp.downsolved[0]);
+		}
+	}
+
 	// Token costs come from the pack's TOKENCOST data, a solved puzzle's replay from the config's
 	// CostPerTimedChallenge; replaying takes those tokens and marks the puzzle as replayed (3).
 	[Fact]
