@@ -211,10 +211,11 @@ public abstract class IAPSystem : MonoBehaviour
 
     void OnOperationEnded(Operation operation)
     {
+        if (_currentOperation == operation)
+            _currentOperation = Operation.None;
+
         if (onOperationEnded != null)
             onOperationEnded(operation);
-
-        _currentOperation = Operation.None;
     }
     #endregion
 }
