@@ -156,18 +156,16 @@ public class Job
 	//-------------------------------------------------------------
 	public void Kill(float delay)
 	{
-		// A delay of 1.5 gives 1500 ms; the Infinite period makes the timer fire once, and Kill
-		// then runs on a thread-pool thread, so Killed handlers run off Unity's main thread.
-		int ms = (int)(delay * 1000f);
-		new System.Threading.Timer(
-			(obj) => {
-				lock(this){
-					Kill();
-				}
-			}, 
-			null, 
-			ms, 
-			System.Threading.Timeout.Infinite);
+		// The delay is in seconds of real time; Kill then runs once in a coroutine on Unity's main
+		// thread, so Killed handlers run there too.
+		JobManager.instance.StartCoroutine(killAfter(delay));
+	}
+
+	//-------------------------------------------------------------
+	private IEnumerator killAfter(float delay)
+	{
+		yield return new WaitForSecondsRealtime(delay);
+		Kill();
 	}
 
 	//-------------------------------------------------------------
