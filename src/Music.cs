@@ -55,7 +55,7 @@ public class Music : MonoBehaviour
         int randomClipNum = Random.Range(0, clips.objects.Length - 2);
         if (randomClipNum == _currentClipNum) { //If the exact same track as last one don't repeat it
             randomClipNum ++;
-            if (randomClipNum >= clips.objects.Length)
+            if (randomClipNum >= clips.objects.Length - 2)
                 randomClipNum = 0;
 
         }
