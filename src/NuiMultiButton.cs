@@ -124,12 +124,19 @@ public class NuiMultiButton : NuiButton
 		CreateTouchBoxes();
 
 		// Register for camera moved event.
-		m_Renderer.renderingCamera.onPositionChanged += delegate( NuiCamera sender )
-		{
-			SyncTouchBoxes();
-		};
+		m_Renderer.renderingCamera.onPositionChanged += OnCameraPositionChanged;
 		
 		// Sync.
 		SyncRequired( false );
+	}
+
+	private void OnCameraPositionChanged( NuiCamera sender )
+	{
+		if ( this == null )
+		{
+			sender.onPositionChanged -= OnCameraPositionChanged;
+			return;
+		}
+		SyncTouchBoxes();
 	}
 }
