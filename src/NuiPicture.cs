@@ -134,11 +134,12 @@ public class NuiPicture : NuiBaseControl
 			}
 		}
 
+		Vector2 baseMin = min;
 		min.x = Mathf.Lerp(min.x, max.x, uMinShift);
 		min.y = Mathf.Lerp(min.y, max.y, vMinShift);
 		
-		max.x = Mathf.Lerp(max.x, min.x, uMaxShift);
-		max.y = Mathf.Lerp(max.y, min.y, vMaxShift);
+		max.x = Mathf.Lerp(max.x, baseMin.x, uMaxShift);
+		max.y = Mathf.Lerp(max.y, baseMin.y, vMaxShift);
 		
 		int id = 0;
 		Vector2[] uvs = new Vector2[] {Vector2.zero, Vector2.zero, Vector2.zero, Vector2.zero};
