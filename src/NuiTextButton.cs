@@ -150,7 +150,7 @@ public class NuiTextButton : NuiText
 			for (int i = 0; i < sprites.Length; i++)
 			{
 				SPRITE sprite = sprites[i];
-				if (!sprite.hidden)
+				if (sprite != null && !sprite.hidden)
 				{
 					Rect spriteRect = sprite.GetRect();
 					if (visibleCount == 0)
@@ -280,11 +280,18 @@ public class NuiTextButton : NuiText
 			}
 		}
 		this.CreateTouchBoxes();
-		this.m_Renderer.renderingCamera.onPositionChanged += delegate(NuiCamera sender)
-		{
-			this.SyncTouchBoxes();
-		};
+		this.m_Renderer.renderingCamera.onPositionChanged += this.OnCameraPositionChanged;
 		base.SyncRequired(false);
+	}
+
+	private void OnCameraPositionChanged(NuiCamera sender)
+	{
+		if (this == null)
+		{
+			sender.onPositionChanged -= this.OnCameraPositionChanged;
+			return;
+		}
+		this.SyncTouchBoxes();
 	}
 
 	protected Color m_UpColour = Color.white;
