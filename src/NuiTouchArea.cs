@@ -212,11 +212,18 @@ public class NuiTouchArea : NuiBaseControl
 	{
 		this.m_Size = size;
 		this.CreateTouchBoxes();
-		this.m_Renderer.renderingCamera.onPositionChanged += delegate(NuiCamera sender)
-		{
-			this.SyncTouchBoxes();
-		};
+		this.m_Renderer.renderingCamera.onPositionChanged += this.OnCameraPositionChanged;
 		base.SyncRequired(false);
+	}
+
+	private void OnCameraPositionChanged(NuiCamera sender)
+	{
+		if (this == null)
+		{
+			sender.onPositionChanged -= this.OnCameraPositionChanged;
+			return;
+		}
+		this.SyncTouchBoxes();
 	}
 
 	protected bool m_IsActive;
