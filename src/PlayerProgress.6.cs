@@ -501,10 +501,10 @@ public static void UpdateStatusOfThisPuzzle (  int gx, int gy, int newstatus) {
 
                     if (FrontEnd.comp.whichpuzzlepack == 11) {
             if ( gx < 0) return;
-    if ( gx > 15) return;
+    if ( gx > 14) return;
 
     if ( gy < 0) return;
-    if ( gy > 15) return;
+    if ( gy > 14) return;
     
     if (Example.comp.TTStatus != 0) return;
 
@@ -537,10 +537,10 @@ public static void UpdateStatusOfThisPuzzle (  int gx, int gy, int newstatus) {
 
     if (FrontEnd.comp.whichpuzzlepack == 12) {
             if ( gx < 0) return;
-    if ( gx > 15) return;
+    if ( gx > 14) return;
 
     if ( gy < 0) return;
-    if ( gy > 15) return;
+    if ( gy > 14) return;
     
     if (Example.comp.TTStatus != 0) return;
 
