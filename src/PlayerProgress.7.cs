@@ -285,11 +285,10 @@
 		
 			// if a sale is on set this up.
 				if (Exchange.comp.AreCoinsOnSale() || Exchange.comp.AreTokensOnSale())  {
-					int delaysecs = (SaleEndDate+1)*24*60*60;
+					int delaysecs = ((int)(new System.DateTime(SaleEndDate/10000, (SaleEndDate/100)%100, SaleEndDate%100) - System.DateTime.Today).TotalDays + 1)*24*60*60;
 					
 					System.DateTime currentDate = System.DateTime.Now;
-					int currentdateint = currentDate.Year*10000 + currentDate.Month*100 + currentDate.Day;
-					int todayinsecs=	currentdateint	*24*60*60 + currentDate.TimeOfDay.Hours*60*60 + currentDate.TimeOfDay.Minutes*60 + currentDate.TimeOfDay.Seconds;	
+					int todayinsecs=	currentDate.TimeOfDay.Hours*60*60 + currentDate.TimeOfDay.Minutes*60 + currentDate.TimeOfDay.Seconds;	
 					delaysecs-=todayinsecs;
 					
 					delaysecs-=(60*60);
