@@ -1591,7 +1591,7 @@ public class Popup2: MonoBehaviour
 				okq=true;
 			}
 			ddd++;
-			if (ddd==10)
+			if (ddd==10 && okq==false)
 			{
 				for (int hhh=1; hhh<9; hhh++) {
 					Popup.questprogressQueue[hhh]=Popup.questprogressQueue[hhh+1];
