@@ -97,7 +97,7 @@ public class SPRITE
 		}
 		set
 		{
-			if (this.m_Positions[0] != value[0] || this.m_Positions[1] != value[1] || this.m_Positions[2] != value[2] || this.m_Positions[3] != value[3])
+			if (object.ReferenceEquals(this.m_Positions, value) || this.m_Positions[0] != value[0] || this.m_Positions[1] != value[1] || this.m_Positions[2] != value[2] || this.m_Positions[3] != value[3])
 			{
 				this.m_Positions = value;
 				this.m_DirtyFlags |= SPRITE.DirtyFlags.Positions;
@@ -113,7 +113,7 @@ public class SPRITE
 		}
 		set
 		{
-			if (this.m_UVs[0] != value[0] || this.m_UVs[1] != value[1] || this.m_UVs[2] != value[2] || this.m_UVs[3] != value[3])
+			if (object.ReferenceEquals(this.m_UVs, value) || this.m_UVs[0] != value[0] || this.m_UVs[1] != value[1] || this.m_UVs[2] != value[2] || this.m_UVs[3] != value[3])
 			{
 				this.m_UVs = value;
 				this.m_DirtyFlags |= SPRITE.DirtyFlags.UVs;
