@@ -11,6 +11,7 @@ public class Sfx : MonoBehaviour
     public ObjectListAsset clips;
     private AudioSource _audioSource;
     private float _volumeScale = 1.0f;
+    private float _defaultPitch = 1.0f;
 
     void Awake()
     {
@@ -25,6 +26,7 @@ public class Sfx : MonoBehaviour
     void Start()
     {
         _audioSource = GetComponent<AudioSource>();
+        _defaultPitch = _audioSource.pitch;
     }
 
     public void Play(string clipName)
@@ -33,6 +35,7 @@ public class Sfx : MonoBehaviour
         if (clip != null)
         {
             float volumeScale = _volumeScale * Example.comp.sfxVolume;
+            _audioSource.pitch = _defaultPitch;
             _audioSource.PlayOneShot(clip, volumeScale);
         }
     }
