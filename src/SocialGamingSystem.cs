@@ -150,7 +150,7 @@ public abstract class SocialGamingSystem: MonoBehaviour {
   }
 
   protected void GET_PLAYERS_END(bool success, string s, SocialGaming.PlayerList list) {
-    _isAsyncOperationInProgress = false;
+    _isAsyncOperationInProgress = _getScoresAction != null || _getPlayerPhotoAction != null;
 
     if (_getPlayersAction != null) {
       _getPlayersAction(success, s, list);
@@ -170,7 +170,7 @@ public abstract class SocialGamingSystem: MonoBehaviour {
 	}
 
 	protected void GET_PLAYER_PHOTO_END(bool success, string s, Texture2D photo) {
-		_isAsyncOperationInProgress = false;
+		_isAsyncOperationInProgress = _getPlayersAction != null || _getScoresAction != null;
 
 		if (_getPlayerPhotoAction != null) {
 			_getPlayerPhotoAction(success, s, photo);
@@ -190,7 +190,7 @@ public abstract class SocialGamingSystem: MonoBehaviour {
   }
 
   protected void GET_SCORES_END(bool success, string s, SocialGaming.ScoreList list) {
-    _isAsyncOperationInProgress = false;
+    _isAsyncOperationInProgress = _getPlayersAction != null || _getPlayerPhotoAction != null;
 
     if (_getScoresAction != null) {
       _getScoresAction(success, s, list);
