@@ -16,6 +16,6 @@ public class SpriteComparer : IComparer<SPRITE>
 		{
 			return -1;
 		}
-		return 1;
+		return (a.id > b.id) ? 1 : 0;
 	}
 }
