@@ -19,6 +19,20 @@ public class SuSprite : MonoBehaviour
         Initialise();
     }
 
+    void OnDestroy()
+    {
+        DestroyMesh();
+    }
+
+    private void DestroyMesh()
+    {
+        if (mesh != null)
+        {
+            if (Application.isPlaying) Destroy(mesh); else DestroyImmediate(mesh);
+            mesh = null;
+        }
+    }
+
     void Reset()
     {
         origin = Vector2.zero;
@@ -81,6 +95,7 @@ public class SuSprite : MonoBehaviour
 
     public void Initialise()
     {
+        DestroyMesh();
         mesh = new Mesh();
         meshFilter = gameObject.GetComponent<MeshFilter>();
         meshFilter.sharedMesh = mesh;

@@ -48,6 +48,10 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			UnityHost.QueueDestroy(obj, t);
 		}
+		public static void DestroyImmediate(Object obj)
+		{
+			if (!IsNull(obj)) UnityHost.DestroyNow(obj);
+		}
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -111,6 +111,7 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage { get { return UnityHost.systemLanguage; } }
 		public static NetworkReachability internetReachability { get { return UnityHost.internetReachability; } }
 		public static int targetFrameRate { get; set; } = -1;
+		public static bool isPlaying { get { return true; } }
 		public static string identifier { get { return UnityHost.applicationIdentifier; } }
 
 		public static void OpenURL(string url)
