@@ -2691,7 +2691,7 @@ public class TextDataCreator : MonoBehaviour {
       }
       break;
     case Quests.questType.FINDATROPHY:
-      left = (50 - PlayerProgress.GetNumberOfTrophiesOwned());
+      left = (45 - PlayerProgress.GetNumberOfTrophiesOwned());
       if (left < required) {
         return false;
       }
@@ -2778,8 +2778,8 @@ public class TextDataCreator : MonoBehaviour {
   }
 
   public static int GetIntRandomRange(int start, int end) {
-    float f;
-    f = (float) GetUniform();
+    double f;
+    f = GetUniform();
     return (int) (start + ((end - start) * f));
   }
 
