@@ -37,13 +37,15 @@ namespace Toolbox
 			}
 			if(_www != null)
 			{
-				var success = !_www.IsAnyError();
+				var www = _www;
+				_www = null;
+				var success = !www.IsAnyError();
 				if(action != null)
 				{
-					action(success, _www, context);
+					action(success, www, context);
 				}
 				
-				_www = null;
+				www.Dispose();
 			}
 			else if(action != null)
 			{
