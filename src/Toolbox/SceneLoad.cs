@@ -66,7 +66,7 @@ namespace Toolbox
             if(_asyncOperation == null)
             {
                 GameObject go	= new GameObject("[Toolbox.SceneLoad.Proxy]");
-                MonoBehaviour mb	= go.AddComponent<MonoBehaviour>();
+                MonoBehaviour mb	= go.AddComponent<Surrogate>();
                 mb.StartCoroutine(LoadCoroutine(scene, go));
             }
         }
