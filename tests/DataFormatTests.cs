@@ -9,13 +9,14 @@ using Xunit;
 public class DataFormatTests
 {
 	[Fact]
-	public void WadParsesBackAndRejectsAWrongChecksum()
+	public void WadParsesBackWithAnEmptyTextAndRejectsAWrongChecksum()
 	{
-		var texts = new Dictionary<string, string> { { "config", "InitialCoins\t100" }, { "WBPC_Quests", "#q\t1" } };
+		var texts = new Dictionary<string, string> { { "config", "InitialCoins\t100" }, { "empty", "" }, { "WBPC_Quests", "#q\t1" } };
 		var made = TextWad.CreateWad(texts);
 		var parsed = TextWad.ParseWad(made.wad);
 		Assert.Equal(made.version, parsed["version"]);
 		Assert.Equal("InitialCoins\t100", parsed["config"]);
+		Assert.Equal("", parsed["empty"]);
 		Assert.Equal("#q\t1", parsed["WBPC_Quests"]);
 
 		string tampered = made.wad.Replace("InitialCoins\t100", "InitialCoins\t900");

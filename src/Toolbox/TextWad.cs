@@ -82,7 +82,7 @@ namespace Toolbox
                     checksumFunc = DefaultChecksumFunc;
                 }
 
-                var tokens = wad.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                var tokens = wad.Split(new string[] { separator }, StringSplitOptions.None);
 
                 var version = tokens[0];
                 var count = int.Parse(tokens[1]);
