@@ -117,11 +117,11 @@ public class TouchBox
 		
 			if (touch.phase == TouchPhase.Began)
 			{
-				// Any Began touch ends the loop, claimed or not, so touches after it in the same
+				// A Began touch that claims the box ends the loop, so touches after it in the same
 				// array are not processed on this call.
 				if(m_TouchFingerId.HasValue || !m_Rect.Contains(adjustedTouchPosition))
 				{
-					break;
+					continue;
 				}
 				
 				m_TouchFingerId = touch.fingerId;

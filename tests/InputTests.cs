@@ -54,6 +54,9 @@ public class InputTests
 			Assert.Null(box.touchFingerId);
 
 			box.Update(Touch(2, TouchPhase.Began, 0f));
+			box.Update(new[] { Touch(3, TouchPhase.Began, 0.9f), Touch(2, TouchPhase.Ended, 0f) });	// another finger lands outside first in the same frame
+			Assert.Null(box.touchFingerId);
+			box.Update(Touch(2, TouchPhase.Began, 0f));
 			Assert.Equal(2, box.touchFingerId);
 			box.disabled = true;
 			Assert.Null(box.touchFingerId);
