@@ -49,7 +49,7 @@ public class Twitter : MonoBehaviour
         iconImgWWW = new WWW(path);
         yield return iconImgWWW;
 
-        iconImg = iconImgWWW.bytes;
+        iconImg = string.IsNullOrEmpty(iconImgWWW.error) ? iconImgWWW.bytes : null;
 
 		Debug.Log ("AW OUT getIconBytes" + iconImgWWW.error);
 
@@ -69,7 +69,7 @@ public class Twitter : MonoBehaviour
 		puzzleImgWWW = new WWW(path);
 		yield return puzzleImgWWW;
 
-		puzzleImg = puzzleImgWWW.bytes;
+		puzzleImg = string.IsNullOrEmpty(puzzleImgWWW.error) ? puzzleImgWWW.bytes : null;
 
 		Debug.Log ("AW OUT getPuzzleImageBytes" + puzzleImgWWW.error);
 		if (string.IsNullOrEmpty (puzzleImgWWW.error)) {
@@ -79,8 +79,6 @@ public class Twitter : MonoBehaviour
 
     public void PostTweet(string tweet, int tweetType)
     {
-
-        doTweetSuccessStuff();
 
         string path;
         if (tweetType == 1)
@@ -104,6 +102,7 @@ public class Twitter : MonoBehaviour
 			tParams.ios.imagePath = path; // images on ios has to be saved but android can use raw bytes of the image
 			tParams.android.imageData = tweetImage;
             Tweeter.Instance.Tweet(tParams, null);
+            doTweetSuccessStuff();
         }
 
     }
