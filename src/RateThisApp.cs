@@ -25,6 +25,11 @@ public class RateThisApp : MonoBehaviour
 		m_Instance = this;
 	}
 
+	void OnDestroy()
+	{
+		NativeMessageHandler.onMessage -= this.HandleNativeMessage;
+	}
+
 
 	private IEnumerator Start()
 	{
