@@ -229,7 +229,7 @@ namespace PhonePlayer
 				c.android_google.appId = "test-chartboost-app-id";
 				c.android_google.appSignature = "test-chartboost-signature";
 			});
-			SceneKit.Add<GARMETIXManager>(Go("GARMETIXManager"), c => c.google.key = "test-analytics-key");
+			SceneKit.Add<FlurryManager>(Go("FlurryManager"), c => c.google.key = "test-analytics-key");
 			SceneKit.Add<TJManager>(Go("TJManager"), c => c.android.appId = "test-tapjoy-app-id");
 			// keeps the tokens store's offerwall placement requested
 			SceneKit.Add<TapjoyAssistant>(Go("TapjoyAssistant"), c =>

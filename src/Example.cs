@@ -132,8 +132,8 @@ public class Example : MonoBehaviour
 	public float sfxVolume = 0.5f;
 
 	public float advertTime;
-	public bool showingGARMETIXFullscreenCompletedFlag;
-	public CBStatus GARMETIXFullscreenRewardStatus;
+	public bool showingFlurryFullscreenCompletedFlag;
+	public CBStatus FlurryFullscreenRewardStatus;
 
 	public IAP.Product iapproduct;
 	public IAP.Product[] allProducts;
@@ -369,10 +369,10 @@ public class Example : MonoBehaviour
 	public void setUpFlurryAnalyticsEvent(flurryEvent theEvent)
 	{
 		string eventName = theEvent.ToString();
-		GARMETIX.EventParameters parameters = new GARMETIX.EventParameters();
-		if (GARMETIXManager.system != null)
+		Flurry.EventParameters parameters = new Flurry.EventParameters();
+		if (FlurryManager.system != null)
 		{
-			GARMETIXManager.system.LogEvent(eventName, parameters, false);
+			FlurryManager.system.LogEvent(eventName, parameters, false);
 		}
 		if (FacebookWBCW.comp != null)
 		{
@@ -380,16 +380,16 @@ public class Example : MonoBehaviour
 		}
 	}
 
-	public void startGARMETIXFullscreenRewardFetchCache()
+	public void startFlurryFullscreenRewardFetchCache()
 	{
-		GARMETIXFullscreenRewardStatus = CBStatus.CB_CACHING;
-		bool fetching = GARMETIXManager.system != null && GARMETIXManager.system.FetchAd("RewardedFullscreen", GARMETIX.AdType.Fullscreen, (success, error) =>
+		FlurryFullscreenRewardStatus = CBStatus.CB_CACHING;
+		bool fetching = FlurryManager.system != null && FlurryManager.system.FetchAd("RewardedFullscreen", Flurry.AdType.Fullscreen, (success, error) =>
 		{
-			GARMETIXFullscreenRewardStatus = success ? CBStatus.CB_CACHED : CBStatus.CB_CACHE_FAIL;
+			FlurryFullscreenRewardStatus = success ? CBStatus.CB_CACHED : CBStatus.CB_CACHE_FAIL;
 		});
 		if (!fetching)
 		{
-			GARMETIXFullscreenRewardStatus = CBStatus.CB_CACHE_FAIL;
+			FlurryFullscreenRewardStatus = CBStatus.CB_CACHE_FAIL;
 		}
 	}
 
@@ -432,11 +432,11 @@ public class Example : MonoBehaviour
 
 	IEnumerator StartAnalyticsAds()
 	{
-		while (GARMETIXManager.system == null)
+		while (FlurryManager.system == null)
 		{
 			yield return null;
 		}
-		startGARMETIXFullscreenRewardFetchCache();
+		startFlurryFullscreenRewardFetchCache();
 	}
 
 	IEnumerator LoadMoreGames()

@@ -74,7 +74,7 @@ public class FacebookWBCW : MonoBehaviour {
         }
     }
 
-    public void LogEvent(string eventName, GARMETIX.EventParameters eventParams)
+    public void LogEvent(string eventName, Flurry.EventParameters eventParams)
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         foreach (KeyValuePair<string, string> Parameter in eventParams)

@@ -2115,7 +2115,7 @@ public class Grid : MonoBehaviour {
                     }
                     if (enforcetokens == 1) {
                         Example.comp.advertTime = 2.0f;
-                        Example.comp.showingGARMETIXFullscreenCompletedFlag = false; //we're showing another advert.
+                        Example.comp.showingFlurryFullscreenCompletedFlag = false; //we're showing another advert.
                         PlayerProgress.setsuppressbanners(1);
                         Main.rewardthisad = false;
                         Main.dailyrewardedad = false;

@@ -109,7 +109,7 @@ public class Main : MonoBehaviour
 	{
 		Debug.Log("Interstitial action give reward");
 		Example.comp.advertTime = 1f;
-		Example.comp.showingGARMETIXFullscreenCompletedFlag = true;
+		Example.comp.showingFlurryFullscreenCompletedFlag = true;
 
 
 
@@ -121,7 +121,7 @@ public class Main : MonoBehaviour
 
         PlayerProgress.IncreaseTotalRVsWatched();
         
-        Example.comp.showingGARMETIXFullscreenCompletedFlag = true;
+        Example.comp.showingFlurryFullscreenCompletedFlag = true;
         
         if (dailyrewardedad) {
             for (int i = 0; i < 10; i++) {

@@ -357,7 +357,7 @@ public partial class Popup : MonoBehaviour
 				break;
 			case Popup.popupid.SHOWING_ADVERT:
 				// Main.OnVideoAdPlayed gives the reward and sets the flag
-				if (Example.comp.showingGARMETIXFullscreenCompletedFlag)
+				if (Example.comp.showingFlurryFullscreenCompletedFlag)
 				{
 					processXButtonPress();
 				}
@@ -964,7 +964,7 @@ public partial class Popup : MonoBehaviour
 			case Popup.popupid.SHOWING_ADVERT:
 				ShowMessage("PCshowingadvertMess");
 				backButton.hiddenRecursive = true;
-				Example.comp.showingGARMETIXFullscreenCompletedFlag = false;
+				Example.comp.showingFlurryFullscreenCompletedFlag = false;
 				PlayerProgress.setsuppressbanners(1);
 				Main.rewardthisad = true;
 				Main.dailyrewardedad = false;

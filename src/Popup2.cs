@@ -1679,7 +1679,7 @@ public class Popup2: MonoBehaviour
 		
 			if (Ads.instance.IsAVideoAdAvailable()==false)
 			{
-				if (Example.comp.GARMETIXFullscreenRewardStatus == Example.CBStatus.CB_CACHE_FAIL) Example.comp.startGARMETIXFullscreenRewardFetchCache();
+				if (Example.comp.FlurryFullscreenRewardStatus == Example.CBStatus.CB_CACHE_FAIL) Example.comp.startFlurryFullscreenRewardFetchCache();
 			}
 			else klkk=1;
 			

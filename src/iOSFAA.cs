@@ -1,2 +1,2 @@
-public class iOSFAA : GARMETIXSystem
+public class iOSFAA : FlurrySystem
 {}

@@ -1,7 +1,7 @@
 /*
  * Ad formats, and whether ads are off, in test mode or live.
  */
-namespace GARMETIX
+namespace Flurry
 {
 	public enum AdType
 	{

@@ -1,12 +1,12 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class AndroidGARMETIX : GARMETIXSystem
+public class AndroidFlurry : FlurrySystem
 {
     int numQueuedEvends;
 
     string _key;
-    GARMETIX.Ads __ads;
+    Flurry.Ads __ads;
 
     bool _sessionActive;
 
@@ -21,7 +21,7 @@ public class AndroidGARMETIX : GARMETIXSystem
         base.OnDestroy();
     }
 
-    public override void Init(string key, GARMETIX.Ads ads, bool analytics)
+    public override void Init(string key, Flurry.Ads ads, bool analytics)
     {
         INIT(key, ads, analytics);
 
@@ -47,7 +47,7 @@ public class AndroidGARMETIX : GARMETIXSystem
             Prime31.FlurryAnalytics.setAge(age.Value);
     }
 
-    public override void LogEvent(string eventName, GARMETIX.EventParameters parameters, bool isTimed)
+    public override void LogEvent(string eventName, Flurry.EventParameters parameters, bool isTimed)
     {
         if (!_analytics)
             return;

@@ -5,7 +5,7 @@ using System.Collections;
 using Toolbox;
 
 
-public class GARMETIXManager : MonoBehaviour
+public class FlurryManager : MonoBehaviour
 {
     [Serializable]
     public class Config
@@ -14,7 +14,7 @@ public class GARMETIXManager : MonoBehaviour
 
         public string key;
 
-        public GARMETIX.Ads ads;
+        public Flurry.Ads ads;
 
         public bool debugLogging = true;
 
@@ -22,23 +22,23 @@ public class GARMETIXManager : MonoBehaviour
 
         public override string ToString()
         {
-            return string.Format("[GARMETIXManager.Config {0} \"{1}\" {2} {3}]", disabled, key, ads, analytics);
+            return string.Format("[FlurryManager.Config {0} \"{1}\" {2} {3}]", disabled, key, ads, analytics);
         }
     }
 
     #region Singleton
-    static GARMETIXManager _instance;
+    static FlurryManager _instance;
 
-    public static GARMETIXManager instance
+    public static FlurryManager instance
     {
         get { return _instance; }
     }
     #endregion
 
     #region System
-    static GARMETIXSystem _system;
+    static FlurrySystem _system;
 
-    public static GARMETIXSystem system
+    public static FlurrySystem system
     {
         get { return _system; }
     }
@@ -67,10 +67,10 @@ public class GARMETIXManager : MonoBehaviour
     IEnumerator Start()
     {
         string key = null;
-        GARMETIX.Ads ads = GARMETIX.Ads.None;
+        Flurry.Ads ads = Flurry.Ads.None;
         bool analytics = true;
 
-        Destroy(GetComponent<EditorGARMETIX>());
+        Destroy(GetComponent<EditorFlurry>());
 
         if (AndroidUtils.isAmazonBuild)
         {
@@ -82,11 +82,11 @@ public class GARMETIXManager : MonoBehaviour
         if (config.disabled)
         {
             config = null;
-            _system = gameObject.AddComponent<DummyGARMETIX>();
+            _system = gameObject.AddComponent<DummyFlurry>();
         }
         else
         {
-            _system = gameObject.AddComponent<AndroidGARMETIX>();
+            _system = gameObject.AddComponent<AndroidFlurry>();
             key = config.key;
             ads = config.ads;
             analytics = config.analytics;

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
-namespace GARMETIX
+namespace Flurry
 {
     #region EXTENSION
     public class EventParameters : Dictionary<string, string>
     {
         public override string ToString()
         {
-            var s = "[GARMETIX.EventParameters";
+            var s = "[Flurry.EventParameters";
 
             foreach (var i in this)
             {

@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using Toolbox;
 
-public abstract class GARMETIXSystem : MonoBehaviour
+public abstract class FlurrySystem : MonoBehaviour
 {
-    protected GARMETIX.Ads _ads;
+    protected Flurry.Ads _ads;
 
     public bool isFetchingAd
     {
@@ -37,7 +37,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     public bool isDummy
     {
-        get { return GetType() == typeof(DummyGARMETIX); }
+        get { return GetType() == typeof(DummyFlurry); }
     }
 
     protected virtual void Awake()
@@ -49,7 +49,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
     protected virtual void OnDestroy()
     { }
 
-    public virtual void Init(string key, GARMETIX.Ads ads, bool analytics)
+    public virtual void Init(string key, Flurry.Ads ads, bool analytics)
     { }
 
     Action<bool, string> _fetchAction;
@@ -60,7 +60,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
     public virtual void SetUserInfo(string id, int? age, string gender)
     { }
 
-    public virtual void LogEvent(string eventName, GARMETIX.EventParameters parameters, bool isTimed)
+    public virtual void LogEvent(string eventName, Flurry.EventParameters parameters, bool isTimed)
     { }
 
     public virtual void LogEvent(string eventName, Dictionary<string, string> parameters, bool isTimed)
@@ -69,17 +69,17 @@ public abstract class GARMETIXSystem : MonoBehaviour
     public virtual void EndTimedEvent(string eventName)
     { }
 
-    public virtual bool FetchAd(string space, GARMETIX.AdType type, Action<bool, string> onCompletionAction)
+    public virtual bool FetchAd(string space, Flurry.AdType type, Action<bool, string> onCompletionAction)
     {
         return false;
     }
 
-    public virtual bool CheckAdAvailable(string space, GARMETIX.AdType type, Action<bool, string> onCompletionAction)
+    public virtual bool CheckAdAvailable(string space, Flurry.AdType type, Action<bool, string> onCompletionAction)
     {
         return false;
     }
 
-    public virtual bool ShowBannerAd(string space, GARMETIX.AdType type)
+    public virtual bool ShowBannerAd(string space, Flurry.AdType type)
     {
         return false;
     }
@@ -102,39 +102,39 @@ public abstract class GARMETIXSystem : MonoBehaviour
     protected bool _analytics = true;
 
     #region Debug
-    protected void INIT(string key, GARMETIX.Ads ads, bool analytics)
+    protected void INIT(string key, Flurry.Ads ads, bool analytics)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
         _ads = ads;
         _analytics = analytics;
     }
 
     protected void SET_USER_INFO(string id, int? age, string gender)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
-    protected void LOG_EVENT(string eventName, GARMETIX.EventParameters parameters, bool isTimed)
+    protected void LOG_EVENT(string eventName, Flurry.EventParameters parameters, bool isTimed)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void LOG_EVENT(string eventName, Dictionary<string, string> parameters, bool isTimed)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void END_TIMED_EVENT(string eventName)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     /**
      * Begin fetching an ad.
      */
-    protected void FETCH_AD_BEGIN(string space, GARMETIX.AdType type, Action<bool, string> action)
+    protected void FETCH_AD_BEGIN(string space, Flurry.AdType type, Action<bool, string> action)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
         bool fetchingAd = isFetchingAd;
 
         _fetchAction = action;
@@ -143,7 +143,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void FETCH_AD_END(bool success, string s)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
 
         spaceBeingFetched = null;
         if (_fetchAction != null)
@@ -153,9 +153,9 @@ public abstract class GARMETIXSystem : MonoBehaviour
     /**
      * Begin checking whether an ad is available.
      */
-    protected void CHECK_AD_AVAILABLE_BEGIN(string space, GARMETIX.AdType type, Action<bool, string> action)
+    protected void CHECK_AD_AVAILABLE_BEGIN(string space, Flurry.AdType type, Action<bool, string> action)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
         bool checkingAd = isCheckingAd;
 
         _checkAction = action;
@@ -164,21 +164,21 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void CHECK_AD_AVAILABLE_END(bool success, string s)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
 
         spaceBeingChecked = null;
         if (_checkAction != null)
             _checkAction(success, s);
     }
 
-    protected void SHOW_BANNER_AD(string space, GARMETIX.AdType type)
+    protected void SHOW_BANNER_AD(string space, Flurry.AdType type)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void SHOW_FULLSCREEN_AD_BEGIN(string space, Action<bool, string> action, bool isReward)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
         bool showingAds = isShowingAd;
 
         _showAction = action;
@@ -187,7 +187,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void SHOW_FULLSCREEN_AD_END(bool success, string s)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
 
         isShowingAd = false;
         if (_showAction != null)
@@ -197,7 +197,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void SHOW_VIDEO_AD_BEGIN(string space, Action<bool, int, string> action)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
         bool showingAds = isShowingAd;
 
         _videoAction = action;
@@ -206,7 +206,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void SHOW_VIDEO_AD_END(bool success, int percentage, string s)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
 
         isShowingAd = false;
         if (_videoAction != null)
@@ -215,7 +215,7 @@ public abstract class GARMETIXSystem : MonoBehaviour
 
     protected void REMOVE_AD(string space)
     {
-        bool debugLogging = GARMETIXManager.config.debugLogging;
+        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     #endregion End Debug

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class EditorGARMETIX : GARMETIXSystem
+public class EditorFlurry : FlurrySystem
 {
     public int fetchAdFramesDelay = 60;
     public bool fetchAdSuccess = true;

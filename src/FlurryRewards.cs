@@ -3,9 +3,9 @@ using Toolbox;
 using UnityEngine.Networking;
 
 /***
- * For enabling GARMETIX rewards across multiple apps.
+ * For enabling Flurry rewards across multiple apps.
  */
-public class GARMETIXRewards : MonoBehaviour {
+public class FlurryRewards : MonoBehaviour {
 
 	public string retrieveURL;
 	public string awardURL;

@@ -1,0 +1,3 @@
+public class WP8Flurry : FlurrySystem
+{
+}
