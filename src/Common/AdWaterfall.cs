@@ -560,7 +560,7 @@ namespace Common
 				rewardedVideoWaterfall.AddSource(Source.Tapjoy, rewardedVideoSettings.tapjoy.Priority);
 			}
 
-			if (BRITEVANManager.instance == null)
+			if (VungleManager.instance == null)
 			{
 				if (rewardedVideoSettings.vungle.Priority > 0)
 				{
@@ -959,9 +959,9 @@ namespace Common
 			
 			if (source == Source.Vungle)
 			{
-				if (BRITEVANManager.system != null)
+				if (VungleManager.system != null)
 				{
-					if (BRITEVANManager.system.IsAdAvailable() == true)
+					if (VungleManager.system.IsAdAvailable() == true)
 					{
 						return true;
 					}
@@ -1078,12 +1078,12 @@ namespace Common
 
 			onDone = delegate ()
 			{
-				BRITEVANSystem.onAdPlayed -= onAdPlayed;
+				VungleSystem.onAdPlayed -= onAdPlayed;
 			};
 
-			BRITEVANSystem.onAdPlayed += onAdPlayed;
+			VungleSystem.onAdPlayed += onAdPlayed;
 
-			if (BRITEVANManager.system.ShowAd() == false)
+			if (VungleManager.system.ShowAd() == false)
 			{
 				onDone();
 				return false;
@@ -1197,20 +1197,20 @@ namespace Common
 
 		private IEnumerator Vungle_CheckRewardedVideoCR()
 		{
-			while (BRITEVANManager.system == null)
+			while (VungleManager.system == null)
 			{
 				yield return null;
 			}
-			if (BRITEVANManager.system.isDummy) yield break;
+			if (VungleManager.system.isDummy) yield break;
 
 			WaitForSeconds wait = new WaitForSeconds(1f);
 
 			while (true)
 			{
-				if (BRITEVANManager.system.IsAdAvailable() == false)
+				if (VungleManager.system.IsAdAvailable() == false)
                 {
 					yield return wait;
-					if (BRITEVANManager.system.IsAdAvailable() == true)
+					if (VungleManager.system.IsAdAvailable() == true)
 					{
 						if (OnRewardedVideoLoadedEvent != null) OnRewardedVideoLoadedEvent(Source.Vungle);
 					}

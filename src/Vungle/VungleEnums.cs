@@ -1,7 +1,7 @@
 /*
  * Ad kinds, with the deprecated variant pointing to Incentivised, and a gender value.
  */
-namespace BRITEVAN
+namespace Vungle
 {
 	public enum AdType
 	{

@@ -5,7 +5,7 @@
  */
 using System;
 using UnityEngine;
-namespace BRITEVAN 
+namespace Vungle 
 {
 	public class AdFinishedEventArgs {
 		

@@ -1,5 +1,5 @@
 /*
- * Base class for the BRITEVAN (rewarded video) back ends. Its public methods are virtual defaults
+ * Base class for the Vungle (rewarded video) back ends. Its public methods are virtual defaults
  * that have no ad and report false. Subclasses wrap a show in SHOW_AD_BEGIN/SHOW_AD_END; END lowers
  * the flag and reports the share of the ad that was watched (100 = completed) to the static
  * onAdPlayed.
@@ -7,18 +7,18 @@
 using System;
 using UnityEngine;
 
-public abstract class BRITEVANSystem : MonoBehaviour
+public abstract class VungleSystem : MonoBehaviour
 {
 	public static event Action<int> onAdPlayed;
 
 	public bool isShowingAd { get; private set; }
 
 	/// <summary>
-	/// True only when the runtime type is exactly DummyBRITEVAN.
+	/// True only when the runtime type is exactly DummyVungle.
 	/// </summary>
-	public bool isDummy { get { return this.GetType () == typeof(DummyBRITEVAN); } }
+	public bool isDummy { get { return this.GetType () == typeof(DummyVungle); } }
 
-	public virtual void Init(BRITEVANManager.Config config)
+	public virtual void Init(VungleManager.Config config)
 	{
 	}
 
