@@ -1865,7 +1865,7 @@ public class Grid : MonoBehaviour {
                 }
             }
         }
-        bool cablecat = true;
+        bool solved = true;
         if (on != -1) {
             li[ci2] = on;
             ci[ci2] = ciw;
@@ -1873,14 +1873,14 @@ public class Grid : MonoBehaviour {
         for (int i = 0; i < 8; i++) {
             if ((FrontEnd.comp.whichpuzzlepack == 11) || (FrontEnd.comp.whichpuzzlepack == 12)) //New York or Paris
             {
-                if (li[i] != downcluesnums[(col * 8) + i]) cablecat = false;
-                if ((ci[i] != downcluecolours[(col * 8) + i]) && (ci[i] != -1)) cablecat = false;
+                if (li[i] != downcluesnums[(col * 8) + i]) solved = false;
+                if ((ci[i] != downcluecolours[(col * 8) + i]) && (ci[i] != -1)) solved = false;
             } else {
-                if (li[i] != downcluesnums[(col * 8) + i]) cablecat = false;
+                if (li[i] != downcluesnums[(col * 8) + i]) solved = false;
             }
         }
-        if (li[8] != 0) cablecat = false;
-        return cablecat;
+        if (li[8] != 0) solved = false;
+        return solved;
     }
 
     private bool IsRowLegallySolved(int row) {
@@ -1943,7 +1943,7 @@ public class Grid : MonoBehaviour {
                 }
             }
         }
-        bool cablecat = true;
+        bool solved = true;
         if (on != -1) {
             li[ci2] = on;
             ci[ci2] = ciw;
@@ -1951,14 +1951,14 @@ public class Grid : MonoBehaviour {
         for (int i = 0; i < 8; i++) {
             if ((FrontEnd.comp.whichpuzzlepack == 11) || (FrontEnd.comp.whichpuzzlepack == 12)) //New York or Paris
             {
-                if (li[i] != acrosscluesnums[(row * 8) + i]) cablecat = false;
-                if ((ci[i] != acrosscluecolours[(row * 8) + i]) && (ci[i] != -1)) cablecat = false;
+                if (li[i] != acrosscluesnums[(row * 8) + i]) solved = false;
+                if ((ci[i] != acrosscluecolours[(row * 8) + i]) && (ci[i] != -1)) solved = false;
             } else {
-                if (li[i] != acrosscluesnums[(row * 8) + i]) cablecat = false;
+                if (li[i] != acrosscluesnums[(row * 8) + i]) solved = false;
             }
         }
-        if (li[8] != 0) cablecat = false;
-        return cablecat;
+        if (li[8] != 0) solved = false;
+        return solved;
     }
     private bool HasRowBeenSolved(int row) {
         if ((FrontEnd.comp.whichpuzzlepack == 11) || (FrontEnd.comp.whichpuzzlepack == 12)) //New York or Paris
