@@ -3418,7 +3418,7 @@ public class Grid : MonoBehaviour {
                 acrosscluetext[i].colour = entercoltext;
                 acrosssolved[i] = 0;
                 //Circuit breaker for parsing clues with colours depending on pack.
-                int chDV;
+                int cluenum;
                 {
                     for (int j = 0; j < 8; j++) {
                         acrosscluesnums[i * 8 + j] = 0;
@@ -3426,43 +3426,43 @@ public class Grid : MonoBehaviour {
                     }
                     if ((FrontEnd.comp.whichpuzzlepack == 11) || (FrontEnd.comp.whichpuzzlepack == 12)) //New York or Paris
                     {
-                        int f0wnysd = 0;
-                        chDV = 0;
-                        string foswny = "";
-                        while (f0wnysd < acrosscluetext[i].text.Length) {
-                            int jw1 = acrosscluetext[i].text[f0wnysd] - 65;
-                            acrosscluesnums[i * 8 + chDV] = jw1;
-                            foswny += jw1.ToString() + "  ";
-                            f0wnysd++;
-                            if (f0wnysd < acrosscluetext[i].text.Length) {
-                                jw1 = acrosscluetext[i].text[f0wnysd] - 49;
-                                acrosscluecolours[i * 8 + chDV] = jw1;
+                        int charpos = 0;
+                        cluenum = 0;
+                        string cluestring = "";
+                        while (charpos < acrosscluetext[i].text.Length) {
+                            int cluevalue = acrosscluetext[i].text[charpos] - 65;
+                            acrosscluesnums[i * 8 + cluenum] = cluevalue;
+                            cluestring += cluevalue.ToString() + "  ";
+                            charpos++;
+                            if (charpos < acrosscluetext[i].text.Length) {
+                                cluevalue = acrosscluetext[i].text[charpos] - 49;
+                                acrosscluecolours[i * 8 + cluenum] = cluevalue;
                             }
-                            f0wnysd++;
-                            chDV++;
+                            charpos++;
+                            cluenum++;
                         }
-                        if (foswny != "") {
-                            foswny = foswny.Substring(0, foswny.Length - 2);
+                        if (cluestring != "") {
+                            cluestring = cluestring.Substring(0, cluestring.Length - 2);
                         }
-                        acrosscluetext[i].text = foswny;
+                        acrosscluetext[i].text = cluestring;
                     } else {
                         int ri = 0;
-                        chDV = 0;
+                        cluenum = 0;
                         while (ri < acrosscluetext[i].text.Length) {
-                            int ax1 = acrosscluetext[i].text[ri] - 48;
+                            int runlength = acrosscluetext[i].text[ri] - 48;
                             ri++;
                             if (ri < acrosscluetext[i].text.Length) {
-                                char e98 = acrosscluetext[i].text[ri];
-                                if (e98 != 0x20) {
-                                    ax1 *= 10;
-                                    ax1 = ax1 + (e98 - 48);
+                                char nextchar = acrosscluetext[i].text[ri];
+                                if (nextchar != 0x20) {
+                                    runlength *= 10;
+                                    runlength = runlength + (nextchar - 48);
                                     ri++;
                                 }
                             }
                             ri++;
                             ri++;
-                            acrosscluesnums[i * 8 + chDV] = ax1;
-                            chDV++;
+                            acrosscluesnums[i * 8 + cluenum] = runlength;
+                            cluenum++;
                         }
                     }
                 }
@@ -3486,7 +3486,7 @@ public class Grid : MonoBehaviour {
                 downcluetext[i].localPositionY = 210 + (rgb * 24.25f);
 
                 //Circuit breaker for parsing clues with colours depending on pack.
-                int chDV;
+                int cluenum;
                 {
                     for (int j = 0; j < 8; j++) {
                         downcluesnums[i * 8 + j] = 0;
@@ -3495,43 +3495,43 @@ public class Grid : MonoBehaviour {
 
                     if ((FrontEnd.comp.whichpuzzlepack == 11) || (FrontEnd.comp.whichpuzzlepack == 12)) //New York or Paris
                     {
-                        int f0wnysd = 0;
-                        chDV = 0;
-                        string foswny = "";
-                        while (f0wnysd < downcluetext[i].text.Length) {
-                            int jw1 = downcluetext[i].text[f0wnysd] - 65;
-                            downcluesnums[i * 8 + chDV] = jw1;
-                            foswny += jw1.ToString() + "  ";
-                            f0wnysd++;
-                            if (f0wnysd < downcluetext[i].text.Length) {
-                                jw1 = downcluetext[i].text[f0wnysd] - 49;
-                                downcluecolours[i * 8 + chDV] = jw1;
+                        int charpos = 0;
+                        cluenum = 0;
+                        string cluestring = "";
+                        while (charpos < downcluetext[i].text.Length) {
+                            int cluevalue = downcluetext[i].text[charpos] - 65;
+                            downcluesnums[i * 8 + cluenum] = cluevalue;
+                            cluestring += cluevalue.ToString() + "  ";
+                            charpos++;
+                            if (charpos < downcluetext[i].text.Length) {
+                                cluevalue = downcluetext[i].text[charpos] - 49;
+                                downcluecolours[i * 8 + cluenum] = cluevalue;
                             }
-                            f0wnysd++;
-                            chDV++;
+                            charpos++;
+                            cluenum++;
                         }
-                        if (foswny != "") {
-                            foswny = foswny.Substring(0, foswny.Length - 2);
+                        if (cluestring != "") {
+                            cluestring = cluestring.Substring(0, cluestring.Length - 2);
                         }
-                        downcluetext[i].text = foswny;
+                        downcluetext[i].text = cluestring;
                     } else {
                         int ri = 0;
-                        chDV = 0;
+                        cluenum = 0;
                         while (ri < downcluetext[i].text.Length) {
-                            int ax1 = downcluetext[i].text[ri] - 48;
+                            int runlength = downcluetext[i].text[ri] - 48;
                             ri++;
                             if (ri < downcluetext[i].text.Length) {
-                                char e98 = downcluetext[i].text[ri];
-                                if (e98 != 0x20) {
-                                    ax1 *= 10;
-                                    ax1 = ax1 + (e98 - 48);
+                                char nextchar = downcluetext[i].text[ri];
+                                if (nextchar != 0x20) {
+                                    runlength *= 10;
+                                    runlength = runlength + (nextchar - 48);
                                     ri++;
                                 }
                             }
                             ri++;
                             ri++;
-                            downcluesnums[i * 8 + chDV] = ax1;
-                            chDV++;
+                            downcluesnums[i * 8 + cluenum] = runlength;
+                            cluenum++;
                         }
                     }
                 }

@@ -8,7 +8,7 @@ public partial class Popup : MonoBehaviour
 {
 	private void awPositionAdButtonsDependingOnSettings()
 	{
-	    bool ishungry = PlayerProgress.GetTapjoyOn();
+	    bool tapjoyOn = PlayerProgress.GetTapjoyOn();
         int vungle_priority = PlayerProgress.GetVungleRewardedAdsPriority();
 	    if (vungle_priority == 0)
 	    {
@@ -16,7 +16,7 @@ public partial class Popup : MonoBehaviour
 	    }
         int flurry_priority = PlayerProgress.GetFlurryRewardedAdsPriority();
 	    int tj_vg_un_fl = 0;
-	    if (ishungry)
+	    if (tapjoyOn)
         {
 	        tj_vg_un_fl |= 1;
 	    }
