@@ -387,7 +387,7 @@ namespace Prime31
 
 namespace P31RestKit
 {
-	// The game only imports this namespace (FrontEnd.3.cs); this holder lets the import resolve.
+	// The game only imports this namespace (FrontEnd.PuzzleMap.cs); this holder lets the import resolve.
 	internal static class NamespaceHolder
 	{
 	}

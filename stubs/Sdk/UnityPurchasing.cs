@@ -246,7 +246,7 @@ namespace UnityEngine.Purchasing
 
 namespace UnityEngine.Purchasing.Security
 {
-	// The game only imports this namespace (playerprogress.2.cs); this holder lets the import resolve.
+	// The game only imports this namespace (PlayerProgress.Save.cs); this holder lets the import resolve.
 	internal static class NamespaceHolder
 	{
 	}
