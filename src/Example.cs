@@ -147,7 +147,7 @@ public class Example : MonoBehaviour
 	{
 		m_component = this;
 
-		realAspectRatio = (float)Screen.width / (float)Screen.height;
+		realAspectRatio = (float)Screen.width / Screen.height;
 		orthosizescalefactor = 0.666667f / referenceCamera.aspect;
 		BaseGridRect = gridFontRenderer.renderingCamera.GetComponent<Camera>().rect;
 		TouchBox.orthoSize = NuiHelper.OrthoSize(referenceCamera);

@@ -266,7 +266,7 @@ public class FontSheet
     {
         Char ret = null;
 
-        uint uc = (uint)c;
+        uint uc = c;
 
         uint block = uc / 256;
         uint element = uc % 256;

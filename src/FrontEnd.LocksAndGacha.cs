@@ -54,7 +54,7 @@ public partial class FrontEnd : MonoBehaviour
                 }
             }
             whichpuzzlepack = oldpack;
-            float progress = (float)puzzlescomplete / maxpuzzle;
+            float progress = puzzlescomplete / maxpuzzle;
             LockedPopupPadlockprogress.localPositionX = 1.0f - ((1.0f - progress) * 54.0f);
             LockedPopupPadlockprogress.scale = new Vector2(3.0f * progress, 3.0f);
             frontendtouch.disabledRecursive = true;

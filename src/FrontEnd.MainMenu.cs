@@ -281,7 +281,7 @@ public partial class FrontEnd: MonoBehaviour
 
 
 
-		LockedPopup = NuiButton.Create("LockedPopup", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, -50.0f), "Locked Popup Box.png", "Locked Popup Box.png", "Locked Popup Box.png", (float)frontendlayer);
+		LockedPopup = NuiButton.Create("LockedPopup", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, -50.0f), "Locked Popup Box.png", "Locked Popup Box.png", "Locked Popup Box.png", frontendlayer);
 		LockedPopup.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		LockedPopup.parent = mainmenuContainer;
 
@@ -305,17 +305,17 @@ public partial class FrontEnd: MonoBehaviour
 		colour.g = 162.0f/255.0f;
 		colour.b = 177.0f/255.0f;
 
-		LockedPopupText = NuiFlowingText.Create("LockedPopupText", Example.comp.trophyFontRenderer, new Vector2(60.0f, 40.0f+(32.0f*0.5f)), 460.0f, "", 0.45f, colour, (float)frontendlayer);
+		LockedPopupText = NuiFlowingText.Create("LockedPopupText", Example.comp.trophyFontRenderer, new Vector2(60.0f, 40.0f+(32.0f*0.5f)), 460.0f, "", 0.45f, colour, frontendlayer);
 		LockedPopupText.lineSpacingScale = 0.775f;
 		LockedPopupText.parent = LockedPopup;
 
 		
 
-		LockedPopupPadlock = NuiPicture.Create("LockedPopupPadlock", Example.comp.frontendPackPicsBlendRenderer, new Vector2(-224.0f, 12.0f), "Animated Lock 01.png", (float)frontendlayer);
+		LockedPopupPadlock = NuiPicture.Create("LockedPopupPadlock", Example.comp.frontendPackPicsBlendRenderer, new Vector2(-224.0f, 12.0f), "Animated Lock 01.png", frontendlayer);
 		LockedPopupPadlock.scale = new Vector2(3.0f, 3.0f);
 		LockedPopupPadlock.parent = LockedPopup;
 
-		LockedPopupPadlockprogress = NuiPicture.Create("LockedPopupPadlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		LockedPopupPadlockprogress = NuiPicture.Create("LockedPopupPadlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		LockedPopupPadlockprogress.scale = new Vector2(3.0f, 3.0f);
 		LockedPopupPadlockprogress.parent = LockedPopupPadlock;
 
@@ -628,7 +628,7 @@ public partial class FrontEnd: MonoBehaviour
 			NavigationLine.textureIndex = 1;
 		}
 
-		NavigationPane = NuiPicture.Create("NavigationPane", Example.comp.frontendBlendRenderer, new Vector2(0.0f, mainmenuyco-(254.0f-24.0f)*1.0f), "NavagationBar Position.png", (float)frontendlayer);
+		NavigationPane = NuiPicture.Create("NavigationPane", Example.comp.frontendBlendRenderer, new Vector2(0.0f, mainmenuyco-(254.0f-24.0f)*1.0f), "NavagationBar Position.png", frontendlayer);
 		NavigationPane.scale = new Vector2(1.0f*0.5f, 1.0f*0.5f);
 		NavigationPane.parent = mainmenuContainer;
 
@@ -770,7 +770,7 @@ public partial class FrontEnd: MonoBehaviour
 		tutorialPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		tutorialPicture.parent = mainmenuIconsContainer;
 
-		tutorialComplete = NuiPicture.Create("tutorialComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		tutorialComplete = NuiPicture.Create("tutorialComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		tutorialComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		tutorialComplete.parent = tutorialPicture;
 
@@ -789,7 +789,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontcolour.b = 101.0f/255.0f;
 		
 			
-		tutorialLabel = NuiText.Create("tutorialLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("tutorialMess"), fontsize, fontcolour, (float)frontendlayer);
+		tutorialLabel = NuiText.Create("tutorialLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("tutorialMess"), fontsize, fontcolour, frontendlayer);
 		tutorialLabel.parent = tutorialPicture;
 
 
@@ -806,7 +806,7 @@ public partial class FrontEnd: MonoBehaviour
 		maingamePicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		maingamePicture.parent = mainmenuIconsContainer;
 
-		maingameComplete = NuiPicture.Create("maingameComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		maingameComplete = NuiPicture.Create("maingameComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		maingameComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		maingameComplete.parent = maingamePicture;
 
@@ -822,7 +822,7 @@ public partial class FrontEnd: MonoBehaviour
 		frontendlayer = 8;
 		fontsize = 0.45f;
 
-		mainMenuLabel = NuiText.Create("mainmenulabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCBiggestPackMess"), fontsize, Color.red, (float)frontendlayer);
+		mainMenuLabel = NuiText.Create("mainmenulabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCBiggestPackMess"), fontsize, Color.red, frontendlayer);
 		mainMenuLabel.parent = maingamePicture;
 		mainMenuLabel.text = TextHandler.GetString("PCBiggestPackMess");
 
@@ -844,7 +844,7 @@ public partial class FrontEnd: MonoBehaviour
 		summerPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		summerPicture.parent = mainmenuIconsContainer;
 
-		summerComplete = NuiPicture.Create("summerComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		summerComplete = NuiPicture.Create("summerComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		summerComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		summerComplete.parent = summerPicture;
 
@@ -861,7 +861,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 
 
-		summerLabel = NuiText.Create("summerLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCSummerPackMess"), fontsize, Color.white, (float)frontendlayer);
+		summerLabel = NuiText.Create("summerLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCSummerPackMess"), fontsize, Color.white, frontendlayer);
 		summerLabel.parent = summerPicture;
 
 
@@ -878,7 +878,7 @@ public partial class FrontEnd: MonoBehaviour
 		winterPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		winterPicture.parent = mainmenuIconsContainer;
 
-		winterComplete = NuiPicture.Create("winterComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		winterComplete = NuiPicture.Create("winterComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		winterComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		winterComplete.parent = winterPicture;
 
@@ -895,7 +895,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 
 
-		winterLabel = NuiText.Create("winterLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCWinterPackMess"), fontsize, Color.cyan, (float)frontendlayer);
+		winterLabel = NuiText.Create("winterLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCWinterPackMess"), fontsize, Color.cyan, frontendlayer);
 		winterLabel.parent = winterPicture;
 
 
@@ -913,7 +913,7 @@ public partial class FrontEnd: MonoBehaviour
 		petstorePicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		petstorePicture.parent = mainmenuIconsContainer;
 
-		petstoreComplete = NuiPicture.Create("petstoreComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		petstoreComplete = NuiPicture.Create("petstoreComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		petstoreComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		petstoreComplete.parent = petstorePicture;
 
@@ -925,7 +925,7 @@ public partial class FrontEnd: MonoBehaviour
 		petstoreLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		petstoreLock.parent = petstorePicture;
 
-		petstorelockprogress = NuiPicture.Create("petstorelockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		petstorelockprogress = NuiPicture.Create("petstorelockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		petstorelockprogress.scale = new Vector2(3.0f, 3.0f);
 		petstorelockprogress.parent = petstoreLock;
 
@@ -934,7 +934,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		petstoreLabel = NuiText.Create("petstoreLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCPetStorePackMess"), fontsize, Color.green, (float)frontendlayer);
+		petstoreLabel = NuiText.Create("petstoreLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCPetStorePackMess"), fontsize, Color.green, frontendlayer);
 		petstoreLabel.parent = petstorePicture;
 		
 		
@@ -956,7 +956,7 @@ public partial class FrontEnd: MonoBehaviour
 		restaurantPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		restaurantPicture.parent = mainmenuIconsContainer;
 
-		restaurantComplete = NuiPicture.Create("restaurantComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		restaurantComplete = NuiPicture.Create("restaurantComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		restaurantComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		restaurantComplete.parent = restaurantPicture;
 
@@ -968,7 +968,7 @@ public partial class FrontEnd: MonoBehaviour
 		restaurantLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		restaurantLock.parent = restaurantPicture;
 
-		restaurantlockprogress = NuiPicture.Create("restaurantlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		restaurantlockprogress = NuiPicture.Create("restaurantlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		restaurantlockprogress.scale = new Vector2(3.0f, 3.0f);
 		restaurantlockprogress.parent = restaurantLock;
 
@@ -977,7 +977,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		restaurantLabel = NuiText.Create("restaurantLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCRestaurantPackMess"), fontsize, Color.white, (float)frontendlayer);
+		restaurantLabel = NuiText.Create("restaurantLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCRestaurantPackMess"), fontsize, Color.white, frontendlayer);
 		restaurantLabel.parent = restaurantPicture;
 	
 		
@@ -997,7 +997,7 @@ public partial class FrontEnd: MonoBehaviour
 		homesweethomePicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		homesweethomePicture.parent = mainmenuIconsContainer;
 
-		homesweethomeComplete = NuiPicture.Create("homesweethomeComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		homesweethomeComplete = NuiPicture.Create("homesweethomeComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		homesweethomeComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		homesweethomeComplete.parent = homesweethomePicture;
 
@@ -1009,7 +1009,7 @@ public partial class FrontEnd: MonoBehaviour
 		homesweethomeLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		homesweethomeLock.parent = homesweethomePicture;
 
-		homesweethomelockprogress = NuiPicture.Create("homesweethomelockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		homesweethomelockprogress = NuiPicture.Create("homesweethomelockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		homesweethomelockprogress.scale = new Vector2(3.0f, 3.0f);
 		homesweethomelockprogress.parent = homesweethomeLock;
 
@@ -1018,7 +1018,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		homesweethomeLabel = NuiText.Create("homesweethomeLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCHomeSweetHomePackMess"), fontsize, Color.white, (float)frontendlayer);
+		homesweethomeLabel = NuiText.Create("homesweethomeLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCHomeSweetHomePackMess"), fontsize, Color.white, frontendlayer);
 		homesweethomeLabel.parent = homesweethomePicture;
 		
 		
@@ -1038,7 +1038,7 @@ public partial class FrontEnd: MonoBehaviour
 		wildanimalsPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		wildanimalsPicture.parent = mainmenuIconsContainer;
 
-		wildanimalsComplete = NuiPicture.Create("wildanimalsComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		wildanimalsComplete = NuiPicture.Create("wildanimalsComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		wildanimalsComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		wildanimalsComplete.parent = wildanimalsPicture;
 
@@ -1050,7 +1050,7 @@ public partial class FrontEnd: MonoBehaviour
 		wildanimalsLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		wildanimalsLock.parent = wildanimalsPicture;
 
-		wildanimalslockprogress = NuiPicture.Create("wildanimalslockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		wildanimalslockprogress = NuiPicture.Create("wildanimalslockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		wildanimalslockprogress.scale = new Vector2(3.0f, 3.0f);
 		wildanimalslockprogress.parent = wildanimalsLock;
 
@@ -1059,7 +1059,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		wildanimalsLabel = NuiText.Create("wildanimalsLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCWildAnimalsPackMess"), fontsize, Color.white, (float)frontendlayer);
+		wildanimalsLabel = NuiText.Create("wildanimalsLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCWildAnimalsPackMess"), fontsize, Color.white, frontendlayer);
 		wildanimalsLabel.parent = wildanimalsPicture;
 		
 		
@@ -1081,7 +1081,7 @@ public partial class FrontEnd: MonoBehaviour
 		themeparkPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		themeparkPicture.parent = mainmenuIconsContainer;
 
-		themeparkComplete = NuiPicture.Create("themeparkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		themeparkComplete = NuiPicture.Create("themeparkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		themeparkComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		themeparkComplete.parent = themeparkPicture;
 
@@ -1093,7 +1093,7 @@ public partial class FrontEnd: MonoBehaviour
 		themeparkLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		themeparkLock.parent = themeparkPicture;
 
-		themeparklockprogress = NuiPicture.Create("themeparklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		themeparklockprogress = NuiPicture.Create("themeparklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		themeparklockprogress.scale = new Vector2(3.0f, 3.0f);
 		themeparklockprogress.parent = themeparkLock;
 
@@ -1102,7 +1102,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		themeparkLabel = NuiText.Create("themeparkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCThemeParkPackMess"), fontsize, Color.white, (float)frontendlayer);
+		themeparkLabel = NuiText.Create("themeparkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCThemeParkPackMess"), fontsize, Color.white, frontendlayer);
 		themeparkLabel.parent = themeparkPicture;
 		
 		
@@ -1122,7 +1122,7 @@ public partial class FrontEnd: MonoBehaviour
 		onthebeachPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		onthebeachPicture.parent = mainmenuIconsContainer;
 
-		onthebeachComplete = NuiPicture.Create("onthebeachComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		onthebeachComplete = NuiPicture.Create("onthebeachComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		onthebeachComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		onthebeachComplete.parent = onthebeachPicture;
 
@@ -1134,7 +1134,7 @@ public partial class FrontEnd: MonoBehaviour
 		onthebeachLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		onthebeachLock.parent = onthebeachPicture;
 
-		onthebeachlockprogress = NuiPicture.Create("onthebeachlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		onthebeachlockprogress = NuiPicture.Create("onthebeachlockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		onthebeachlockprogress.scale = new Vector2(3.0f, 3.0f);
 		onthebeachlockprogress.parent = onthebeachLock;
 
@@ -1143,7 +1143,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 		
 
-		onthebeachLabel = NuiText.Create("onthebeachLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCOntheBeachPackMess"), fontsize, Color.white, (float)frontendlayer);
+		onthebeachLabel = NuiText.Create("onthebeachLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCOntheBeachPackMess"), fontsize, Color.white, frontendlayer);
 		onthebeachLabel.parent = onthebeachPicture;
 		
 		
@@ -1164,7 +1164,7 @@ public partial class FrontEnd: MonoBehaviour
 		newyorkPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		newyorkPicture.parent = mainmenuIconsContainer;
 
-		newyorkComplete = NuiPicture.Create("newyorkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		newyorkComplete = NuiPicture.Create("newyorkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		newyorkComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		newyorkComplete.parent = newyorkPicture;
 
@@ -1176,7 +1176,7 @@ public partial class FrontEnd: MonoBehaviour
 		newyorkLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		newyorkLock.parent = newyorkPicture;
 
-		newyorklockprogress = NuiPicture.Create("newyorklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		newyorklockprogress = NuiPicture.Create("newyorklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		newyorklockprogress.scale = new Vector2(3.0f, 3.0f);
 		newyorklockprogress.parent = newyorkLock;
 
@@ -1184,7 +1184,7 @@ public partial class FrontEnd: MonoBehaviour
 		frontendlayer = 8;
 		fontsize = 0.45f;
 
-		newyorkLabel = NuiText.Create("newyorkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCNewYorkPackMess"), fontsize, Color.white, (float)frontendlayer);
+		newyorkLabel = NuiText.Create("newyorkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCNewYorkPackMess"), fontsize, Color.white, frontendlayer);
 		newyorkLabel.parent = newyorkPicture;
 		
 		
@@ -1205,7 +1205,7 @@ public partial class FrontEnd: MonoBehaviour
 		parisPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		parisPicture.parent = mainmenuIconsContainer;
 
-		parisComplete = NuiPicture.Create("parisComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		parisComplete = NuiPicture.Create("parisComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		parisComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		parisComplete.parent = parisPicture;
 
@@ -1217,7 +1217,7 @@ public partial class FrontEnd: MonoBehaviour
 		parisLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		parisLock.parent = parisPicture;
 
-		parislockprogress = NuiPicture.Create("parislockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		parislockprogress = NuiPicture.Create("parislockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		parislockprogress.scale = new Vector2(3.0f, 3.0f);
 		parislockprogress.parent = parisLock;
 
@@ -1225,7 +1225,7 @@ public partial class FrontEnd: MonoBehaviour
 		frontendlayer = 8;
 		fontsize = 0.45f;
 
-		parisLabel = NuiText.Create("parisLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCParisPackMess"), fontsize, Color.white, (float)frontendlayer);
+		parisLabel = NuiText.Create("parisLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCParisPackMess"), fontsize, Color.white, frontendlayer);
 		parisLabel.parent = parisPicture;
 		
 		
@@ -1263,7 +1263,7 @@ public partial class FrontEnd: MonoBehaviour
 		afterdarkPicture.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		afterdarkPicture.parent = mainmenuIconsContainer;
 
-		afterdarkComplete = NuiPicture.Create("afterdarkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", (float)frontendlayer);
+		afterdarkComplete = NuiPicture.Create("afterdarkComplete", Example.comp.frontendPackPicsBlendRenderer, new Vector2(0.0f, +(-135.0f-21.0f)), "Progress Complete.png", frontendlayer);
 		afterdarkComplete.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		afterdarkComplete.parent = afterdarkPicture;
 
@@ -1275,7 +1275,7 @@ public partial class FrontEnd: MonoBehaviour
 		afterdarkLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		afterdarkLock.parent = afterdarkPicture;
 
-		afterdarklockprogress = NuiPicture.Create("afterdarklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		afterdarklockprogress = NuiPicture.Create("afterdarklockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		afterdarklockprogress.scale = new Vector2(3.0f, 3.0f);
 		afterdarklockprogress.parent = afterdarkLock;
 
@@ -1284,7 +1284,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 
 
-		afterdarkLabel = NuiText.Create("afterdarkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCAfterDarkMess"), fontsize, Color.blue, (float)frontendlayer);
+		afterdarkLabel = NuiText.Create("afterdarkLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCAfterDarkMess"), fontsize, Color.blue, frontendlayer);
 		afterdarkLabel.parent = afterdarkPicture;
 		
 		
@@ -1320,7 +1320,7 @@ public partial class FrontEnd: MonoBehaviour
 		gachaLock.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		gachaLock.parent = gachaPicture;
 
-		gachalockprogress = NuiPicture.Create("gachalockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", (float)frontendlayer);
+		gachalockprogress = NuiPicture.Create("gachalockprogress", Example.comp.frontendPackPicsBlendRenderer, new Vector2(1.0f, -57.0f), "Lock Progress Bar.png", frontendlayer);
 		gachalockprogress.scale = new Vector2(3.0f, 3.0f);
 		gachalockprogress.parent = gachaLock;
 
@@ -1330,7 +1330,7 @@ public partial class FrontEnd: MonoBehaviour
 		fontsize = 0.45f;
 	
 
-		gachaLabel = NuiText.Create("gachaLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCArcadeMess"), fontsize, Color.blue, (float)frontendlayer);
+		gachaLabel = NuiText.Create("gachaLabel", fontRenderer, new Vector2(0.0f, +(-163.0f-21.0f)), TextHandler.GetString("PCArcadeMess"), fontsize, Color.blue, frontendlayer);
 		gachaLabel.parent = gachaPicture;
 
 
@@ -1537,7 +1537,7 @@ public partial class FrontEnd: MonoBehaviour
 		int cardcollection21layer = 15;
 
 
-		BackgroundCardCollection = NuiPicture.Create("BackgroundCardCollection", Example.comp.frontendBlendRenderer, new Vector2(0.0f, 168.0f*3.0f), "Background Card Collection.png", (float)(cardcollection21layer - 1));
+		BackgroundCardCollection = NuiPicture.Create("BackgroundCardCollection", Example.comp.frontendBlendRenderer, new Vector2(0.0f, 168.0f*3.0f), "Background Card Collection.png", (cardcollection21layer - 1));
 		BackgroundCardCollection.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		BackgroundCardCollection.parent = CardCollectionContainer;
 
@@ -1737,7 +1737,7 @@ public partial class FrontEnd: MonoBehaviour
 			CardGachaMachines[i].parent = CardBackgrounds[i];
 			
 			
-			CardTokens[i] = NuiPicture.Create("CardTokens"+i, Example.comp.frontendBlendRenderer, new Vector2(-24.0f, 110.0f), "Gacha Token.png", (float)cardcollection21layer);
+			CardTokens[i] = NuiPicture.Create("CardTokens"+i, Example.comp.frontendBlendRenderer, new Vector2(-24.0f, 110.0f), "Gacha Token.png", cardcollection21layer);
 			CardTokens[i].scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 			CardTokens[i].parent = CardGachaMachines[i];
 			
@@ -1780,12 +1780,12 @@ public partial class FrontEnd: MonoBehaviour
 
 		frontendlayer = 8;
 
-		CardCollectionPopup = NuiPicture.Create("CardCollectionPopup", Example.comp.frontendBlendRenderer, new Vector2(104.0f, -100.0f), "Card Collection Popup.png", (float)frontendlayer);
+		CardCollectionPopup = NuiPicture.Create("CardCollectionPopup", Example.comp.frontendBlendRenderer, new Vector2(104.0f, -100.0f), "Card Collection Popup.png", frontendlayer);
 		CardCollectionPopup.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		CardCollectionPopup.parent = CardCollectionContainer;
 		
 		
-		CardCollectionPopupText = NuiFlowingText.Create("CardCollectionPopupText", Example.comp.fontRenderer, new Vector2(15.0f, 28.0f*3.0f), 350.0f, "", 0.55f, Color.white, (float)frontendlayer);
+		CardCollectionPopupText = NuiFlowingText.Create("CardCollectionPopupText", Example.comp.fontRenderer, new Vector2(15.0f, 28.0f*3.0f), 350.0f, "", 0.55f, Color.white, frontendlayer);
 		CardCollectionPopupText.lineSpacingScale = 0.7f;
 
 		if(Example.GetLanguageEnum() == Example.lang.GERMAN)
@@ -1801,7 +1801,7 @@ public partial class FrontEnd: MonoBehaviour
 		
 		CardCollectionPopupText.parent = CardCollectionPopup;
 		
-		CardCollectionPopupBackButton = NuiButton.Create("CardCollectionPopupBackButton", Example.comp.frontendBlendRenderer, new Vector2(210.0f, 100.0f), "Card Collection X.png", (float)frontendlayer);
+		CardCollectionPopupBackButton = NuiButton.Create("CardCollectionPopupBackButton", Example.comp.frontendBlendRenderer, new Vector2(210.0f, 100.0f), "Card Collection X.png", frontendlayer);
 		CardCollectionPopupBackButton.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		CardCollectionPopupBackButton.downColour = Color.grey;
 		CardCollectionPopupBackButton.parent = CardCollectionPopup;
@@ -1816,12 +1816,12 @@ public partial class FrontEnd: MonoBehaviour
 		};
 		
 		
-		CardCollectionPopupOKButton = NuiButton.Create("CardCollectionPopupOKButton", Example.comp.frontendBlendRenderer, new Vector2(15.0f, -48.0f), "Card Collection Button Ok.png", (float)frontendlayer);
+		CardCollectionPopupOKButton = NuiButton.Create("CardCollectionPopupOKButton", Example.comp.frontendBlendRenderer, new Vector2(15.0f, -48.0f), "Card Collection Button Ok.png", frontendlayer);
 		CardCollectionPopupOKButton.scale = new Vector2(3.0f*1.0f, 3.0f*1.0f);
 		CardCollectionPopupOKButton.downColour = Color.grey;
 		CardCollectionPopupOKButton.parent = CardCollectionPopup;
 		
-		CardCollectionPopupOkButtonText = NuiText.Create("CardCollectionPopupOkButtonText", Example.comp.fontRenderer, new Vector2(0.0f, 30.0f), TextHandler.GetString("okMess"), 0.6f, Color.white, (float)frontendlayer);
+		CardCollectionPopupOkButtonText = NuiText.Create("CardCollectionPopupOkButtonText", Example.comp.fontRenderer, new Vector2(0.0f, 30.0f), TextHandler.GetString("okMess"), 0.6f, Color.white, frontendlayer);
 		CardCollectionPopupOkButtonText.parent = CardCollectionPopupOKButton;
 		
 		CardCollectionPopupOKButton.onTouchEnded += delegate (NuiButton a, CustomTouch b)
@@ -1911,7 +1911,7 @@ public partial class FrontEnd: MonoBehaviour
 			{
 
 
-		    SuSprite sprite = (SuSprite)Instantiate(SpriteExample.instance.GachaSpriteToClone);
+		    SuSprite sprite = Instantiate(SpriteExample.instance.GachaSpriteToClone);
 
 				sprite.name = "gc"+(jj+kk*7);
 		    sprite.transform.parent = parentopredratule2;
@@ -1921,9 +1921,9 @@ public partial class FrontEnd: MonoBehaviour
 		    sprite.size = new Vector2(spritesizetouse, spritesizetouse);
 				
 				//most recent
-				Grid.comp.validGrids[0] = (int)0;
+				Grid.comp.validGrids[0] = 0;
 				
-				var kkkaa = (int)Grid.comp.validGrids[0]/20;
+				var kkkaa = Grid.comp.validGrids[0]/20;
 				
 				char aa = (char)(Grid.comp.validGrids[0]-kkkaa*20+65);
 				
@@ -1967,7 +1967,7 @@ public partial class FrontEnd: MonoBehaviour
 
 
 
-		SuSprite sprite3 = (SuSprite)Instantiate(SpriteExample.instance.GachaSpriteToClone);
+		SuSprite sprite3 = Instantiate(SpriteExample.instance.GachaSpriteToClone);
 		
 		sprite3.name = "gcreward";
 		sprite3.transform.parent = parentopredratule2;

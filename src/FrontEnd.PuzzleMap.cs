@@ -86,7 +86,7 @@ public partial class FrontEnd : MonoBehaviour
 			{
 				SuSprite newobject;
 				string gameobjectname =  String.Format("{0},{1}",j,i);
-				newobject = (SuSprite)Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
+				newobject = Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
 				newobject.name = gameobjectname;
 				
 				newobject.transform.parent = atlasparent;
@@ -114,7 +114,7 @@ public partial class FrontEnd : MonoBehaviour
 			{		
 				SuSprite newobject;
 				string gameobjectname =  String.Format("{0},{1}",j,i);
-				newobject = (SuSprite)Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
+				newobject = Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
 				newobject.name = gameobjectname;
 				
 				newobject.transform.parent = atlasparent;
@@ -141,7 +141,7 @@ public partial class FrontEnd : MonoBehaviour
 			{
 				SuSprite newobject;
 				string gameobjectname =  String.Format("{0},{1}",j,i);
-				newobject = (SuSprite)Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
+				newobject = Instantiate(SpriteExample.instance.MainAtlasSpriteToClone);
 				newobject.name = gameobjectname;
 				
 				newobject.transform.parent = atlasparent;
@@ -158,7 +158,7 @@ public partial class FrontEnd : MonoBehaviour
 
 		atlasparent = SpriteExample.instance.MainAtlasSpriteToClone.transform.parent;
 				
-		SuSprite solvedjigsawpicborder = (SuSprite)Instantiate(SpriteExample.instance.TitleSpriteToClone);
+		SuSprite solvedjigsawpicborder = Instantiate(SpriteExample.instance.TitleSpriteToClone);
 		solvedjigsawpicborder.name = "solvedpuzzlepicborder";
 		solvedjigsawpicborder.transform.parent = atlasparent;
 		solvedjigsawpicborder.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
@@ -174,7 +174,7 @@ public partial class FrontEnd : MonoBehaviour
 
 		atlasparent = SpriteExample.instance.MainAtlasSpriteToClone.transform.parent;
 
-		SuSprite solvedpuzzlepic = (SuSprite)Instantiate(SpriteExample.instance.TitleSpriteToClone);
+		SuSprite solvedpuzzlepic = Instantiate(SpriteExample.instance.TitleSpriteToClone);
 		solvedpuzzlepic.name = "solvedpuzzlepic";
 		solvedpuzzlepic.transform.parent = atlasparent;
 		solvedpuzzlepic.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);

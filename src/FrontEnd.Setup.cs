@@ -565,9 +565,9 @@ public partial class FrontEnd : MonoBehaviour
 		for (int i = 0; i < 18; i++)
 		{
 			int num = i;
-			color.r = (float)this.shadcols[i * 3] / 255f;
-			color.g = (float)this.shadcols[i * 3 + 1] / 255f;
-			color.b = (float)this.shadcols[i * 3 + 2] / 255f;
+			color.r = this.shadcols[i * 3] / 255f;
+			color.g = this.shadcols[i * 3 + 1] / 255f;
+			color.b = this.shadcols[i * 3 + 2] / 255f;
 			this.CardTokensCost10s[i].hidden = false;
 			this.CardTokensCost1s[i].hidden = false;
 			this.CardTokens[i].hidden = false;

@@ -820,7 +820,7 @@ public partial class FrontEnd : MonoBehaviour
 					totalsections += 175;
 				}
 				
-				float a = (float)aa / (float)totalsections;
+				float a = aa / (float)totalsections;
 				whichpuzzlepack = 6;
 				gachalockprogress.localPositionX = 1f - 54f * (1f - a);
 				gachalockprogress.scale = new Vector2(3f * a, 3f);

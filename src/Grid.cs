@@ -3298,7 +3298,7 @@ public class Grid : MonoBehaviour {
                     bto[i] = shouldTextBeBlack(ci[i]);
                 }
             }
-            float durr = 15f / (float)psize;
+            float durr = 15f / psize;
             Vector3 bagy = new Vector3(durr, durr, durr);
             Vector2 savgy = new Vector3();
             savgy.y = 154.21f;
@@ -3354,8 +3354,8 @@ public class Grid : MonoBehaviour {
                     s.minUV = FrontEnd.comp.puzzleMapIconSpritesminUV[(simpstatus)];
                     s.maxUV = FrontEnd.comp.puzzleMapIconSpritesmaxUV[(simpstatus)];
                     s.UpdateMeshUVs();
-                    ((Component)s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
-                    ((Component)s).transform.localScale = bagy;
+                    (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                    (s).transform.localScale = bagy;
                     savgy.x += 494.475f / psize;
                 }
                 savgy.y -= 494.475f / psize;
@@ -3378,8 +3378,8 @@ public class Grid : MonoBehaviour {
                 s.UpdateMeshUVs();
                 s.color = headerscolour;
                 s.UpdateMeshColors();
-                ((Component)s).transform.localPosition = new Vector3(twx, twy, 1);
-                ((Component)s).transform.localScale = bagy;
+                (s).transform.localPosition = new Vector3(twx, twy, 1);
+                (s).transform.localScale = bagy;
                 twx += 494.475f / psize;
             }
             twx = -149.175f;
@@ -3398,8 +3398,8 @@ public class Grid : MonoBehaviour {
                 s.UpdateMeshUVs();
                 s.color = headerscolour;
                 s.UpdateMeshColors();
-                ((Component)s).transform.localPosition = new Vector3(twx, twy, 1);
-                ((Component)s).transform.localScale = bagy;
+                (s).transform.localPosition = new Vector3(twx, twy, 1);
+                (s).transform.localScale = bagy;
                 twy -= 494.475f / psize;
             }
             for (int i = 0; i < 15; i++) {
@@ -3558,7 +3558,7 @@ public class Grid : MonoBehaviour {
                     for (int j = 6 - nopix; j < 6; j++) {
                         downcluetext[i].text = "";
                         s = FrontEnd.comp.puzzleColourClueSprites[i * 6 + j];
-                        ((Component)s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                        (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
                         int v = downcluecolours[i * 8 + counteryy];
                         s.color = ci[v];
                         s.UpdateMeshColors();
@@ -3596,7 +3596,7 @@ public class Grid : MonoBehaviour {
                     int counteryy = 0;
                     for (int j = 6 - nopix; j < 6; j++) {
                         s = FrontEnd.comp.puzzleColourClueSprites[i * 6 + j + 90];
-                        ((Component)s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                        (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
                         int v = acrosscluecolours[i * 8 + counteryy];
                         s.color = ci[v];
                         s.UpdateMeshColors();
@@ -3680,20 +3680,20 @@ public class Grid : MonoBehaviour {
             string s9;
             adx = Grid.comp.validGrids[0] / 20;
             ady = Grid.comp.validGrids[0] - (adx * 20);
-            cte = (char)(ady + (int)'A');
+            cte = (char)(ady + 'A');
             adx++;
             s9 = cte + adx.ToString() + ".png";
             if (FrontEnd.comp.whichpuzzlepack == 1) {
                 adx = Grid.comp.validGrids[0] / 8;
                 ady = Grid.comp.validGrids[0] - (adx * 8);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "Summer" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 2) {
                 adx = Grid.comp.validGrids[0] / 8;
                 ady = Grid.comp.validGrids[0] - (adx * 8);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "Winter" + cte + adx + ".png";
             }
@@ -3701,63 +3701,63 @@ public class Grid : MonoBehaviour {
                 adx = Grid.comp.validGrids[0] / 20;
                 ady = Grid.comp.validGrids[0] - (adx * 20);
                 ady = 19 - ady;
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "d" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 4) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "PetStore" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 5) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "Restaurant" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 7) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "HomeSweetHome" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 8) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "WildAnimals" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 9) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "ThemePark" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 10) {
                 adx = Grid.comp.validGrids[0] / 10;
                 ady = Grid.comp.validGrids[0] - (adx * 10);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = "OnTheBeach" + cte + adx + ".png";
             }
             if (FrontEnd.comp.whichpuzzlepack == 11) {
                 adx = Grid.comp.validGrids[0] / 15;
                 ady = Grid.comp.validGrids[0] - (adx * 15);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = TextDataCreator.comp.getnmappng(Grid.comp.validGrids[0]);
             }
             if (FrontEnd.comp.whichpuzzlepack == 12) {
                 adx = Grid.comp.validGrids[0] / 15;
                 ady = Grid.comp.validGrids[0] - (adx * 15);
-                cte = (char)(ady + (int)'A');
+                cte = (char)(ady + 'A');
                 adx++;
                 s9 = TextDataCreator.comp.getnmappng(Grid.comp.validGrids[0]);
             }
@@ -3954,7 +3954,7 @@ public class Grid : MonoBehaviour {
             savgy.x += xoff;
             for (int i = 0; i < psize; i++) {
                 pixelnum = i + (j * psize);
-                ((Component)(FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+                ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
                     new Vector3(savgy.x, savgy.y, 0);
                 savgy.x += 494.475f / psize;
             }
@@ -3970,7 +3970,7 @@ public class Grid : MonoBehaviour {
         twx += xoff;
         for (int i = 0; i < psize; i++) {
             pixelnum = 15 * 15 + i;
-            ((Component)(FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+            ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
                 new Vector3(twx, twy, 0);
             twx += 494.475f / psize;
         }
@@ -3982,7 +3982,7 @@ public class Grid : MonoBehaviour {
         twx += xoff;
         for (int i =0; i < psize; i++) {
             pixelnum = 15 * 15 + psize + i;
-            ((Component)(FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+            ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
                 new Vector3(twx, twy, 0);
             twy -= 494.475f / psize;
         }

@@ -85,37 +85,37 @@ public class Info : MonoBehaviour
         }
 
         float num1 = Time.deltaTime * 8f;
-        if ((double)this.tophudonoff < (double)this.tophudonoffaim)
+        if ((double)this.tophudonoff < this.tophudonoffaim)
         {
             this.tophudonoff += num1;
-            if ((double)this.tophudonoff > (double)this.tophudonoffaim)
+            if ((double)this.tophudonoff > this.tophudonoffaim)
             {
                 this.tophudonoff = this.tophudonoffaim;
             }
         }
 
-        if ((double)this.tophudonoff > (double)this.tophudonoffaim)
+        if ((double)this.tophudonoff > this.tophudonoffaim)
         {
             this.tophudonoff -= num1;
-            if ((double)this.tophudonoff < (double)this.tophudonoffaim)
+            if ((double)this.tophudonoff < this.tophudonoffaim)
             {
                 this.tophudonoff = this.tophudonoffaim;
             }
         }
 
-        if ((double)this.bottomhudonoff < (double)this.bottomhudonoffaim)
+        if ((double)this.bottomhudonoff < this.bottomhudonoffaim)
         {
             this.bottomhudonoff += num1;
-            if ((double)this.bottomhudonoff > (double)this.bottomhudonoffaim)
+            if ((double)this.bottomhudonoff > this.bottomhudonoffaim)
             {
                 this.bottomhudonoff = this.bottomhudonoffaim;
             }
         }
 
-        if ((double)this.bottomhudonoff > (double)this.bottomhudonoffaim)
+        if ((double)this.bottomhudonoff > this.bottomhudonoffaim)
         {
             this.bottomhudonoff -= num1;
-            if ((double)this.bottomhudonoff < (double)this.bottomhudonoffaim)
+            if ((double)this.bottomhudonoff < this.bottomhudonoffaim)
             {
                 this.bottomhudonoff = this.bottomhudonoffaim;
             }
@@ -360,13 +360,13 @@ public class Info : MonoBehaviour
         }
 
         float num9 = 400f;
-        if ((double)Grid.comp.viewModeAim == 0.0 && Grid.comp.doingTutorial == 1)
+        if (Grid.comp.viewModeAim == 0.0 && Grid.comp.doingTutorial == 1)
         {
             this.RevealButton.hiddenRecursive = true;
             this.MapOfferBarBanner.hiddenRecursive = true;
         }
 
-        float num11 = (float)((1.0 - (double)this.tophudonoff) * (double)num9);
+        float num11 = (float)((1.0 - this.tophudonoff) * (double)num9);
         this.MoveHeadingsBar(num11);
         Color white = Color.white;
         int num12 = (int)((double)Time.time * 32.0);
@@ -377,7 +377,7 @@ public class Info : MonoBehaviour
             num14 = 31 - num14;
         }
 
-        float num15 = (float)num14 / 24f;
+        float num15 = num14 / 24f;
         float num16 = num15 + 0.33f;
         white.r = num16;
         white.g = num16;
@@ -395,7 +395,7 @@ public class Info : MonoBehaviour
         salepauseButtonText.localRotation = num18;
         Popup.comp.specialoffertag.localRotation = num18;
 
-        if ((double)Grid.comp.viewModeAim == 1.0)
+        if (Grid.comp.viewModeAim == 1.0)
         {
             Info.comp.MapOfferBarBanner.hiddenRecursive = true;
             if (Example.newGameStatus != 0)
@@ -444,7 +444,7 @@ public class Info : MonoBehaviour
                 int num22 = timeToEnd - timeStamp;
                 Info.comp.MapOfferBartokenstimetext.text = PlayerProgress.makeatimestring(num22);
                 int tokensBonusPercentage = Exchange.comp.GetTokensBonusPercentage();
-                Info.comp.MapOfferBartokensTagtext.text = "+" + (object) tokensBonusPercentage + "%";
+                Info.comp.MapOfferBartokensTagtext.text = "+" + tokensBonusPercentage + "%";
                 Info.comp.MapOfferBartokensTag.localRotation = num18;
             }
 
@@ -455,7 +455,7 @@ public class Info : MonoBehaviour
                 int num22 = timeToEnd - timeStamp;
                 Info.comp.MapOfferBarcoinstimetext.text = PlayerProgress.makeatimestring(num22);
                 int coinsBonusPercentage = Exchange.comp.GetCoinsBonusPercentage();
-                Info.comp.MapOfferBarcoinsTagtext.text = "+" + (object) coinsBonusPercentage + "%";
+                Info.comp.MapOfferBarcoinsTagtext.text = "+" + coinsBonusPercentage + "%";
                 Info.comp.MapOfferBarcoinsTag.localRotation = num18;
             }
         }
@@ -489,7 +489,7 @@ public class Info : MonoBehaviour
         nuiButton1.localPositionX = num23;
         NuiText nuiText = this.progressText;
         NuiButton nuiPicture = Grid.comp.progressbackground;
-        float num24 = (float) 84;
+        float num24 = 84;
         nuiPicture.localPositionX = num24;
         double num25 = (double) num24;
         nuiText.localPositionX = (float) num25;
@@ -506,16 +506,16 @@ public class Info : MonoBehaviour
         this.bottomhudonoff = 0.0f;
         this.bottomhudonoffaim = 0.0f;
         this.topTouchButtonsContainer = NuiContainer.Create("topTouchButtonsContainer", new Vector2(0.0f, 0.0f));
-        this.topTouchButtonsContainer.parent = (NuiObject) root;
+        this.topTouchButtonsContainer.parent = root;
         float num1 = 0.0f;
         float num2 = 211f;
         float num3 = 371f;
         this.pauseButton = NuiButton.Create("pauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
-        this.pauseButton.parent = (NuiObject) root;
-        this.pauseButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.pauseButton.parent = root;
+        this.pauseButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
-            if ((double)Grid.comp.viewModeAim == 0.0)
+            if (Grid.comp.viewModeAim == 0.0)
             {
                 PlayerProgress.UpDateSaveForThisPuzzle(Grid.comp.validGrids[0]);
             }
@@ -533,11 +533,11 @@ public class Info : MonoBehaviour
         this.topTouchButtonsContainer.lockedRecursive = true;
         this.pauseButton.lockedRecursive = true;
         this.salepauseButton = NuiButton.Create("salepauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
-        this.salepauseButton.parent = (NuiObject) root;
-        this.salepauseButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.salepauseButton.parent = root;
+        this.salepauseButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
-            if ((double)Grid.comp.viewModeAim == 0.0)
+            if (Grid.comp.viewModeAim == 0.0)
             {
                 PlayerProgress.UpDateSaveForThisPuzzle(Grid.comp.validGrids[0]);
             }
@@ -555,15 +555,15 @@ public class Info : MonoBehaviour
         this.salepauseButton.lockedRecursive = true;
         scale = 0.3f;
         this.salepauseButtonText = NuiFlowingText.Create("saleLabelText0", Example.comp.popupFontRenderer, new Vector2(-36f, -24f), 40f, "", scale, Color.white, 10f);
-        this.salepauseButtonText.parent = (NuiObject) this.salepauseButton;
+        this.salepauseButtonText.parent = this.salepauseButton;
         this.salepauseButtonText.lineSpacingScale = 0.9f;
         this.salepauseButtonText.text = Supersonic.TextHandler.GetString("saleMess");
         num1 = 0.0f;
         num3 = -440f;
         float num5 = -65f;
         this.FullButton = NuiButton.Create("FullButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
-        this.FullButton.parent = (NuiObject) root;
-        this.FullButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.FullButtonPressedAction());
+        this.FullButton.parent = root;
+        this.FullButton.onTouchEnded += ((a, b) => this.FullButtonPressedAction());
         Color black = Color.black;
         black.r = 0.2f;
         black.g = 0.1f;
@@ -571,62 +571,62 @@ public class Info : MonoBehaviour
         this.FullButton.upColour = black;
         this.FullButton.downColour = Color.gray;
         this.FullButtonFront = NuiPicture.Create("FullButtonFront", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
-        this.FullButtonFront.parent = (NuiObject) this.FullButton;
+        this.FullButtonFront.parent = this.FullButton;
         this.FullButtonFront.colour = Color.white;
         this.FullButton.scale = new Vector2(0.7f, 0.7f);
         this.FullButtonFront.scale = new Vector2(0.7f, 0.7f);
         num5 = 65f;
         this.XButton = NuiButton.Create("XButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD X Bn.png", "Button HUD X Bp.png", "Button HUD X Bn.png", num1);
         this.XButton.scale = new Vector2(0.7f, 0.7f);
-        this.XButton.parent = (NuiObject) root;
-        this.XButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.XButtonPressedAction());
+        this.XButton.parent = root;
+        this.XButton.onTouchEnded += ((a, b) => this.XButtonPressedAction());
         num5 = -65f;
         for (int index = 0; index < 6; ++index)
         {
-            this.ColourButtons[index] = NuiButton.Create("ColourButtons" + (object) index, Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
-            this.ColourButtons[index].parent = (NuiObject) root;
+            this.ColourButtons[index] = NuiButton.Create("ColourButtons" + index, Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
+            this.ColourButtons[index].parent = root;
             this.ColourButtons[index].upColour = Color.red;
             this.ColourButtons[index].downColour = Color.gray;
-            this.ColourButtonsFront[index] = NuiPicture.Create("ColourButtonsFront[i]" + (object) index, Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
-            this.ColourButtonsFront[index].parent = (NuiObject) this.ColourButtons[index];
+            this.ColourButtonsFront[index] = NuiPicture.Create("ColourButtonsFront[i]" + index, Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
+            this.ColourButtonsFront[index].parent = this.ColourButtons[index];
             this.ColourButtonsFront[index].colour = Color.white;
             this.ColourButtons[index].scale = new Vector2(0.7f, 0.7f);
             this.ColourButtonsFront[index].scale = new Vector2(0.7f, 0.7f);
             num5 += 65f * 2f;
         }
-        this.ColourButtons[0].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(0));
-        this.ColourButtons[1].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(1));
-        this.ColourButtons[2].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(2));
-        this.ColourButtons[3].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(3));
-        this.ColourButtons[4].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(4));
-        this.ColourButtons[5].onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) => this.ColourButtonPressedAction(5));
+        this.ColourButtons[0].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(0));
+        this.ColourButtons[1].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(1));
+        this.ColourButtons[2].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(2));
+        this.ColourButtons[3].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(3));
+        this.ColourButtons[4].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(4));
+        this.ColourButtons[5].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(5));
         this.HUDtick = NuiPicture.Create("Hudtick", Example.comp.mainBlendRenderer, new Vector2(75f, num3), "Hud Tick B.png", num1);
-        this.HUDtick.parent = (NuiObject) root;
+        this.HUDtick.parent = root;
         this.HUDtick.scale = new Vector2(0.7f, 0.7f);
         num5 = 195f;
         this.RevealButton = NuiButton.Create("RevealButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button_HUD_PlacePiece_Bn.png", "Button_HUD_PlacePiece_Bp.png", "Button_HUD_PlacePiece_An.png", num1);
-        this.RevealButton.parent = (NuiObject) root;
-        this.RevealButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.RevealButton.parent = root;
+        this.RevealButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             PlayerProgress.Settouchedhintorgoldengrid();
             Popup.comp.QueueAPopup(Popup.popupid.PLACE_A_PIECE, true);
         });
-        string text1 = "" + (object) PlayerProgress.getcostperreveal();
+        string text1 = "" + PlayerProgress.getcostperreveal();
         this.RevealCoinText = NuiText.Create("RevealCoinText", fontRenderer, new Vector2(-8f, -26f), text1, 0.375f, Color.white, num1);
         this.RevealCoinText.horizontalAnchor = Nui.HorizontalAnchor.Left;
-        this.RevealCoinText.parent = (NuiObject) this.RevealButton;
+        this.RevealCoinText.parent = this.RevealButton;
         this.MapOfferBarBanner = NuiPicture.Create("MapOfferBarBanner", Example.comp.mainBlendRenderer, new Vector2(0.0f, num3 - 4f), "Offer Bar Panel.png", num1);
-        this.MapOfferBarBanner.parent = (NuiObject) root;
+        this.MapOfferBarBanner.parent = root;
         this.MapOfferBarGirl = NuiPicture.Create("MapOfferBarGirl", Example.comp.mainBlendRenderer, new Vector2(-250f, 0.0f), "Offer Bar Girlx4.png", num1);
-        this.MapOfferBarGirl.parent = (NuiObject) this.MapOfferBarBanner;
+        this.MapOfferBarGirl.parent = this.MapOfferBarBanner;
         this.MapOfferBarBoy = NuiPicture.Create("MapOfferBarBoy", Example.comp.mainBlendRenderer, new Vector2(250f, 0.0f), "Offer Bar Boyx4.png", num1);
-        this.MapOfferBarBoy.parent = (NuiObject) this.MapOfferBarBanner;
+        this.MapOfferBarBoy.parent = this.MapOfferBarBanner;
         num5 = 0.0f;
         this.TrolleyButton = NuiButton.Create("TrolleyButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Store.png", "Offer Bar Button Store.png", "Offer Bar Button Store.png", num1);
-        this.TrolleyButton.parent = (NuiObject) this.MapOfferBarBanner;
+        this.TrolleyButton.parent = this.MapOfferBarBanner;
         this.TrolleyButton.downColour = Color.gray;
-        this.TrolleyButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.TrolleyButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             Titles.comp.dismissPuzzleSelectBox();
@@ -635,8 +635,8 @@ public class Info : MonoBehaviour
         num5 = 0.0f;
         this.FreeTokensButton = NuiButton.Create("FreeTokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
         this.FreeTokensButton.downColour = Color.gray;
-        this.FreeTokensButton.parent = (NuiObject) this.MapOfferBarBanner;
-        this.FreeTokensButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.FreeTokensButton.parent = this.MapOfferBarBanner;
+        this.FreeTokensButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             Titles.comp.dismissPuzzleSelectBox();
@@ -650,11 +650,11 @@ public class Info : MonoBehaviour
 
         string text2 = Supersonic.TextHandler.GetString("freeMess");
         this.FreeTokensButtonText = NuiFlowingText.Create("FreeTokensButtonText", fontRenderer, new Vector2(0.0f, -20f), 120f, text2, scale, Color.white, num1);
-        this.FreeTokensButtonText.parent = (NuiObject) this.FreeTokensButton;
+        this.FreeTokensButtonText.parent = this.FreeTokensButton;
         this.BuyPackIAPButton = NuiButton.Create("BuyPackIAPButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", num1);
         this.BuyPackIAPButton.downColour = Color.gray;
-        this.BuyPackIAPButton.parent = (NuiObject) this.MapOfferBarBanner;
-        this.BuyPackIAPButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.BuyPackIAPButton.parent = this.MapOfferBarBanner;
+        this.BuyPackIAPButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             Titles.comp.dismissPuzzleSelectBox();
@@ -662,43 +662,43 @@ public class Info : MonoBehaviour
         });
         this.MapOfferBarcoinsButton = NuiButton.Create("MapOfferBarcoinsButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", num1);
         this.MapOfferBarcoinsButton.downColour = Color.gray;
-        this.MapOfferBarcoinsButton.parent = (NuiObject) this.MapOfferBarBanner;
-        this.MapOfferBarcoinsButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.MapOfferBarcoinsButton.parent = this.MapOfferBarBanner;
+        this.MapOfferBarcoinsButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_COINS, true);
         });
         this.MapOfferBarcoinsTag = NuiPicture.Create("MapOfferBarcoinsTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
-        this.MapOfferBarcoinsTag.parent = (NuiObject) this.MapOfferBarcoinsButton;
+        this.MapOfferBarcoinsTag.parent = this.MapOfferBarcoinsButton;
         this.MapOfferBarcoinsTagtext = NuiText.Create("MapOfferBarcoinsTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
         this.MapOfferBarcoinsTagtext.localRotation = -15f;
-        this.MapOfferBarcoinsTagtext.parent = (NuiObject) this.MapOfferBarcoinsTag;
+        this.MapOfferBarcoinsTagtext.parent = this.MapOfferBarcoinsTag;
         this.MapOfferBarcoinstimetext = NuiText.Create("MapOfferBarcoinstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
-        this.MapOfferBarcoinstimetext.parent = (NuiObject) this.MapOfferBarcoinsButton;
+        this.MapOfferBarcoinstimetext.parent = this.MapOfferBarcoinsButton;
         this.MapOfferBartokensButton = NuiButton.Create("MapOfferBartokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
         this.MapOfferBartokensButton.downColour = Color.gray;
-        this.MapOfferBartokensButton.parent = (NuiObject) this.MapOfferBarBanner;
-        this.MapOfferBartokensButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.MapOfferBartokensButton.parent = this.MapOfferBarBanner;
+        this.MapOfferBartokensButton.onTouchEnded += ((a, b) =>
         {
             Sfx.instance.Play("select");
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_TOKENS, true);
         });
         this.MapOfferBartokensTag = NuiPicture.Create("MapOfferBartokensTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
-        this.MapOfferBartokensTag.parent = (NuiObject) this.MapOfferBartokensButton;
+        this.MapOfferBartokensTag.parent = this.MapOfferBartokensButton;
         this.MapOfferBartokensTagtext = NuiText.Create("MapOfferBartokensTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
         this.MapOfferBartokensTagtext.localRotation = -15f;
-        this.MapOfferBartokensTagtext.parent = (NuiObject) this.MapOfferBartokensTag;
+        this.MapOfferBartokensTagtext.parent = this.MapOfferBartokensTag;
         this.MapOfferBartokenstimetext = NuiText.Create("MapOfferBartokenstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
-        this.MapOfferBartokenstimetext.parent = (NuiObject) this.MapOfferBartokensButton;
+        this.MapOfferBartokenstimetext.parent = this.MapOfferBartokensButton;
         num5 = -250f;
         num3 = 210f;
         this.anchoronoff = false;
         this.AnchorButton = NuiButton.Create("AnchorButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
         this.AnchorButton.scale = new Vector2(0.7f, 0.7f);
-        this.AnchorButton.parent = (NuiObject) root;
-        this.AnchorButton.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.AnchorButton.parent = root;
+        this.AnchorButton.onTouchEnded += ((a, b) =>
         {
             this.anchoronoff = true;
             Grid.comp.controlmode1subcontrol = 1;
@@ -707,8 +707,8 @@ public class Info : MonoBehaviour
         });
         this.AnchorButtonPinned = NuiButton.Create("AnchorButtonPinned", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
         this.AnchorButtonPinned.scale = new Vector2(0.7f, 0.7f);
-        this.AnchorButtonPinned.parent = (NuiObject) root;
-        this.AnchorButtonPinned.onTouchEnded += (NuiButton.TouchEventHandler) ((a, b) =>
+        this.AnchorButtonPinned.parent = root;
+        this.AnchorButtonPinned.onTouchEnded += ((a, b) =>
         {
             this.anchoronoff = false;
             Grid.comp.controlmode1subcontrol = 0;
@@ -718,31 +718,31 @@ public class Info : MonoBehaviour
             this.AnchorButtonPinned.hiddenRecursive = true;
         });
         this.AnchorButtonPinnedTick = NuiPicture.Create("AnchorButtonPinnedTick", Example.comp.mainBlendRenderer, new Vector2(20f, -36f), "Hud Tick B.png", num1);
-        this.AnchorButtonPinnedTick.parent = (NuiObject) this.AnchorButtonPinned;
+        this.AnchorButtonPinnedTick.parent = this.AnchorButtonPinned;
         this.AnchorButtonPinnedTick.scale = new Vector2(0.7f, 0.7f);
         scale = 0.35f;
         localPositionX = -252f;
         localPositionY = 449f;
         this.vcText = NuiText.Create("vcText", fontRenderer, new Vector2(localPositionX, localPositionY), "4321", scale, Color.white, num1);
-        this.vcText.parent = (NuiObject) root;
+        this.vcText.parent = root;
         scale = 0.3f;
         localPositionX = -210f;
         localPositionY = 466f;
         this.vcText2 = NuiText.Create("vcText2", fontRenderer, new Vector2(localPositionX, localPositionY), "+123", scale, Color.white, num1);
         this.vcText2.horizontalAnchor = Nui.HorizontalAnchor.Left;
-        this.vcText2.parent = (NuiObject) root;
+        this.vcText2.parent = root;
         scale = 0.35f;
         localPositionX = -84f;
         localPositionY = 415f;
         this.tokensText = NuiText.Create("tokensText", fontRenderer, new Vector2(localPositionX, localPositionY), "0", scale, Color.white, num1);
-        this.tokensText.parent = (NuiObject) root;
+        this.tokensText.parent = root;
         localPositionX = 40f;
         localPositionY = 514f;
         scale = 0.35f;
         float x1 = 0.0f;
         float y = -38f;
         this.progressText = NuiText.Create("progressText", fontRenderer, new Vector2(x1, y), "1234/5000", scale, Grid.hudtextcol, num1);
-        this.progressText.parent = (NuiObject) root;
+        this.progressText.parent = root;
     }
 
     public void SeeIfShowCoinDoublerAdvert()
@@ -754,7 +754,7 @@ public class Info : MonoBehaviour
         if (Popup.comp.doingPopup)
             return;
         Info.hintState += Time.deltaTime * 4f;
-        if ((double)Info.hintState >= 2.0)
+        if (Info.hintState >= 2.0)
         {
             Info.hintState = 0.0f;
             this.SeeIfShowCoinDoublerAdvert();
@@ -764,17 +764,17 @@ public class Info : MonoBehaviour
     public void UpDateVCText()
     {
         int coinsShowing = PlayerProgress.getCoinsShowing();
-        this.vcText.text = "" + (object) coinsShowing;
+        this.vcText.text = "" + coinsShowing;
         if (PlayerProgress.GetCoinDoubler() == 1)
         {
-            this.vcText2.text = "+" + (object) (PlayerProgress.getlastCoinsReward() / 2) + "x2";
+            this.vcText2.text = "+" + (PlayerProgress.getlastCoinsReward() / 2) + "x2";
         }
         else
         {
-            this.vcText2.text = "+" + (object) PlayerProgress.getlastCoinsReward();
+            this.vcText2.text = "+" + PlayerProgress.getlastCoinsReward();
         }
 
-        this.tokensText.text = "" + (object) PlayerProgress.GetTokens();
+        this.tokensText.text = "" + PlayerProgress.GetTokens();
     }
 
     public void UpDateTokenText()
@@ -809,7 +809,7 @@ public class Info : MonoBehaviour
                     Info.tokenoldtime = Time.time;
                 }
 
-                this.tokensText.text = "" + (object) PlayerProgress.OldTokensBeforeReward;
+                this.tokensText.text = "" + PlayerProgress.OldTokensBeforeReward;
                 float num4 = Mathf.Sin(Time.time * 20f);
                 if ((double)num4 < 0.0)
                     num4 = -num4;
@@ -824,11 +824,11 @@ public class Info : MonoBehaviour
         int tokensThreshold = PlayerProgress.getMaxRegenTokens();
         if (PlayerProgress.GetTokens() >= tokensThreshold)
         {
-            this.tokensText.text = "" + (object) PlayerProgress.GetTokens();
+            this.tokensText.text = "" + PlayerProgress.GetTokens();
         }
         else
         {
-            this.tokensText.text = "" + (object) PlayerProgress.GetTokens() + " (";
+            this.tokensText.text = "" + PlayerProgress.GetTokens() + " (";
             System.DateTime now = System.DateTime.Now;
             int num7 = now.Second;
             int num8 = num7 + now.Minute*60;
@@ -852,7 +852,7 @@ public class Info : MonoBehaviour
             if (coins - num2 >= 100)
                 num2 = coins;
             PlayerProgress.SetCoinsShowing(num2);
-            this.vcText.text = "" + (object) num2;
+            this.vcText.text = "" + num2;
             num1 -= Time.deltaTime;
         }
 
@@ -869,30 +869,30 @@ public class Info : MonoBehaviour
     {
         if (FrontEnd.comp.whichpuzzlepack == 1)
         {
-            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
         }
         else if (FrontEnd.comp.whichpuzzlepack == 2)
         {
-            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/64";
         }
         else if (FrontEnd.comp.whichpuzzlepack == 4)
         {
-            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
         }
         else if (FrontEnd.comp.whichpuzzlepack == 5)
         {
-            this.progressText.text = "" + (object) PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/100";
         }
         else if (FrontEnd.comp.whichpuzzlepack == 7 || FrontEnd.comp.whichpuzzlepack == 8 || FrontEnd.comp.whichpuzzlepack == 9 || FrontEnd.comp.whichpuzzlepack == 10)
         {
-            this.progressText.text = "" + (object)(PlayerProgress.GetNumberOfSectionsCompleted()) + "/100";
+            this.progressText.text = "" + (PlayerProgress.GetNumberOfSectionsCompleted()) + "/100";
         }
         else if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
         {
-            this.progressText.text = "" + (object)PlayerProgress.GetNumberOfSectionsCompleted() + "/225";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/225";
         }
         else
-            this.progressText.text = "" + (object)PlayerProgress.GetNumberOfSectionsCompleted() + "/400";
+            this.progressText.text = "" + PlayerProgress.GetNumberOfSectionsCompleted() + "/400";
     }
 
     public void MoveHeadingsBar(float aimy)

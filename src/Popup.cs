@@ -608,18 +608,18 @@ Grid.comp.gridContainer.disabledRecursive = false;
         Color buttonDownColour = Color.white;
         Color buttonUpColourInverse = Color.white;
         Color buttonDownColourInverse = Color.white;
-        buttonUpColourInverse.r = (float)183 / (float)255;
-        buttonUpColourInverse.g = (float)158 / (float)255;
-        buttonUpColourInverse.b = (float)167 / (float)255;
-        buttonDownColourInverse.r = (float)183 / (float)255 * 0.75f;
-        buttonDownColourInverse.g = (float)158 / (float)255 * 0.75f;
-        buttonDownColourInverse.b = (float)167 / (float)255 * 0.75f;
-        buttonUpColour.r = (float)247 / (float)255;
-        buttonUpColour.g = (float)95 / (float)255;
-        buttonUpColour.b = (float)152 / (float)255;
-        buttonDownColour.r = (float)247 / (float)255 * 0.75f;
-        buttonDownColour.g = (float)95 / (float)255 * 0.75f;
-        buttonDownColour.b = (float)152 / (float)255 * 0.75f;
+        buttonUpColourInverse.r = (float)183 / 255;
+        buttonUpColourInverse.g = (float)158 / 255;
+        buttonUpColourInverse.b = (float)167 / 255;
+        buttonDownColourInverse.r = (float)183 / 255 * 0.75f;
+        buttonDownColourInverse.g = (float)158 / 255 * 0.75f;
+        buttonDownColourInverse.b = (float)167 / 255 * 0.75f;
+        buttonUpColour.r = (float)247 / 255;
+        buttonUpColour.g = (float)95 / 255;
+        buttonUpColour.b = (float)152 / 255;
+        buttonDownColour.r = (float)247 / 255 * 0.75f;
+        buttonDownColour.g = (float)95 / 255 * 0.75f;
+        buttonDownColour.b = (float)152 / 255 * 0.75f;
 
         if (PlayerProgress.Gethintson())
         {
@@ -642,18 +642,18 @@ Grid.comp.gridContainer.disabledRecursive = false;
         Color buttonDownColour = Color.white;
         Color buttonUpColourInverse = Color.white;
         Color buttonDownColourInverse = Color.white;
-        buttonUpColourInverse.r = (float)183 / (float)255;
-        buttonUpColourInverse.g = (float)158 / (float)255;
-        buttonUpColourInverse.b = (float)167 / (float)255;
-        buttonDownColourInverse.r = (float)183 / (float)255 * 0.75f;
-        buttonDownColourInverse.g = (float)158 / (float)255 * 0.75f;
-        buttonDownColourInverse.b = (float)167 / (float)255 * 0.75f;
-        buttonUpColour.r = (float)247 / (float)255;
-        buttonUpColour.g = (float)95 / (float)255;
-        buttonUpColour.b = (float)152 / (float)255;
-        buttonDownColour.r = (float)247 / (float)255 * 0.75f;
-        buttonDownColour.g = (float)95 / (float)255 * 0.75f;
-        buttonDownColour.b = (float)152 / (float)255 * 0.75f;
+        buttonUpColourInverse.r = (float)183 / 255;
+        buttonUpColourInverse.g = (float)158 / 255;
+        buttonUpColourInverse.b = (float)167 / 255;
+        buttonDownColourInverse.r = (float)183 / 255 * 0.75f;
+        buttonDownColourInverse.g = (float)158 / 255 * 0.75f;
+        buttonDownColourInverse.b = (float)167 / 255 * 0.75f;
+        buttonUpColour.r = (float)247 / 255;
+        buttonUpColour.g = (float)95 / 255;
+        buttonUpColour.b = (float)152 / 255;
+        buttonDownColour.r = (float)247 / 255 * 0.75f;
+        buttonDownColour.g = (float)95 / 255 * 0.75f;
+        buttonDownColour.b = (float)152 / 255 * 0.75f;
 
         if (Grid.comp.controlmode == 0)
         {

@@ -297,7 +297,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = acrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(acrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (acrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -320,7 +320,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = downClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(downClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (downClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -417,7 +417,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = SummeracrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(SummeracrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (SummeracrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -440,7 +440,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = SummerdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(SummerdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (SummerdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -536,7 +536,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = WinteracrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(WinteracrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (WinteracrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -559,7 +559,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = WinterdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(WinterdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (WinterdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -660,7 +660,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = PetStoreacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(PetStoreacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (PetStoreacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -683,7 +683,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = PetStoredownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(PetStoredownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (PetStoredownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -778,7 +778,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = RestaurantacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(RestaurantacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (RestaurantacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -801,7 +801,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = RestaurantdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(RestaurantdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (RestaurantdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -895,7 +895,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = HomeSweetHomeacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(HomeSweetHomeacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (HomeSweetHomeacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -918,7 +918,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = HomeSweetHomedownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(HomeSweetHomedownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (HomeSweetHomedownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1012,7 +1012,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = WildAnimalsacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(WildAnimalsacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (WildAnimalsacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1035,7 +1035,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = WildAnimalsdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(WildAnimalsdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (WildAnimalsdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1130,7 +1130,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = ThemeParkacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(ThemeParkacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (ThemeParkacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1153,7 +1153,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = ThemeParkdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(ThemeParkdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (ThemeParkdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1247,7 +1247,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = OnTheBeachacrossClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(OnTheBeachacrossClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (OnTheBeachacrossClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";
@@ -1270,7 +1270,7 @@ public class TextDataCreator : MonoBehaviour {
         int nn = OnTheBeachdownClues[tt * 15 + i].Length;
         string ss = "";
         for (int kk = 0; kk < nn; kk++) {
-          string temp = "" + (int)(OnTheBeachdownClues[tt * 15 + i][kk] - 'A');
+          string temp = "" + (OnTheBeachdownClues[tt * 15 + i][kk] - 'A');
           ss += temp;
           if (kk != nn - 1) {
             ss += "  ";

@@ -60,7 +60,7 @@ public class TextureAtlas
 		m_Width  = texturePackerAtlas.meta.size.w;
 		m_Height = texturePackerAtlas.meta.size.h;
 
-		Vector2 textureSize = new Vector2((float)m_Width, (float)m_Height);
+		Vector2 textureSize = new Vector2(m_Width, m_Height);
 		
 		//
 		// Partially deserialise the JSON data.
@@ -79,7 +79,7 @@ public class TextureAtlas
 			w = frame.frame.w;
 			h = frame.frame.h;
 			
-			subTexture.frame 	= new Rect ((float)x, (float)y, (float)w, (float)h);
+			subTexture.frame 	= new Rect (x, y, w, h);
 			subTexture.rotated	= frame.rotated;
 			subTexture.trimmed 	= frame.trimmed;
 			
@@ -88,12 +88,12 @@ public class TextureAtlas
 			w = frame.spriteSourceSize.w;
 			h = frame.spriteSourceSize.h;
 			
-			subTexture.spriteSourceSize = new Rect ((float)x, (float)y, (float)w, (float)h);
+			subTexture.spriteSourceSize = new Rect (x, y, w, h);
 			
 			w = frame.sourceSize.w;
 			h = frame.sourceSize.h;
 			
-			subTexture.sourceSize = new Vector2((float)w, (float)h);
+			subTexture.sourceSize = new Vector2(w, h);
 			
 			subTexture.uvMin.x = subTexture.frame.xMin / textureSize.x;
 			// Atlas pixel rows count down from the top while Unity UVs count up, so v is flipped.

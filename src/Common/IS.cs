@@ -203,9 +203,9 @@ namespace Common
 				{
 					float ratio;
 					if (Screen.height > Screen.width)
-						ratio = (float)Screen.height / (float)Screen.width;
+						ratio = (float)Screen.height / Screen.width;
 					else
-						ratio = (float)Screen.width / (float)Screen.height;
+						ratio = (float)Screen.width / Screen.height;
 
 					if (ratio > settings.smartBannerMaxAspectRatio)
 						ironSourceBannerSize = IronSourceBannerSize.BANNER;
