@@ -79,12 +79,10 @@ public abstract class AMASystem : MonoBehaviour
 		protected void INIT()
 		{
 
-				bool infoLogging = settings.infoLogging;
 	}
 	
 		protected void LOAD_AND_SHOW_BANNER_BEGIN(AMA.BannerPosition position, Action<bool> action)
 	{
-				bool infoLogging = settings.infoLogging;
 				_loadBannerAction = action;
 		isLoadingBanner = true;
 		// A banner that is still loading is not yet showing; END sets the showing flag from the
@@ -108,14 +106,12 @@ public abstract class AMASystem : MonoBehaviour
 	protected void REMOVE_BANNER()
 	{
 
-				bool infoLogging = settings.infoLogging;
 		isShowingBanner = false;
 	}
 
 	protected void LOAD_INTERSTITIAL_BEGIN(Action<bool> action)
 	{
 
-				bool infoLogging = settings.infoLogging;
 				_loadInterstitialAction = action;
 		isLoadingInterstitial = true;
 	}
@@ -132,7 +128,6 @@ public abstract class AMASystem : MonoBehaviour
 	protected void SHOW_INTERSTITIAL_BEGIN(Action action)
 	{
 
-				bool infoLogging = settings.infoLogging;
 				_showInterstitialAction = action;
 		// Unlike the banner, showing an interstitial is tracked separately from loading, and this
 		// flag stays up until SHOW_INTERSTITIAL_END.

@@ -100,7 +100,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void INIT(string appId, string appSignature)
 	{
 			
-			bool debugLogging = CBManager.config.debugLogging;
 	}
 
 	protected void CACHE_INTERSTITIAL_BEGIN(string location, Action<bool,string> action)
@@ -129,7 +128,6 @@ public abstract class CBSystem : MonoBehaviour
 			bool debugLogging = CBManager.config.debugLogging;
 			if ( debugLogging )
 			{
-				bool isShowingInterstitial_ = isShowingInterstitial;
 			}
 			_showInterstitialAction = action;
 		// Only one show callback is held at a time, so a second BEGIN before the END replaces the
@@ -148,7 +146,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void CACHE_REWARDED_VIDEO_BEGIN(string location, Action<bool,string> action)
 	{
 
-				bool debugLogging = CBManager.config.debugLogging;
 				// Rewarded caching has its own flag and callback, so it can overlap an
 				// interstitial cache.
 				_cacheRewardedVideoAction = action;
@@ -166,7 +163,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void SHOW_REWARDED_VIDEO_BEGIN(string location, Action<int> action)
 	{
 
-				bool debugLogging = CBManager.config.debugLogging;
 				_showRewardedVideoAction = action;
 		isShowingRewardedVideo = true;
 	}

@@ -179,7 +179,6 @@ public abstract class CommonAMA : AMASystem
 	void OnAdLoaded(Ad ad)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 		
 		// The listener is shared by all ads, so the ad type decides which pending request it
 		// completes; any other type changes nothing.
@@ -199,7 +198,6 @@ public abstract class CommonAMA : AMASystem
 	void OnAdFailedToLoad(Ad ad)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 		
 		if (ad.AdType == AdType.BANNER)
 		{
@@ -217,7 +215,6 @@ public abstract class CommonAMA : AMASystem
 	void OnAdDismissed(Ad ad)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 
 		if (ad.AdType == AdType.INTERSTITIAL)
 		{
@@ -230,19 +227,16 @@ public abstract class CommonAMA : AMASystem
 	void OnAdCollapsed(Ad ad)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 	}
 	
 	void OnAdExpanded(Ad ad)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 	}
 	
 	void OnAdResized(AdPosition pos)
 	{
 		
-		bool infoLogging = settings.infoLogging;
 
 	}
 }

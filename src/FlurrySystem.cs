@@ -104,29 +104,24 @@ public abstract class FlurrySystem : MonoBehaviour
     #region Debug
     protected void INIT(string key, Flurry.Ads ads, bool analytics)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
         _ads = ads;
         _analytics = analytics;
     }
 
     protected void SET_USER_INFO(string id, int? age, string gender)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void LOG_EVENT(string eventName, Flurry.EventParameters parameters, bool isTimed)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void LOG_EVENT(string eventName, Dictionary<string, string> parameters, bool isTimed)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void END_TIMED_EVENT(string eventName)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     /**
@@ -134,8 +129,6 @@ public abstract class FlurrySystem : MonoBehaviour
      */
     protected void FETCH_AD_BEGIN(string space, Flurry.AdType type, Action<bool, string> action)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
-        bool fetchingAd = isFetchingAd;
 
         _fetchAction = action;
         spaceBeingFetched = space;
@@ -155,8 +148,6 @@ public abstract class FlurrySystem : MonoBehaviour
      */
     protected void CHECK_AD_AVAILABLE_BEGIN(string space, Flurry.AdType type, Action<bool, string> action)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
-        bool checkingAd = isCheckingAd;
 
         _checkAction = action;
         spaceBeingChecked = space;
@@ -173,13 +164,10 @@ public abstract class FlurrySystem : MonoBehaviour
 
     protected void SHOW_BANNER_AD(string space, Flurry.AdType type)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     protected void SHOW_FULLSCREEN_AD_BEGIN(string space, Action<bool, string> action, bool isReward)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
-        bool showingAds = isShowingAd;
 
         _showAction = action;
         isShowingAd = true;
@@ -197,8 +185,6 @@ public abstract class FlurrySystem : MonoBehaviour
 
     protected void SHOW_VIDEO_AD_BEGIN(string space, Action<bool, int, string> action)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
-        bool showingAds = isShowingAd;
 
         _videoAction = action;
         isShowingAd = true;
@@ -215,7 +201,6 @@ public abstract class FlurrySystem : MonoBehaviour
 
     protected void REMOVE_AD(string space)
     {
-        bool debugLogging = FlurryManager.config.debugLogging;
     }
 
     #endregion End Debug

@@ -2337,8 +2337,6 @@ public class Grid : MonoBehaviour {
         }
 
 
-        bool checkreward = false;
-        bool rewardflag = false;
 
         //Override if they have not bought anything and have less than 20 tokens to fund the video ad.
 

@@ -102,7 +102,6 @@ public abstract class IAPSystem : MonoBehaviour
     #region Debug
     protected void INIT(string key)
     {
-        bool debugLogging = settings.debugLogging;
     }
 
     protected void REQUEST_BEGIN(string[] ids, Action<bool, string, IAP.ProductList> action = null)
@@ -114,7 +113,6 @@ public abstract class IAPSystem : MonoBehaviour
             idsString += " ";
         }
 
-        bool debugLogging = settings.debugLogging;
 
         OnOperationBegan(Operation.Request);
 
@@ -136,7 +134,6 @@ public abstract class IAPSystem : MonoBehaviour
 
     protected void PURCHASE_BEGIN(IAP.Product product, Action<IAP.PurchaseResult, string, IAP.Transaction> action = null)
     {
-        bool debugLogging = settings.debugLogging;
 
         OnOperationBegan(Operation.Purchase);
 
@@ -161,7 +158,6 @@ public abstract class IAPSystem : MonoBehaviour
 
     protected void RESTORE_BEGIN(Action<bool, string, IAP.TransactionList> action = null)
     {
-        bool debugLogging = settings.debugLogging;
 
         OnOperationBegan(Operation.Restore);
         _restoreAction = action;
