@@ -114,7 +114,7 @@ public partial class PlayerProgress
 
 	static public void setsuppressbanners(int val) { suppressbanners = val; }
 
-	static public void setReplayPuzzleOfferRewardCount(int val) { ReplayPuzzleOfferRewardCount = val; NeedtoSave |= 1; }
+	static public void setReplayPuzzleOfferRewardCount(int val) { ReplayPuzzleOfferRewardCount = val; NeedtoSave |= SAVESETTINGS; }
 
 	static public void setTapJoyPressed() { tapjoyhasbeenpressed = 1; }
 	public static int GetTapJoyPressed() { return tapjoyhasbeenpressed; }
@@ -580,7 +580,7 @@ public partial class PlayerProgress
 	static public void setshowngdpr()
 	{
 		showngdpr = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 
@@ -614,55 +614,55 @@ public partial class PlayerProgress
 	static public void SetPromoOrSocial(int val)
 	{
 		PromoOrSocial = val;
-		NeedtoSave |= 1;		
+		NeedtoSave |= SAVESETTINGS;		
 	}
 
 	static public void setstoredcontrolmethod(int val)
 	{
 		storedcontrolmode = val;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Settouchedhintorgoldengrid()
 	{
 		touchedhintorgoldengrid = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Settouchedpausebutton()
 	{
 		touchedpausebutton = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Settouchedprogressbutton()
 	{
 		touchedprogressbutton = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Settouchedtimebutton()
 	{
 		touchedtimebutton = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Setgivenfreecoinsflag()
 	{
 		givenfreecoinsflag = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void Setpromotedalternatecontrolsflag()
 	{
 		promotedalternatecontrolsflag = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -671,21 +671,21 @@ public partial class PlayerProgress
 	static public void Setshownnowplayafterdark()
 	{
 		shownnowplayafterdark = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void Setmapxscroll(int xscroll)
 	{
 		mapxscroll = xscroll;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void Setvisualstyle(int style)
 	{
 		visualstyle = style;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		if (style == 0)
 		{
 			Popup.comp.styletick.localPositionX = 0f;
@@ -728,7 +728,7 @@ public partial class PlayerProgress
 	static public void Sethintson(int onoff)
 	{
 		hintson = onoff;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -736,14 +736,14 @@ public partial class PlayerProgress
 	static public void Setlikedonfacebook(int onoff)
 	{
 		likedonfacebook = onoff;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void Setfollowedontwitter(int onoff)
 	{
 		followedontwitter = onoff;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -758,7 +758,7 @@ public partial class PlayerProgress
 		{
 			lifetimeIAPvalue +=num;
 		}
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		lastPurchasedIAPTier = num;
 	}
 	
@@ -766,7 +766,7 @@ public partial class PlayerProgress
 	{
 		System.DateTime thisst = System.DateTime.Now;
 		SpecialOffer1LastDateOffered = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -774,7 +774,7 @@ public partial class PlayerProgress
 	{
 		System.DateTime thisst = System.DateTime.Now;
 		SpecialOffer2LastDateOffered = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -782,7 +782,7 @@ public partial class PlayerProgress
 	{
 		System.DateTime thisst = System.DateTime.Now;
 		SpecialOffer3LastDateOffered = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -790,14 +790,14 @@ public partial class PlayerProgress
 	{
 		System.DateTime thisst = System.DateTime.Now;
 		SpecialOffer4LastDateOffered = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
 	static public void SetSpecialOfferTimeStamp(int num)
 	{
 		SpecialOfferTimeStamp = GetTimeStamp()+num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 	
@@ -805,7 +805,7 @@ public partial class PlayerProgress
 	{
 		CoinsOnSpecialOffer = 0;
 		TokensOnSpecialOffer = 0;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 
@@ -819,7 +819,7 @@ public partial class PlayerProgress
 	{
 		if (num < Coins) SetCoinsShowing(num);
 		Coins = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		Info.comp.UpDateVCText();
 	}
 
@@ -832,7 +832,7 @@ public partial class PlayerProgress
 	static public void SetNumTimesShownDoublerAdvert(int num)
 	{
 		NumTimesShownDoublerAdvert = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 	static public void GiveTokens(int num)
@@ -847,7 +847,7 @@ public partial class PlayerProgress
 	static public void AddToTapjoyTokensAwarded(int num)
 	{			
 		tapjoytokensawarded +=num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 	static public void SetTokens(int num)
@@ -859,7 +859,7 @@ public partial class PlayerProgress
 			CalcNewTokenTime();	
 			SetMainTimeSave();
 		}
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		Info.comp.UpDateTokenText();
 		
 		if (Tokens < 10)
@@ -889,68 +889,68 @@ public partial class PlayerProgress
 	static public void SetNumFreeTokensLeftForWatchingAdverts(int num)
 	{
 		NumFreeTokensLeftForWatchingAds = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 	static public void SetNumFreeCoinsLeftForWatchingAdverts(int num)
 	{
 		NumFreeCoinsLeftForWatchingAds = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 	static public void SetAdvertsWatchedCount(int num)
 	{
 		AdvertsWatchedCount = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 
 	}
 
 	static public void SetVideoAdvertStartPoint(int num)
 	{
 		VideoAdvertStartPoint = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetNumNumFacebookPosts(int num)
 	{
 		NumFacebookPosts = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetNumTwitterTweets(int num)
 	{
 		NumTwitterTweets = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetLastTapjoyAmount(int num)
 	{
 		LastTapjoyAmount = num;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetAskedAboutNotifications()
 	{
 		AskedAboutNotifications = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetCoinDoubler()
 	{
 		CoinDoubler = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
 	static public void SetNoAdverts()
 	{
 		NoAdverts = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		
 	}
 
@@ -958,13 +958,13 @@ public partial class PlayerProgress
 
 	static public void SetLastPlayDate(int num)
 	{
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		LastPlayDate = num;
 	}
 
 	static public void SetTodaysDayNum(int num)
 	{
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 		if (num > 5) num = 5;
 		if (num < 0) num = 0;
 		TodaysDayNum = num;
@@ -973,7 +973,7 @@ public partial class PlayerProgress
 
 	static public void SetMusicAndSfxVolume()
 	{
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 	static public int GetAchievementWon(int whichachievement)
@@ -985,7 +985,7 @@ public partial class PlayerProgress
 	{
 		if (AchievementsWon[whichachievement]==0)
 		{
-			NeedtoSave |= 2;
+			NeedtoSave |= SAVE_ACHIEVEMENTS;
 			AchievementsWon[whichachievement]=1;
 			LastAchievementWon = whichachievement;
 		}
@@ -1000,7 +1000,7 @@ public partial class PlayerProgress
 	{
 		if (HasPlayerBeatenQuests[qnum] != SAVEEVERYTHING)
 		{
-			NeedtoSave |= 4;
+			NeedtoSave |= SAVE_QUESTS;
 			HasPlayerBeatenQuests[qnum] = status;
 			LastQuestBeaten = qnum;
 		}
@@ -1015,7 +1015,7 @@ public partial class PlayerProgress
 	{
 		if (DoesPlayerOwnTrophies[tnum]==0)
 		{
-			NeedtoSave |= 8;
+			NeedtoSave |= SAVE_TROPHIES;
 			DoesPlayerOwnTrophies[tnum]=1;
 			LastTrophyFound = tnum;
 		}
@@ -1052,7 +1052,7 @@ public partial class PlayerProgress
 		NoMoreRateThisAppv1point4 = 1;
 		NoMoreRateThisAppv1point6 = 1;
 		NoMoreRateThisAppv2point1 = 1;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 
@@ -1065,7 +1065,7 @@ public partial class PlayerProgress
 		}
 		System.DateTime thisst = System.DateTime.Now;
 		DateOfLastCoinsPurchase = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 	static public void LogTokensPurchase(int num)
 	{
@@ -1076,19 +1076,19 @@ public partial class PlayerProgress
 		}
 		System.DateTime thisst = System.DateTime.Now;
 		DateOfLastTokensPurchase = 10000*thisst.Year+100*thisst.Month+thisst.Day;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 	
 	static public void IncreaseTotalRVsWatched()
 	{
 		totalRVsWatched ++;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 	
 	static public void IncreaseTotalDaysPlayed()
 	{
 		totaldaysplayed++;
-		NeedtoSave |= 1;
+		NeedtoSave |= SAVESETTINGS;
 	}
 
 

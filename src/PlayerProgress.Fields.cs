@@ -240,7 +240,7 @@ public partial class PlayerProgress
     public static void SetParisBought()
     {
         ParisBought = 1;
-        NeedtoSave |= 1;
+        NeedtoSave |= SAVESETTINGS;
 
     }
 

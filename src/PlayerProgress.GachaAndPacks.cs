@@ -1005,7 +1005,7 @@ public partial class PlayerProgress
                 }
             }
             whichgridtosave = Grid.comp.validGrids[0]; 
-            NeedtoSave |= 64; 
+            NeedtoSave |= SAVE_JUSTONEPUZZLE; 
 
         }
         if ( whichpack == 12)
@@ -1042,7 +1042,7 @@ public partial class PlayerProgress
             }
                          
              whichgridtosave = Grid.comp.validGrids[0]; 
-            NeedtoSave |= 64; 
+            NeedtoSave |= SAVE_JUSTONEPUZZLE; 
 
         }
 
@@ -1258,33 +1258,33 @@ public partial class PlayerProgress
     public static void SetRestaurantBought()
     {
         RestaurantBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
     public static void SetHomeSweetHomeBought()
     {
         HomeSweetHomeBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
 
     public static void SetWildAnimalsBought()
     {
         WildAnimalsBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
     public static void SetThemeParkBought()
     {
         ThemeParkBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
     public static void SetOnTheBeachBought()
     {
         OnTheBeachBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
     public static void SetNewYorkBought()
     {
         NewYorkBought = 1; 
-        NeedtoSave |= 1; 
+        NeedtoSave |= SAVESETTINGS; 
     }
 
 

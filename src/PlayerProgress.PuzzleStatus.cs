@@ -684,7 +684,7 @@ while (!recursive)
 if (needtosave)
 {
  SetMainTimeSave();
- NeedtoSave|=1;
+ NeedtoSave|=SAVESETTINGS;
  Info.comp.UpDateTokenText();
 }
 

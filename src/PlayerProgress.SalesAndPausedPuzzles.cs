@@ -621,7 +621,7 @@
 
 			}
 			whichgridtosave = Grid.comp.validGrids[0];
-			NeedtoSave|=64;
+			NeedtoSave|=SAVE_JUSTONEPUZZLE;
 		}
 		
 		public static void UpDateSaveForThisPuzzle( int puzzlenum) {
@@ -654,7 +654,7 @@
 				PausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==1) {
 				if (puzzlenum > 63)
@@ -667,7 +667,7 @@
 				SummerPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==2) {
@@ -681,7 +681,7 @@
 				WinterPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==3) {
@@ -696,7 +696,7 @@
 				AfterDarkPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==4) {
 				if (puzzlenum > 99)
@@ -709,7 +709,7 @@
 				PetStorePausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==5) {
@@ -723,7 +723,7 @@
 				RestaurantPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==7) {
@@ -737,7 +737,7 @@
 				HomeSweetHomePausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==8) {
@@ -751,7 +751,7 @@
 				WildAnimalsPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==9) {
@@ -765,7 +765,7 @@
 				ThemeParkPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			if (FrontEnd.comp.whichpuzzlepack ==10) {
@@ -779,7 +779,7 @@
 				OnTheBeachPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = (char) Grid.comp.pixelsonoff[i];
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			
@@ -808,7 +808,7 @@
 				NewYorkPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = data;
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 			
@@ -837,7 +837,7 @@
 				ParisPausedPuzzleLockedOnBoard[(puzzlenum*225)+i] = data;
 				}
 				whichgridtosave = Grid.comp.validGrids[0];
-				NeedtoSave|=64;
+				NeedtoSave|=SAVE_JUSTONEPUZZLE;
 				
 			}
 		}

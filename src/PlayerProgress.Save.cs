@@ -57,7 +57,7 @@ public partial class PlayerProgress
 		// goes to its own key. Adding a field here needs a matching key constant and a matching
 		// read elsewhere. A renamed key leaves the old stored value unreachable under the new
 		// name.
-		if ((NeedtoSave & 1) != 0) 
+		if ((NeedtoSave & SAVESETTINGS) != 0) 
 		{
 			PlayerPrefs.SetInt (s + EverythingOpen_PrefKey, EverythingOpen);
 			PlayerPrefs.SetInt (s + givenfreecoinsflag_PrefsKey, givenfreecoinsflag);
@@ -147,7 +147,7 @@ public partial class PlayerProgress
 		// Bit 2 stores the achievement array as one key per slot, named AchievementsWon_PrefsKey
 		// plus the index, so slot 7 goes under that key with "7" appended. AchievementsWon must
 		// hold at least MAXACHIEVEMENTS entries.
-		if ((NeedtoSave & 2) != 0) 
+		if ((NeedtoSave & SAVE_ACHIEVEMENTS) != 0) 
 		{
 			for (int i=0; i<MAXACHIEVEMENTS; i++) 
 			{
@@ -158,7 +158,7 @@ public partial class PlayerProgress
 		// Bit 4 stores quests the same way, but with a literal count of 100 rather than a named
 		// limit, so HasPlayerBeatenQuests needs at least 100 entries. A shorter array would throw
 		// partway through, leaving the earlier keys written and NeedtoSave still set.
-		if ((NeedtoSave & 4) != 0) 
+		if ((NeedtoSave & SAVE_QUESTS) != 0) 
 		{
 			for (int i=0; i<100; i++) 
 			{
@@ -167,7 +167,7 @@ public partial class PlayerProgress
 			}
 		}
 		// Bit 8 stores trophy ownership, one key per slot up to MAXTROPHIES.
-		if ((NeedtoSave & 8) != 0) 
+		if ((NeedtoSave & SAVE_TROPHIES) != 0) 
 		{
 			for (int i=0; i<MAXTROPHIES; i++) 
 			{
@@ -373,7 +373,7 @@ public partial class PlayerProgress
 		// flagging and saving, the grid is filed under the new pack. A pack number with no branch
 		// here, or an index outside that pack's bound, writes nothing for this bit, yet the bit is
 		// still cleared at the end.
-		if ((NeedtoSave & 64) != 0) 
+		if ((NeedtoSave & SAVE_JUSTONEPUZZLE) != 0) 
 		{
 			// Each branch checks the index against its own pack size before packing, so
 			// PreparePuzzleBitWise is only given indices inside that pack. Its second argument is
@@ -650,6 +650,6 @@ public partial class PlayerProgress
 		// written. A bit raised after this point, or an exception thrown above, leaves work
 		// pending for the next call.
 		forceprefssave = false;
-		NeedtoSave = 0;
+		NeedtoSave = NOSAVENEEDED;
 	}
 }
