@@ -125,7 +125,7 @@ public partial class PlayerProgress
     static public int GetNumberOfQuestsBeaten()
     {
         int num = 0;
-        for (int i = 0; i < 100; ++i)
+        for (int i = 0; i < MAXQUESTS; ++i)
         {
             if (HasPlayerBeatenQuests[i] == SAVEEVERYTHING)
             {
@@ -263,7 +263,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 1)
 		{
 			
-			for  (int i=0;i<64;i++)
+			for  (int i=0;i<MAXSUMMERPUZZLES;i++)
 			{
 				if (SummerPuzzleStatus[i] >= 2) num++;
 			}
@@ -273,7 +273,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 2)
 		{
 			
-			for  (int i=0;i<64;i++)
+			for  (int i=0;i<MAXWINTERPUZZLES;i++)
 			{
 				if (WinterPuzzleStatus[i] >= 2) num++;
 			}
@@ -293,7 +293,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 4)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXPETSTOREPUZZLES;i++)
 			{
 				if (PetStorePuzzleStatus[i] >= 2) num++;
 			}
@@ -303,7 +303,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 5)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXRESTAURANTPUZZLES;i++)
 			{
 				if (RestaurantPuzzleStatus[i] >= 2) num++;
 			}
@@ -313,7 +313,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 7)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXHOMESWEETHOMEPUZZLES;i++)
 			{
 				if (HomeSweetHomePuzzleStatus[i] >= 2) num++;
 			}
@@ -323,7 +323,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 8)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXWILDANIMALSPUZZLES;i++)
 			{
 				if (WildAnimalsPuzzleStatus[i] >= 2) num++;
 			}
@@ -333,7 +333,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 9)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXTHEMEPARKPUZZLES;i++)
 			{
 				if (ThemeParkPuzzleStatus[i] >= 2) num++;
 			}
@@ -343,7 +343,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 10)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXONTHEBEACHPUZZLES;i++)
 			{
 				if (OnTheBeachPuzzleStatus[i] >= 2) num++;
 			}
@@ -354,7 +354,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 11)
 		{
 			
-			for  (int i=0;i<225;i++)
+			for  (int i=0;i<MAXNEWYORKPUZZLES;i++)
 			{
 				if (NewYorkPuzzleStatus[i] >= 2) num++;
 			}
@@ -364,7 +364,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 12)
 		{
 			
-			for  (int i=0;i<225;i++)
+			for  (int i=0;i<MAXPARISPUZZLES;i++)
 			{
 				if (ParisPuzzleStatus[i] >= 2) num++;
 			}
@@ -393,7 +393,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 1)
 		{
 			
-			for  (int i=0;i<64;i++)
+			for  (int i=0;i<MAXSUMMERPUZZLES;i++)
 			{
 				if (SummerPuzzleStatus[i] != 0) num++;
 			}
@@ -403,7 +403,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 2)
 		{
 			
-			for  (int i=0;i<64;i++)
+			for  (int i=0;i<MAXWINTERPUZZLES;i++)
 			{
 				if (WinterPuzzleStatus[i] != 0) num++;
 			}
@@ -423,7 +423,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 4)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXPETSTOREPUZZLES;i++)
 			{
 				if (PetStorePuzzleStatus[i] != 0) num++;
 			}
@@ -433,7 +433,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 5)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXRESTAURANTPUZZLES;i++)
 			{
 				if (RestaurantPuzzleStatus[i] != 0) num++;
 			}
@@ -443,7 +443,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 7)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXHOMESWEETHOMEPUZZLES;i++)
 			{
 				if (HomeSweetHomePuzzleStatus[i] != 0) num++;
 			}
@@ -453,7 +453,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 8)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXWILDANIMALSPUZZLES;i++)
 			{
 				if (WildAnimalsPuzzleStatus[i] != 0) num++;
 			}
@@ -463,7 +463,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 9)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXTHEMEPARKPUZZLES;i++)
 			{
 				if (ThemeParkPuzzleStatus[i] != 0) num++;
 			}
@@ -473,7 +473,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 10)
 		{
 			
-			for  (int i=0;i<100;i++)
+			for  (int i=0;i<MAXONTHEBEACHPUZZLES;i++)
 			{
 				if (OnTheBeachPuzzleStatus[i] != 0) num++;
 			}
@@ -484,7 +484,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 11)
 		{
 			
-			for  (int i=0;i<225;i++)
+			for  (int i=0;i<MAXNEWYORKPUZZLES;i++)
 			{
 				if (NewYorkPuzzleStatus[i] != 0) num++;
 			}
@@ -494,7 +494,7 @@ public partial class PlayerProgress
 		if (FrontEnd.comp.whichpuzzlepack == 12)
 		{
 			
-			for  (int i=0;i<225;i++)
+			for  (int i=0;i<MAXPARISPUZZLES;i++)
 			{
 				if (ParisPuzzleStatus[i] != 0) num++;
 			}

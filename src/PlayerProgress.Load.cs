@@ -99,7 +99,7 @@ public partial class PlayerProgress {
 				AchievementsWon[loop]=PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++){
+			for(loop=0;loop<MAXQUESTS;loop++){
 				index = HasPlayerBeatenQuests_PrefsKey+loop;
 				HasPlayerBeatenQuests[loop]=PlayerPrefs.GetInt(prefix+index);
 			}
@@ -136,7 +136,7 @@ public partial class PlayerProgress {
 				MiniPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXSUMMERPUZZLES;loop++) {
 				index = SummerPuzzlesLocked_PrefsKey + loop; 		
 				SummerPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
@@ -145,7 +145,7 @@ public partial class PlayerProgress {
 			SummerPuzzlesLocked[8]=0;
 			SummerPuzzlesLocked[9]=0;
 
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXWINTERPUZZLES;loop++) {
 				index = WinterPuzzlesLocked_PrefsKey + loop; 		
 				WinterPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
@@ -164,94 +164,94 @@ public partial class PlayerProgress {
 				AfterDarkPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXPETSTOREPUZZLES;loop++) {
 				index = PetStorePuzzlesLocked_PrefsKey + loop; 		
 				PetStorePuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXRESTAURANTPUZZLES;loop++) {
 				index = RestaurantPuzzlesLocked_PrefsKey + loop; 		
 				RestaurantPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXHOMESWEETHOMEPUZZLES;loop++) {
 				index = HomeSweetHomePuzzlesLocked_PrefsKey + loop; 		
 				HomeSweetHomePuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXWILDANIMALSPUZZLES;loop++) {
 				index = WildAnimalsPuzzlesLocked_PrefsKey + loop; 		
 				WildAnimalsPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXTHEMEPARKPUZZLES;loop++) {
 				index = ThemeParkPuzzlesLocked_PrefsKey + loop; 		
 				ThemeParkPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXONTHEBEACHPUZZLES;loop++) {
 				index = OnTheBeachPuzzlesLocked_PrefsKey + loop; 		
 				OnTheBeachPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXNEWYORKPUZZLES;loop++) {
 				index = NewYorkPuzzlesLocked_PrefsKey + loop; 		
 				NewYorkPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXPARISPUZZLES;loop++) {
 				index = ParisPuzzlesLocked_PrefsKey + loop; 		
 				ParisPuzzlesLocked[loop] =PlayerPrefs.GetInt(prefix+index,1);
 			}
 
 
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXSUMMERPUZZLES;loop++) {
 				index = SummerPuzzleStatus_PrefsKey + loop; 		
 				SummerPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXWINTERPUZZLES;loop++) {
 				index = WinterPuzzleStatus_PrefsKey + loop; 		
 				WinterPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXPETSTOREPUZZLES;loop++) {
 				index = PetStorePuzzleStatus_PrefsKey + loop; 		
 				PetStorePuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXRESTAURANTPUZZLES;loop++) {
 				index = RestaurantPuzzleStatus_PrefsKey + loop; 		
 				RestaurantPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXHOMESWEETHOMEPUZZLES;loop++) {
 				index = HomeSweetHomePuzzleStatus_PrefsKey + loop; 		
 				HomeSweetHomePuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXWILDANIMALSPUZZLES;loop++) {
 				index = WildAnimalsPuzzleStatus_PrefsKey + loop; 		
 				WildAnimalsPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXTHEMEPARKPUZZLES;loop++) {
 				index = ThemeParkPuzzleStatus_PrefsKey + loop; 		
 				ThemeParkPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXONTHEBEACHPUZZLES;loop++) {
 				index = OnTheBeachPuzzleStatus_PrefsKey + loop; 		
 				OnTheBeachPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXNEWYORKPUZZLES;loop++) {
 				index = NewYorkPuzzleStatus_PrefsKey + loop; 		
 				NewYorkPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
 			
 	
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXPARISPUZZLES;loop++) {
 				index = ParisPuzzleStatus_PrefsKey + loop; 		
 				ParisPuzzleStatus[loop] =PlayerPrefs.GetInt(prefix+index);
 			}
@@ -374,7 +374,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXSUMMERPUZZLES;loop++) {
 				if (SummerPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+summergridbitwise_PrefKey+"A"+whichgridtosave;
@@ -411,7 +411,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<64;loop++) {
+			for(loop=0;loop<MAXWINTERPUZZLES;loop++) {
 				if (WinterPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+wintergridbitwise_PrefKey+"A"+whichgridtosave;
@@ -448,7 +448,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXPETSTOREPUZZLES;loop++) {
 				if (PetStorePuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+petstoregridbitwise_PrefKey+"A"+whichgridtosave;
@@ -485,7 +485,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXRESTAURANTPUZZLES;loop++) {
 				if (RestaurantPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+restaurantgridbitwise_PrefKey+"A"+whichgridtosave;
@@ -522,7 +522,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXHOMESWEETHOMEPUZZLES;loop++) {
 				if (HomeSweetHomePuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+homesweethomegridbitwise_PrefKey+"A"+whichgridtosave;
@@ -559,7 +559,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXWILDANIMALSPUZZLES;loop++) {
 				if (WildAnimalsPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+wildanimalsgridbitwise_PrefKey+"A"+whichgridtosave;
@@ -596,7 +596,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXTHEMEPARKPUZZLES;loop++) {
 				if (ThemeParkPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+themeparkgridbitwise_PrefKey+"A"+whichgridtosave;
@@ -633,7 +633,7 @@ public partial class PlayerProgress {
 				}
 			}
 			
-			for(loop=0;loop<100;loop++) {
+			for(loop=0;loop<MAXONTHEBEACHPUZZLES;loop++) {
 				if (OnTheBeachPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+onthebeachgridbitwise_PrefKey+"A"+whichgridtosave;
@@ -671,7 +671,7 @@ public partial class PlayerProgress {
 				}
 			}
 
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXNEWYORKPUZZLES;loop++) {
 				if (NewYorkPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+newyorkgridbitwise_PrefKey+"A"+whichgridtosave;
@@ -724,7 +724,7 @@ public partial class PlayerProgress {
 				}
 			}
 
-			for(loop=0;loop<225;loop++) {
+			for(loop=0;loop<MAXPARISPUZZLES;loop++) {
 				if (ParisPuzzleStatus[loop]==1) {
 					whichgridtosave = loop;
 					index = prefix+parisgridbitwise_PrefKey+"A"+whichgridtosave;

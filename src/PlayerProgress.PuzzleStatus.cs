@@ -897,7 +897,7 @@ int count=0;
 
 
      if (FrontEnd.comp.whichpuzzlepack == 1) {
-    for (int i=0;i<64;i++)
+    for (int i=0;i<MAXSUMMERPUZZLES;i++)
     {
           if (SummerPuzzlesLocked [i]!=1)
         {
@@ -907,7 +907,7 @@ int count=0;
     }
     
      if (FrontEnd.comp.whichpuzzlepack == 2) {
-    for (int i=0;i<64;i++)
+    for (int i=0;i<MAXWINTERPUZZLES;i++)
     {
           if (WinterPuzzlesLocked [i]!=1)
         {
@@ -927,7 +927,7 @@ int count=0;
     }
 
      if (FrontEnd.comp.whichpuzzlepack == 4) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXPETSTOREPUZZLES;i++)
     {
           if (PetStorePuzzlesLocked [i]!=1)
         {
@@ -936,7 +936,7 @@ int count=0;
     }
     }
      if (FrontEnd.comp.whichpuzzlepack == 5) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXRESTAURANTPUZZLES;i++)
     {
           if (RestaurantPuzzlesLocked [i]!=1)
         {
@@ -947,7 +947,7 @@ int count=0;
 
     
      if (FrontEnd.comp.whichpuzzlepack == 7) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXHOMESWEETHOMEPUZZLES;i++)
     {
           if (HomeSweetHomePuzzlesLocked [i]!=1)
         {
@@ -958,7 +958,7 @@ int count=0;
     }
     
          if (FrontEnd.comp.whichpuzzlepack == 8) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXWILDANIMALSPUZZLES;i++)
     {
           if (WildAnimalsPuzzlesLocked [i]!=1)
         {
@@ -969,7 +969,7 @@ int count=0;
     }
     
               if (FrontEnd.comp.whichpuzzlepack == 9) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXTHEMEPARKPUZZLES;i++)
     {
           if (ThemeParkPuzzlesLocked [i]!=1)
         {
@@ -980,7 +980,7 @@ int count=0;
     }
     
        if (FrontEnd.comp.whichpuzzlepack == 10) {
-    for (int i=0;i<100;i++)
+    for (int i=0;i<MAXONTHEBEACHPUZZLES;i++)
     {
           if (OnTheBeachPuzzlesLocked [i]!=1)
         {
@@ -991,7 +991,7 @@ int count=0;
     }
 
        if (FrontEnd.comp.whichpuzzlepack == 11) {
-    for (int i=0;i<225;i++)
+    for (int i=0;i<MAXNEWYORKPUZZLES;i++)
     {
           if (NewYorkPuzzlesLocked [i]!=1)
         {
@@ -1002,7 +1002,7 @@ int count=0;
     }
     
        if (FrontEnd.comp.whichpuzzlepack == 12) {
-    for (int i=0;i<225;i++)
+    for (int i=0;i<MAXPARISPUZZLES;i++)
     {
           if (ParisPuzzlesLocked [i]!=1)
         {

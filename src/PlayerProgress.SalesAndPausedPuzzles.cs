@@ -70,7 +70,7 @@
 			}
 			if (FrontEnd.comp.whichpuzzlepack==1)
 			{
-				for (int i=0;i<64;i++) {
+				for (int i=0;i<MAXSUMMERPUZZLES;i++) {
 					if (SummerPuzzlesLocked[i] != 1) {
 						if (SummerPuzzleStatus[i] != 2)
 						if (SummerPuzzleStatus[i] != 3) {
@@ -87,7 +87,7 @@
 				return true;
 			}
 			if (FrontEnd.comp.whichpuzzlepack==2) {
-				for (int i=0;i<64;i++) {
+				for (int i=0;i<MAXWINTERPUZZLES;i++) {
 					if (WinterPuzzlesLocked[i] != 1) {
 						if (WinterPuzzleStatus[i] != 2)
 						if (WinterPuzzleStatus[i] != 3) {
@@ -131,7 +131,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==4) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXPETSTOREPUZZLES;i++) {
 					if (PetStorePuzzlesLocked[i] != 1) {
 						if (PetStorePuzzleStatus[i] != 2)
 						if (PetStorePuzzleStatus[i] != 3) {
@@ -149,7 +149,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==5) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXRESTAURANTPUZZLES;i++) {
 					if (RestaurantPuzzlesLocked[i] != 1) {
 						if (RestaurantPuzzleStatus[i] != 2)
 						if (RestaurantPuzzleStatus[i] != 3) {
@@ -167,7 +167,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==7) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXHOMESWEETHOMEPUZZLES;i++) {
 					if (HomeSweetHomePuzzlesLocked[i] != 1) {
 						if (HomeSweetHomePuzzleStatus[i] != 2)
 						if (HomeSweetHomePuzzleStatus[i] != 3) {
@@ -185,7 +185,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==8) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXWILDANIMALSPUZZLES;i++) {
 					if (WildAnimalsPuzzlesLocked[i] != 1) {
 						if (WildAnimalsPuzzleStatus[i] != 2)
 						if (WildAnimalsPuzzleStatus[i] != 3) {
@@ -203,7 +203,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==9) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXTHEMEPARKPUZZLES;i++) {
 					if (ThemeParkPuzzlesLocked[i] != 1) {
 						if (ThemeParkPuzzleStatus[i] != 2)
 						if (ThemeParkPuzzleStatus[i] != 3) {
@@ -221,7 +221,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==10) {
-				for (int i=0;i<100;i++) {
+				for (int i=0;i<MAXONTHEBEACHPUZZLES;i++) {
 					if (OnTheBeachPuzzlesLocked[i] != 1) {
 						if (OnTheBeachPuzzleStatus[i] != 2)
 						if (OnTheBeachPuzzleStatus[i] != 3) {
@@ -239,7 +239,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==11) {
-				for (int i=0;i<225;i++) {
+				for (int i=0;i<MAXNEWYORKPUZZLES;i++) {
 					if (NewYorkPuzzlesLocked[i] != 1) {
 						if (NewYorkPuzzleStatus[i] != 2)
 						if (NewYorkPuzzleStatus[i] != 3) {
@@ -257,7 +257,7 @@
 			}
 			
 			if (FrontEnd.comp.whichpuzzlepack==12) {
-				for (int i=0;i<225;i++) {
+				for (int i=0;i<MAXPARISPUZZLES;i++) {
 					if (ParisPuzzlesLocked[i] != 1) {
 						if (ParisPuzzleStatus[i] != 2)
 						if (ParisPuzzleStatus[i] != 3) {

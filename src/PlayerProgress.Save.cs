@@ -160,7 +160,7 @@ public partial class PlayerProgress
 		// partway through, leaving the earlier keys written and NeedtoSave still set.
 		if ((NeedtoSave & SAVE_QUESTS) != 0) 
 		{
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXQUESTS; i++) 
 			{
 				string x = HasPlayerBeatenQuests_PrefsKey + i.ToString ();
 				PlayerPrefs.SetInt (s + x, HasPlayerBeatenQuests [i]);
@@ -209,22 +209,22 @@ public partial class PlayerProgress
 			// The Summer and Winter arrays are written with a literal 64, the same bound the grid
 			// block uses for packs 1 and 2.
 			x = s + SummerPuzzlesLocked_PrefsKey;
-			for (int i=0; i<64; i++) 
+			for (int i=0; i<MAXSUMMERPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), SummerPuzzlesLocked [i]);
 			}
 			x = s + SummerPuzzleStatus_PrefsKey;
-			for (int i=0; i<64; i++) 
+			for (int i=0; i<MAXSUMMERPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), SummerPuzzleStatus [i]);
 			}
 			x = s + WinterPuzzlesLocked_PrefsKey;
-			for (int i=0; i<64; i++) 
+			for (int i=0; i<MAXWINTERPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), WinterPuzzlesLocked [i]);
 			}
 			x = s + WinterPuzzleStatus_PrefsKey;
-			for (int i=0; i<64; i++) 
+			for (int i=0; i<MAXWINTERPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), WinterPuzzleStatus [i]);
 			}
@@ -241,84 +241,84 @@ public partial class PlayerProgress
 			// From here the pack arrays use a literal 100, matching the grid bound for packs 4, 5
 			// and 7 to 10. Each array must have at least that many entries.
 			x = s + PetStorePuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXPETSTOREPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), PetStorePuzzlesLocked [i]);
 			}
 			x = s + PetStorePuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXPETSTOREPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), PetStorePuzzleStatus [i]);
 			}
 			x = s + RestaurantPuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXRESTAURANTPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), RestaurantPuzzlesLocked [i]);
 			}
 			x = s + RestaurantPuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXRESTAURANTPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), RestaurantPuzzleStatus [i]);
 			}
 			x = s + HomeSweetHomePuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXHOMESWEETHOMEPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), HomeSweetHomePuzzlesLocked [i]);
 			}
 			x = s + HomeSweetHomePuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXHOMESWEETHOMEPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), HomeSweetHomePuzzleStatus [i]);
 			}
 			x = s + WildAnimalsPuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXWILDANIMALSPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), WildAnimalsPuzzlesLocked [i]);
 			}
 			x = s + WildAnimalsPuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXWILDANIMALSPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), WildAnimalsPuzzleStatus [i]);
 			}
 			x = s + ThemeParkPuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXTHEMEPARKPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), ThemeParkPuzzlesLocked [i]);
 			}
 			x = s + ThemeParkPuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXTHEMEPARKPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), ThemeParkPuzzleStatus [i]);
 			}
 			x = s + OnTheBeachPuzzlesLocked_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXONTHEBEACHPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), OnTheBeachPuzzlesLocked [i]);
 			}
 			x = s + OnTheBeachPuzzleStatus_PrefsKey;
-			for (int i=0; i<100; i++) 
+			for (int i=0; i<MAXONTHEBEACHPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), OnTheBeachPuzzleStatus [i]);
 			}
 			// New York and Paris hold 225 entries each, the largest packs. Their grids below are
 			// stored as 23 packed words instead of 15.
 			x = s + NewYorkPuzzlesLocked_PrefsKey;
-			for (int i=0; i<225; i++) 
+			for (int i=0; i<MAXNEWYORKPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), NewYorkPuzzlesLocked [i]);
 			}
 			x = s + NewYorkPuzzleStatus_PrefsKey;
-			for (int i=0; i<225; i++) 
+			for (int i=0; i<MAXNEWYORKPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), NewYorkPuzzleStatus [i]);
 			}
 			x = s + ParisPuzzlesLocked_PrefsKey;
-			for (int i=0; i<225; i++) 
+			for (int i=0; i<MAXPARISPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), ParisPuzzlesLocked [i]);
 			}
 			x = s + ParisPuzzleStatus_PrefsKey;
-			for (int i=0; i<225; i++) 
+			for (int i=0; i<MAXPARISPUZZLES; i++) 
 			{
 				PlayerPrefs.SetInt (x + i.ToString (), ParisPuzzleStatus [i]);
 			}
