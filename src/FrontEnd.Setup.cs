@@ -46,7 +46,7 @@ public partial class FrontEnd : MonoBehaviour
 			NavigationBarparis.hidden = true;
 		}
 		maingamePicture.hiddenRecursive = state;
-		int num = comp.whichpuzzlepack;
+		int previousPuzzlePack = comp.whichpuzzlepack;
 		comp.whichpuzzlepack = 0;
 		int numberOfSectionsCompleted = PlayerProgress.GetNumberOfSectionsCompleted();
 		if (numberOfSectionsCompleted >= 400 && !state)
@@ -59,18 +59,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		int textureIndex = 0;
 		int textureIndex2 = 0;
-		int num2 = numberOfSectionsCompleted;
-		if (num2 >= 100)
+		int mainRemainder = numberOfSectionsCompleted;
+		if (mainRemainder >= 100)
 		{
-			textureIndex = num2 / 100;
-			num2 -= textureIndex * 100;
+			textureIndex = mainRemainder / 100;
+			mainRemainder -= textureIndex * 100;
 		}
-		if (num2 >= 10)
+		if (mainRemainder >= 10)
 		{
-			textureIndex2 = num2 / 10;
-			num2 -= textureIndex2 * 10;
+			textureIndex2 = mainRemainder / 10;
+			mainRemainder -= textureIndex2 * 10;
 		}
-		int textureIndex3 = num2;
+		int textureIndex3 = mainRemainder;
 		mainmenuProgression100s.textureIndex = textureIndex;
 		mainmenuProgression10s.textureIndex = textureIndex2;
 		mainmenuProgression1s.textureIndex = textureIndex3;
@@ -100,17 +100,17 @@ public partial class FrontEnd : MonoBehaviour
 		{
 			summerComplete.hidden = true;
 		}
-		int num3 = 0;
-		int num4 = 0;
-		int num5 = numberOfSectionsCompleted2;
-		if (num5 >= 10)
+		int summerTens = 0;
+		int summerOnes = 0;
+		int summerRemainder = numberOfSectionsCompleted2;
+		if (summerRemainder >= 10)
 		{
-			num3 = num5 / 10;
-			num5 -= num3 * 10;
+			summerTens = summerRemainder / 10;
+			summerRemainder -= summerTens * 10;
 		}
-		num4 = num5;
-		summerProgression10s.textureIndex = num3;
-		summerProgression1s.textureIndex = num4;
+		summerOnes = summerRemainder;
+		summerProgression10s.textureIndex = summerTens;
+		summerProgression1s.textureIndex = summerOnes;
 		winterPicture.hiddenRecursive = state;
 		comp.whichpuzzlepack = 2;
 		int numberOfSectionsCompleted3 = PlayerProgress.GetNumberOfSectionsCompleted();
@@ -122,17 +122,17 @@ public partial class FrontEnd : MonoBehaviour
 		{
 			winterComplete.hidden = true;
 		}
-		int num6 = 0;
-		int num7 = 0;
-		int num8 = numberOfSectionsCompleted3;
-		if (num8 >= 10)
+		int winterTens = 0;
+		int winterOnes = 0;
+		int winterRemainder = numberOfSectionsCompleted3;
+		if (winterRemainder >= 10)
 		{
-			num6 = num8 / 10;
-			num8 -= num6 * 10;
+			winterTens = winterRemainder / 10;
+			winterRemainder -= winterTens * 10;
 		}
-		num7 = num8;
-		winterProgression10s.textureIndex = num6;
-		winterProgression1s.textureIndex = num7;
+		winterOnes = winterRemainder;
+		winterProgression10s.textureIndex = winterTens;
+		winterProgression1s.textureIndex = winterOnes;
 		afterdarkPicture.hiddenRecursive = state;
 		comp.whichpuzzlepack = 3;
 		int numberOfSectionsCompleted4 = PlayerProgress.GetNumberOfSectionsCompleted();
@@ -146,18 +146,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		int num9 = numberOfSectionsCompleted4;
-		if (num9 >= 100)
+		int packRemainder = numberOfSectionsCompleted4;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		afterdarkProgression100s.textureIndex = textureIndex;
 		afterdarkProgression10s.textureIndex = textureIndex2;
 		afterdarkProgression1s.textureIndex = textureIndex3;
@@ -174,18 +174,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted5;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted5;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		petstoreProgression100s.textureIndex = textureIndex;
 		petstoreProgression10s.textureIndex = textureIndex2;
 		petstoreProgression1s.textureIndex = textureIndex3;
@@ -202,18 +202,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted6;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted6;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		restaurantProgression100s.textureIndex = textureIndex;
 		restaurantProgression10s.textureIndex = textureIndex2;
 		restaurantProgression1s.textureIndex = textureIndex3;
@@ -230,18 +230,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted7;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted7;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		homesweethomeProgression100s.textureIndex = textureIndex;
 		homesweethomeProgression10s.textureIndex = textureIndex2;
 		homesweethomeProgression1s.textureIndex = textureIndex3;
@@ -258,18 +258,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted8;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted8;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		wildanimalsProgression100s.textureIndex = textureIndex;
 		wildanimalsProgression10s.textureIndex = textureIndex2;
 		wildanimalsProgression1s.textureIndex = textureIndex3;
@@ -286,18 +286,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted9;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted9;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		themeparkProgression100s.textureIndex = textureIndex;
 		themeparkProgression10s.textureIndex = textureIndex2;
 		themeparkProgression1s.textureIndex = textureIndex3;
@@ -314,18 +314,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted10;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted10;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		onthebeachProgression100s.textureIndex = textureIndex;
 		onthebeachProgression10s.textureIndex = textureIndex2;
 		onthebeachProgression1s.textureIndex = textureIndex3;
@@ -342,18 +342,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted11;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted11;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		newyorkProgression100s.textureIndex = textureIndex;
 		newyorkProgression10s.textureIndex = textureIndex2;
 		newyorkProgression1s.textureIndex = textureIndex3;
@@ -370,18 +370,18 @@ public partial class FrontEnd : MonoBehaviour
 		}
 		textureIndex = 0;
 		textureIndex2 = 0;
-		num9 = numberOfSectionsCompleted12;
-		if (num9 >= 100)
+		packRemainder = numberOfSectionsCompleted12;
+		if (packRemainder >= 100)
 		{
-			textureIndex = num9 / 100;
-			num9 -= textureIndex * 100;
+			textureIndex = packRemainder / 100;
+			packRemainder -= textureIndex * 100;
 		}
-		if (num9 >= 10)
+		if (packRemainder >= 10)
 		{
-			textureIndex2 = num9 / 10;
-			num9 -= textureIndex2 * 10;
+			textureIndex2 = packRemainder / 10;
+			packRemainder -= textureIndex2 * 10;
 		}
-		textureIndex3 = num9;
+		textureIndex3 = packRemainder;
 		parisProgression100s.textureIndex = textureIndex;
 		parisProgression10s.textureIndex = textureIndex2;
 		parisProgression1s.textureIndex = textureIndex3;
@@ -421,7 +421,7 @@ public partial class FrontEnd : MonoBehaviour
 		Color colour = (nuiMultiPicture2.colour = color11);
 		nuiMultiPicture.colour = colour;
 		xscroll = -returnxco;
-		comp.whichpuzzlepack = num;
+		comp.whichpuzzlepack = previousPuzzlePack;
 	}
 
 	public void setupStartMenu()
@@ -564,7 +564,7 @@ public partial class FrontEnd : MonoBehaviour
 		color2.b = 0.8666667f;
 		for (int i = 0; i < 18; i++)
 		{
-			int num = i;
+			int cardBackgroundIndex = i;
 			color.r = this.shadcols[i * 3] / 255f;
 			color.g = this.shadcols[i * 3 + 1] / 255f;
 			color.b = this.shadcols[i * 3 + 2] / 255f;
@@ -575,13 +575,13 @@ public partial class FrontEnd : MonoBehaviour
 			if (i != 0 && PlayerProgress.GetGachaSectionsBeaten(i - 1) == 0)
 			{
 				color = color2;
-				num += 18;
+				cardBackgroundIndex += 18;
 				this.CardGachaMachines[i].textureIndex = 48;
 				this.CardTokensCost10s[i].hidden = true;
 				this.CardTokensCost1s[i].hidden = true;
 				this.CardTokens[i].hidden = true;
 			}
-			this.CardBackgrounds[i].textureIndex = num;
+			this.CardBackgrounds[i].textureIndex = cardBackgroundIndex;
 			this.CardTitlesShadowText[i].colour = color;
 		}
 	}
@@ -744,10 +744,10 @@ public partial class FrontEnd : MonoBehaviour
 
 	public void SetpuzzleMapContainerHiddenRecursive(bool flag)
 	{
-		bool flag2 = false;
+		bool iconsActive = false;
 		if (!flag)
 		{
-			flag2 = true;
+			iconsActive = true;
 		}
 		if (this.whichpuzzlepack == 0 || this.whichpuzzlepack == 3)
 		{
@@ -759,7 +759,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					this.puzzleMapIconSprites[i].gameObject.SetActive(flag2);
+					this.puzzleMapIconSprites[i].gameObject.SetActive(iconsActive);
 				}
 			}
 		}
@@ -773,7 +773,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					this.puzzleMapIconSprites[j].gameObject.SetActive(flag2);
+					this.puzzleMapIconSprites[j].gameObject.SetActive(iconsActive);
 				}
 			}
 			for (int k = 64; k < 400; k++)
@@ -791,7 +791,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					this.puzzleMapIconSprites[l].gameObject.SetActive(flag2);
+					this.puzzleMapIconSprites[l].gameObject.SetActive(iconsActive);
 				}
 			}
 			for (int m = 225; m < 400; m++)
@@ -809,25 +809,25 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					this.puzzleMapIconSprites[n].gameObject.SetActive(flag2);
+					this.puzzleMapIconSprites[n].gameObject.SetActive(iconsActive);
 				}
 			}
-			for (int num = 100; num < 400; num++)
+			for (int iconIndex = 100; iconIndex < 400; iconIndex++)
 			{
-				this.puzzleMapIconSprites[num].gameObject.SetActive(false);
+				this.puzzleMapIconSprites[iconIndex].gameObject.SetActive(false);
 			}
 		}
-		bool flag3 = flag;
+		bool cluesHidden = flag;
 		if (Grid.comp.viewModeAim == 1f)
 		{
-			flag3 = true;
+			cluesHidden = true;
 		}
 		if (Grid.comp.acrosscluetext[0] != null)
 		{
-			for (int num2 = 0; num2 < 15; num2++)
+			for (int clueIndex = 0; clueIndex < 15; clueIndex++)
 			{
-				Grid.comp.acrosscluetext[num2].hiddenRecursive = flag3;
-				Grid.comp.downcluetext[num2].hiddenRecursive = flag3;
+				Grid.comp.acrosscluetext[clueIndex].hiddenRecursive = cluesHidden;
+				Grid.comp.downcluetext[clueIndex].hiddenRecursive = cluesHidden;
 			}
 		}
 	}
@@ -846,9 +846,9 @@ public partial class FrontEnd : MonoBehaviour
 			maingamePicture.colour = Color.white;
 			LockedPopup.hiddenRecursive = false;
 			LockedPopupText.text = Supersonic.TextHandler.GetString("PCcompletetutorialMess");
-			float num = 0f;
-			LockedPopupPadlockprogress.localPositionX = 1f - 54f * (1f - num);
-			LockedPopupPadlockprogress.scale = new Vector2(3f * num, 3f);
+			float lockProgress = 0f;
+			LockedPopupPadlockprogress.localPositionX = 1f - 54f * (1f - lockProgress);
+			LockedPopupPadlockprogress.scale = new Vector2(3f * lockProgress, 3f);
 			frontendtouch.disabledRecursive = true;
 			return;
 		}
@@ -863,9 +863,9 @@ public partial class FrontEnd : MonoBehaviour
 		Grid.comp.AdjustVisualStyle();
 		Grid.comp.gridX = PlayerProgress.firstpuzzleX * 9;
 		Grid.comp.gridY = PlayerProgress.firstpuzzleY * 9;
-		int num2 = (int)Grid.comp.gridX / 13;
-		int num3 = (int)Grid.comp.gridY / 13;
-		Grid.comp.validGrids[0] = num3 * 20 + num2;
+		int sectionX = (int)Grid.comp.gridX / 13;
+		int sectionY = (int)Grid.comp.gridY / 13;
+		Grid.comp.validGrids[0] = sectionY * 20 + sectionX;
 		Grid.comp.mapzoomModeAim = 0f;
 		Grid.comp.mapzoomModeTimer = 5f;
 		Grid.comp.updateValidGrids();
@@ -890,16 +890,16 @@ public partial class FrontEnd : MonoBehaviour
 			comp.puzzleBackgroundContainer.hiddenRecursive = true;
 			Grid.comp.SetMapMode();
 			this.SetpuzzleMapContainerHiddenRecursive(false);
-			bool flag = false;
+			bool saleOrOfferActive = false;
 			if (Exchange.comp.AreCoinsOnSale() || Exchange.comp.AreTokensOnSale())
 			{
-				flag = true;
+				saleOrOfferActive = true;
 			}
 			if (Exchange.comp.AreCoinsOnSpecialOffer() || Exchange.comp.AreTokensOnSpecialOffer())
 			{
-				flag = true;
+				saleOrOfferActive = true;
 			}
-			if (flag)
+			if (saleOrOfferActive)
 			{
 				Info.comp.pauseButton.hiddenRecursive = true;
 				Info.comp.salepauseButton.hiddenRecursive = false;

@@ -84,10 +84,10 @@ public class Info : MonoBehaviour
             this.tophudonoffaim = 0.0f;
         }
 
-        float num1 = Time.deltaTime * 8f;
+        float hudSlideStep = Time.deltaTime * 8f;
         if ((double)this.tophudonoff < this.tophudonoffaim)
         {
-            this.tophudonoff += num1;
+            this.tophudonoff += hudSlideStep;
             if ((double)this.tophudonoff > this.tophudonoffaim)
             {
                 this.tophudonoff = this.tophudonoffaim;
@@ -96,7 +96,7 @@ public class Info : MonoBehaviour
 
         if ((double)this.tophudonoff > this.tophudonoffaim)
         {
-            this.tophudonoff -= num1;
+            this.tophudonoff -= hudSlideStep;
             if ((double)this.tophudonoff < this.tophudonoffaim)
             {
                 this.tophudonoff = this.tophudonoffaim;
@@ -105,7 +105,7 @@ public class Info : MonoBehaviour
 
         if ((double)this.bottomhudonoff < this.bottomhudonoffaim)
         {
-            this.bottomhudonoff += num1;
+            this.bottomhudonoff += hudSlideStep;
             if ((double)this.bottomhudonoff > this.bottomhudonoffaim)
             {
                 this.bottomhudonoff = this.bottomhudonoffaim;
@@ -114,25 +114,25 @@ public class Info : MonoBehaviour
 
         if ((double)this.bottomhudonoff > this.bottomhudonoffaim)
         {
-            this.bottomhudonoff -= num1;
+            this.bottomhudonoff -= hudSlideStep;
             if ((double)this.bottomhudonoff < this.bottomhudonoffaim)
             {
                 this.bottomhudonoff = this.bottomhudonoffaim;
             }
         }
 
-        float num2 = -440f - (1f - this.bottomhudonoff) * 400f;
+        float bottomHudY = -440f - (1f - this.bottomhudonoff) * 400f;
         if (FrontEnd.comp.whichpuzzlepack == 11 || FrontEnd.comp.whichpuzzlepack == 12)
         {
             int gridNumberOfColours = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
             for (int index = 0; index < gridNumberOfColours; ++index)
-                Info.comp.ColourButtons[index].localPositionY = num2;
+                Info.comp.ColourButtons[index].localPositionY = bottomHudY;
         }
 
-        this.XButton.localPositionY = this.FullButton.localPositionY = this.RevealButton.localPositionY = num2;
-        this.AnchorButton.localPositionY = num2;
-        this.AnchorButtonPinned.localPositionY = num2;
-        this.HUDtick.localPositionY = num2 - 38f;
+        this.XButton.localPositionY = this.FullButton.localPositionY = this.RevealButton.localPositionY = bottomHudY;
+        this.AnchorButton.localPositionY = bottomHudY;
+        this.AnchorButtonPinned.localPositionY = bottomHudY;
+        this.HUDtick.localPositionY = bottomHudY - 38f;
         if (Grid.comp.controlmode == 1 && Grid.comp.doingTutorial == 0)
         {
             if (Grid.comp.controlmode1subcontrol == 1)
@@ -158,63 +158,63 @@ public class Info : MonoBehaviour
             {
                 int gridNumberOfColours1 = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
                 float x = -290f;
-                float num3 = 82f;
-                float num4 = 0.48f;
+                float buttonSpacing = 82f;
+                float buttonScaleSize = 0.48f;
                 if (gridNumberOfColours1 == 5)
                 {
                     x = -288f;
-                    num3 = 96f;
-                    num4 = 0.55f;
+                    buttonSpacing = 96f;
+                    buttonScaleSize = 0.55f;
                 }
 
                 if (gridNumberOfColours1 == 4)
                 {
                     x = -280f;
-                    num3 = 112f;
-                    num4 = 0.625f;
+                    buttonSpacing = 112f;
+                    buttonScaleSize = 0.625f;
                 }
 
                 if (gridNumberOfColours1 == 3)
                 {
                     x = -260f;
-                    num3 = 130f;
-                    num4 = 0.7f;
+                    buttonSpacing = 130f;
+                    buttonScaleSize = 0.7f;
                 }
 
                 if (gridNumberOfColours1 == 2)
                 {
                     x = -195f;
-                    num3 = 130f;
-                    num4 = 0.7f;
+                    buttonSpacing = 130f;
+                    buttonScaleSize = 0.7f;
                 }
 
                 if (gridNumberOfColours1 == 1)
                 {
                     x = -130f;
-                    num3 = 130f;
-                    num4 = 0.7f;
+                    buttonSpacing = 130f;
+                    buttonScaleSize = 0.7f;
                 }
 
-                Vector2 vector2_1;
-                vector2_1.x = num4;
-                vector2_1.y = num4;
+                Vector2 buttonScale;
+                buttonScale.x = buttonScaleSize;
+                buttonScale.y = buttonScaleSize;
                 this.AnchorButton.localPositionX = x;
                 this.AnchorButtonPinned.localPositionX = x;
-                this.AnchorButton.scale = vector2_1;
-                this.AnchorButtonPinned.scale = vector2_1;
-                this.AnchorButtonPinnedTick.scale = vector2_1;
-                float num5 = x + num3;
+                this.AnchorButton.scale = buttonScale;
+                this.AnchorButtonPinned.scale = buttonScale;
+                this.AnchorButtonPinnedTick.scale = buttonScale;
+                float colourButtonX = x + buttonSpacing;
                 for (int index = 0; index < gridNumberOfColours1; ++index)
                 {
-                    Info.comp.ColourButtons[index].localPositionX = num5;
-                    Info.comp.ColourButtons[index].scale = vector2_1;
-                    Info.comp.ColourButtonsFront[index].scale = vector2_1;
-                    num5 += num3;
+                    Info.comp.ColourButtons[index].localPositionX = colourButtonX;
+                    Info.comp.ColourButtons[index].scale = buttonScale;
+                    Info.comp.ColourButtonsFront[index].scale = buttonScale;
+                    colourButtonX += buttonSpacing;
                 }
 
-                this.XButton.localPositionX = num5;
-                this.XButton.scale = vector2_1;
-                this.HUDtick.scale = vector2_1;
+                this.XButton.localPositionX = colourButtonX;
+                this.XButton.scale = buttonScale;
+                this.HUDtick.scale = buttonScale;
 
                 if (!blackwhitemode)
                 {
@@ -228,12 +228,12 @@ public class Info : MonoBehaviour
             }
             else
             {
-                Vector2 vector2_2 = new Vector2(0.7f, 0.7f);
-                this.HUDtick.scale = vector2_2;
-                this.XButton.scale = vector2_2;
-                this.AnchorButtonPinnedTick.scale = vector2_2;
-                this.AnchorButtonPinned.scale = vector2_2;
-                this.AnchorButton.scale = vector2_2;
+                Vector2 defaultButtonScale = new Vector2(0.7f, 0.7f);
+                this.HUDtick.scale = defaultButtonScale;
+                this.XButton.scale = defaultButtonScale;
+                this.AnchorButtonPinnedTick.scale = defaultButtonScale;
+                this.AnchorButtonPinned.scale = defaultButtonScale;
+                this.AnchorButton.scale = defaultButtonScale;
                 this.AnchorButton.localPositionX = -130f;
                 this.AnchorButtonPinned.localPositionX = -130f;
                 this.FullButton.localPositionX = 0.0f;
@@ -254,57 +254,57 @@ public class Info : MonoBehaviour
         {
             int gridNumberOfColours1 = TextDataCreator.comp.GetNumberOfColoursInPuzzle(Grid.comp.validGrids[0]);
             float x = -288f;
-            float num3 = 96f;
-            float num4 = 0.55f;
+            float buttonSpacing = 96f;
+            float buttonScaleSize = 0.55f;
             if (gridNumberOfColours1 == 5)
             {
                 x = -280f;
-                num3 = 112f;
-                num4 = 0.625f;
+                buttonSpacing = 112f;
+                buttonScaleSize = 0.625f;
             }
 
             if (gridNumberOfColours1 == 4)
             {
                 x = -260f;
-                num3 = 130f;
-                num4 = 0.7f;
+                buttonSpacing = 130f;
+                buttonScaleSize = 0.7f;
             }
 
             if (gridNumberOfColours1 == 3)
             {
                 x = -195f;
-                num3 = 130f;
-                num4 = 0.7f;
+                buttonSpacing = 130f;
+                buttonScaleSize = 0.7f;
             }
 
             if (gridNumberOfColours1 == 2)
             {
                 x = -130f;
-                num3 = 130f;
-                num4 = 0.7f;
+                buttonSpacing = 130f;
+                buttonScaleSize = 0.7f;
             }
 
             if (gridNumberOfColours1 == 1)
             {
                 x = -65f;
-                num3 = 130f;
-                num4 = 0.7f;
+                buttonSpacing = 130f;
+                buttonScaleSize = 0.7f;
             }
 
-            Vector2 vector2_1;
-            vector2_1.x = num4;
-            vector2_1.y = num4;
+            Vector2 buttonScale;
+            buttonScale.x = buttonScaleSize;
+            buttonScale.y = buttonScaleSize;
             for (int index = 0; index < gridNumberOfColours1; ++index)
             {
                 Info.comp.ColourButtons[index].localPositionX = x;
-                Info.comp.ColourButtons[index].scale = vector2_1;
-                Info.comp.ColourButtonsFront[index].scale = vector2_1;
-                x += num3;
+                Info.comp.ColourButtons[index].scale = buttonScale;
+                Info.comp.ColourButtonsFront[index].scale = buttonScale;
+                x += buttonSpacing;
             }
 
             this.XButton.localPositionX = x;
-            this.XButton.scale = vector2_1;
-            this.HUDtick.scale = vector2_1;
+            this.XButton.scale = buttonScale;
+            this.HUDtick.scale = buttonScale;
 
             if (!blackwhitemode)
             {
@@ -317,9 +317,9 @@ public class Info : MonoBehaviour
         }
         else
         {
-            Vector2 vector2_2 = new Vector2(0.7f, 0.7f);
-            this.HUDtick.scale = vector2_2;
-            this.XButton.scale = vector2_2;
+            Vector2 defaultButtonScale = new Vector2(0.7f, 0.7f);
+            this.HUDtick.scale = defaultButtonScale;
+            this.XButton.scale = defaultButtonScale;
             this.FullButton.localPositionX = -65f;
             this.XButton.localPositionX = 65f;
             if (!blackwhitemode)
@@ -334,24 +334,24 @@ public class Info : MonoBehaviour
             this.RevealButton.localPositionX = 195f;
         }
 
-        float num6 = 200f;
-        float num7 = 0.666667f / Example.comp.referenceCamera.aspect;
-        if ((double)num7 > 1.01)
+        float revealButtonY = 200f;
+        float aspectFactor = 0.666667f / Example.comp.referenceCamera.aspect;
+        if ((double)aspectFactor > 1.01)
         {
-            double num8 = ((double)num7 - 1.0) / 7.0;
-            num7 = (float)(num8 + 1.0);
-            num7 -= 0.888f;
-            num6 += num7 * 140f;
+            double aspectExcess = ((double)aspectFactor - 1.0) / 7.0;
+            aspectFactor = (float)(aspectExcess + 1.0);
+            aspectFactor -= 0.888f;
+            revealButtonY += aspectFactor * 140f;
         }
         else
         {
-            num7 -= 0.888f;
-            num6 += num7 * 160f;
+            aspectFactor -= 0.888f;
+            revealButtonY += aspectFactor * 160f;
         }
 
 
         this.RevealButton.localPositionX = -244f;
-        this.RevealButton.localPositionY = num6;
+        this.RevealButton.localPositionY = revealButtonY;
 
         if (Grid.comp.viewModeAim == 1.0)
         {
@@ -359,29 +359,29 @@ public class Info : MonoBehaviour
             this.tophudonoffaim = 1f;
         }
 
-        float num9 = 400f;
+        float headingsBarTravel = 400f;
         if (Grid.comp.viewModeAim == 0.0 && Grid.comp.doingTutorial == 1)
         {
             this.RevealButton.hiddenRecursive = true;
             this.MapOfferBarBanner.hiddenRecursive = true;
         }
 
-        float num11 = (float)((1.0 - this.tophudonoff) * (double)num9);
-        this.MoveHeadingsBar(num11);
+        float headingsBarY = (float)((1.0 - this.tophudonoff) * (double)headingsBarTravel);
+        this.MoveHeadingsBar(headingsBarY);
         Color white = Color.white;
-        int num12 = (int)((double)Time.time * 32.0);
-        int num13 = num12 + 16 & 96;
-        int num14 = num12 & 31;
-        if (num14 > 15)
+        int pulseTick = (int)((double)Time.time * 32.0);
+        int blinkPhase = pulseTick + 16 & 96;
+        int pulseTriangle = pulseTick & 31;
+        if (pulseTriangle > 15)
         {
-            num14 = 31 - num14;
+            pulseTriangle = 31 - pulseTriangle;
         }
 
-        float num15 = num14 / 24f;
-        float num16 = num15 + 0.33f;
-        white.r = num16;
-        white.g = num16;
-        white.b = num16;
+        float pulseFraction = pulseTriangle / 24f;
+        float pulseBrightness = pulseFraction + 0.33f;
+        white.r = pulseBrightness;
+        white.g = pulseBrightness;
+        white.b = pulseBrightness;
         if (Info.flashPause)
         {
             this.pauseButton.upColour = white;
@@ -389,11 +389,11 @@ public class Info : MonoBehaviour
         else
             this.pauseButton.upColour = Color.white;
 
-        float num17 = Mathf.Sin(Time.time * 5f);
-        float num18 = num17 * 8f;
+        float swingSine = Mathf.Sin(Time.time * 5f);
+        float tagRotation = swingSine * 8f;
 
-        salepauseButtonText.localRotation = num18;
-        Popup.comp.specialoffertag.localRotation = num18;
+        salepauseButtonText.localRotation = tagRotation;
+        Popup.comp.specialoffertag.localRotation = tagRotation;
 
         if (Grid.comp.viewModeAim == 1.0)
         {
@@ -441,26 +441,26 @@ public class Info : MonoBehaviour
             {
                 int timeToEnd = PlayerProgress.SpecialOfferTimeStamp;
                 int timeStamp = PlayerProgress.GetTimeStamp();
-                int num22 = timeToEnd - timeStamp;
-                Info.comp.MapOfferBartokenstimetext.text = PlayerProgress.makeatimestring(num22);
+                int secondsLeft = timeToEnd - timeStamp;
+                Info.comp.MapOfferBartokenstimetext.text = PlayerProgress.makeatimestring(secondsLeft);
                 int tokensBonusPercentage = Exchange.comp.GetTokensBonusPercentage();
                 Info.comp.MapOfferBartokensTagtext.text = "+" + tokensBonusPercentage + "%";
-                Info.comp.MapOfferBartokensTag.localRotation = num18;
+                Info.comp.MapOfferBartokensTag.localRotation = tagRotation;
             }
 
             if (Exchange.comp.AreCoinsOnSpecialOffer())
             {
                 int timeToEnd = PlayerProgress.SpecialOfferTimeStamp;
                 int timeStamp = PlayerProgress.GetTimeStamp();
-                int num22 = timeToEnd - timeStamp;
-                Info.comp.MapOfferBarcoinstimetext.text = PlayerProgress.makeatimestring(num22);
+                int secondsLeft = timeToEnd - timeStamp;
+                Info.comp.MapOfferBarcoinstimetext.text = PlayerProgress.makeatimestring(secondsLeft);
                 int coinsBonusPercentage = Exchange.comp.GetCoinsBonusPercentage();
                 Info.comp.MapOfferBarcoinsTagtext.text = "+" + coinsBonusPercentage + "%";
-                Info.comp.MapOfferBarcoinsTag.localRotation = num18;
+                Info.comp.MapOfferBarcoinsTag.localRotation = tagRotation;
             }
         }
 
-        if (PlayerProgress.GetTokens() < 1 && num13 == 0)
+        if (PlayerProgress.GetTokens() < 1 && blinkPhase == 0)
         {
             this.tokensText.colour = white;
         }
@@ -469,7 +469,7 @@ public class Info : MonoBehaviour
             this.tokensText.colour = Grid.hudtextcol;
         }
 
-        if (PlayerProgress.GetCoins() < 100 && num13 == 0)
+        if (PlayerProgress.GetCoins() < 100 && blinkPhase == 0)
         {
             this.vcText.colour = white;
         }
@@ -485,14 +485,14 @@ public class Info : MonoBehaviour
         this.vcText2.hiddenRecursive = false;
         this.tokensText.hiddenRecursive = false;
         NuiButton nuiButton1 = this.salepauseButton;
-        float num23 = this.pauseButton.localPositionX = 251f;
-        nuiButton1.localPositionX = num23;
+        float pauseButtonX = this.pauseButton.localPositionX = 251f;
+        nuiButton1.localPositionX = pauseButtonX;
         NuiText nuiText = this.progressText;
         NuiButton nuiPicture = Grid.comp.progressbackground;
-        float num24 = 84;
-        nuiPicture.localPositionX = num24;
-        double num25 = (double) num24;
-        nuiText.localPositionX = (float) num25;
+        float progressX = 84;
+        nuiPicture.localPositionX = progressX;
+        double progressXDouble = (double) progressX;
+        nuiText.localPositionX = (float) progressXDouble;
     }
 
     public void CreateInfo(NuiControlRenderer fontRenderer, NuiRoot root)
@@ -507,10 +507,10 @@ public class Info : MonoBehaviour
         this.bottomhudonoffaim = 0.0f;
         this.topTouchButtonsContainer = NuiContainer.Create("topTouchButtonsContainer", new Vector2(0.0f, 0.0f));
         this.topTouchButtonsContainer.parent = root;
-        float num1 = 0.0f;
-        float num2 = 211f;
-        float num3 = 371f;
-        this.pauseButton = NuiButton.Create("pauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
+        float depth = 0.0f;
+        float pauseButtonX = 211f;
+        float buttonY = 371f;
+        this.pauseButton = NuiButton.Create("pauseButton", Example.comp.mainBlendRenderer, new Vector2(pauseButtonX, buttonY), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", depth);
         this.pauseButton.parent = root;
         this.pauseButton.onTouchEnded += ((a, b) =>
         {
@@ -532,7 +532,7 @@ public class Info : MonoBehaviour
         });
         this.topTouchButtonsContainer.lockedRecursive = true;
         this.pauseButton.lockedRecursive = true;
-        this.salepauseButton = NuiButton.Create("salepauseButton", Example.comp.mainBlendRenderer, new Vector2(num2, num3), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", num1);
+        this.salepauseButton = NuiButton.Create("salepauseButton", Example.comp.mainBlendRenderer, new Vector2(pauseButtonX, buttonY), "Hud_Options_An.png", "Hud_Options_Ap.png", "Hud_Options_An.png", depth);
         this.salepauseButton.parent = root;
         this.salepauseButton.onTouchEnded += ((a, b) =>
         {
@@ -558,10 +558,10 @@ public class Info : MonoBehaviour
         this.salepauseButtonText.parent = this.salepauseButton;
         this.salepauseButtonText.lineSpacingScale = 0.9f;
         this.salepauseButtonText.text = Supersonic.TextHandler.GetString("saleMess");
-        num1 = 0.0f;
-        num3 = -440f;
-        float num5 = -65f;
-        this.FullButton = NuiButton.Create("FullButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
+        depth = 0.0f;
+        buttonY = -440f;
+        float buttonX = -65f;
+        this.FullButton = NuiButton.Create("FullButton", Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", depth);
         this.FullButton.parent = root;
         this.FullButton.onTouchEnded += ((a, b) => this.FullButtonPressedAction());
         Color black = Color.black;
@@ -570,29 +570,29 @@ public class Info : MonoBehaviour
         black.b = 0.05f;
         this.FullButton.upColour = black;
         this.FullButton.downColour = Color.gray;
-        this.FullButtonFront = NuiPicture.Create("FullButtonFront", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
+        this.FullButtonFront = NuiPicture.Create("FullButtonFront", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", depth);
         this.FullButtonFront.parent = this.FullButton;
         this.FullButtonFront.colour = Color.white;
         this.FullButton.scale = new Vector2(0.7f, 0.7f);
         this.FullButtonFront.scale = new Vector2(0.7f, 0.7f);
-        num5 = 65f;
-        this.XButton = NuiButton.Create("XButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD X Bn.png", "Button HUD X Bp.png", "Button HUD X Bn.png", num1);
+        buttonX = 65f;
+        this.XButton = NuiButton.Create("XButton", Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Button HUD X Bn.png", "Button HUD X Bp.png", "Button HUD X Bn.png", depth);
         this.XButton.scale = new Vector2(0.7f, 0.7f);
         this.XButton.parent = root;
         this.XButton.onTouchEnded += ((a, b) => this.XButtonPressedAction());
-        num5 = -65f;
+        buttonX = -65f;
         for (int index = 0; index < 6; ++index)
         {
-            this.ColourButtons[index] = NuiButton.Create("ColourButtons" + index, Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", num1);
+            this.ColourButtons[index] = NuiButton.Create("ColourButtons" + index, Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", "Buttons HUD Color Back Bn.png", depth);
             this.ColourButtons[index].parent = root;
             this.ColourButtons[index].upColour = Color.red;
             this.ColourButtons[index].downColour = Color.gray;
-            this.ColourButtonsFront[index] = NuiPicture.Create("ColourButtonsFront[i]" + index, Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", num1);
+            this.ColourButtonsFront[index] = NuiPicture.Create("ColourButtonsFront[i]" + index, Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Buttons HUD Color Front Bn.png", depth);
             this.ColourButtonsFront[index].parent = this.ColourButtons[index];
             this.ColourButtonsFront[index].colour = Color.white;
             this.ColourButtons[index].scale = new Vector2(0.7f, 0.7f);
             this.ColourButtonsFront[index].scale = new Vector2(0.7f, 0.7f);
-            num5 += 65f * 2f;
+            buttonX += 65f * 2f;
         }
         this.ColourButtons[0].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(0));
         this.ColourButtons[1].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(1));
@@ -600,11 +600,11 @@ public class Info : MonoBehaviour
         this.ColourButtons[3].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(3));
         this.ColourButtons[4].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(4));
         this.ColourButtons[5].onTouchEnded += ((a, b) => this.ColourButtonPressedAction(5));
-        this.HUDtick = NuiPicture.Create("Hudtick", Example.comp.mainBlendRenderer, new Vector2(75f, num3), "Hud Tick B.png", num1);
+        this.HUDtick = NuiPicture.Create("Hudtick", Example.comp.mainBlendRenderer, new Vector2(75f, buttonY), "Hud Tick B.png", depth);
         this.HUDtick.parent = root;
         this.HUDtick.scale = new Vector2(0.7f, 0.7f);
-        num5 = 195f;
-        this.RevealButton = NuiButton.Create("RevealButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button_HUD_PlacePiece_Bn.png", "Button_HUD_PlacePiece_Bp.png", "Button_HUD_PlacePiece_An.png", num1);
+        buttonX = 195f;
+        this.RevealButton = NuiButton.Create("RevealButton", Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Button_HUD_PlacePiece_Bn.png", "Button_HUD_PlacePiece_Bp.png", "Button_HUD_PlacePiece_An.png", depth);
         this.RevealButton.parent = root;
         this.RevealButton.onTouchEnded += ((a, b) =>
         {
@@ -613,17 +613,17 @@ public class Info : MonoBehaviour
             Popup.comp.QueueAPopup(Popup.popupid.PLACE_A_PIECE, true);
         });
         string text1 = "" + PlayerProgress.getcostperreveal();
-        this.RevealCoinText = NuiText.Create("RevealCoinText", fontRenderer, new Vector2(-8f, -26f), text1, 0.375f, Color.white, num1);
+        this.RevealCoinText = NuiText.Create("RevealCoinText", fontRenderer, new Vector2(-8f, -26f), text1, 0.375f, Color.white, depth);
         this.RevealCoinText.horizontalAnchor = Nui.HorizontalAnchor.Left;
         this.RevealCoinText.parent = this.RevealButton;
-        this.MapOfferBarBanner = NuiPicture.Create("MapOfferBarBanner", Example.comp.mainBlendRenderer, new Vector2(0.0f, num3 - 4f), "Offer Bar Panel.png", num1);
+        this.MapOfferBarBanner = NuiPicture.Create("MapOfferBarBanner", Example.comp.mainBlendRenderer, new Vector2(0.0f, buttonY - 4f), "Offer Bar Panel.png", depth);
         this.MapOfferBarBanner.parent = root;
-        this.MapOfferBarGirl = NuiPicture.Create("MapOfferBarGirl", Example.comp.mainBlendRenderer, new Vector2(-250f, 0.0f), "Offer Bar Girlx4.png", num1);
+        this.MapOfferBarGirl = NuiPicture.Create("MapOfferBarGirl", Example.comp.mainBlendRenderer, new Vector2(-250f, 0.0f), "Offer Bar Girlx4.png", depth);
         this.MapOfferBarGirl.parent = this.MapOfferBarBanner;
-        this.MapOfferBarBoy = NuiPicture.Create("MapOfferBarBoy", Example.comp.mainBlendRenderer, new Vector2(250f, 0.0f), "Offer Bar Boyx4.png", num1);
+        this.MapOfferBarBoy = NuiPicture.Create("MapOfferBarBoy", Example.comp.mainBlendRenderer, new Vector2(250f, 0.0f), "Offer Bar Boyx4.png", depth);
         this.MapOfferBarBoy.parent = this.MapOfferBarBanner;
-        num5 = 0.0f;
-        this.TrolleyButton = NuiButton.Create("TrolleyButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Store.png", "Offer Bar Button Store.png", "Offer Bar Button Store.png", num1);
+        buttonX = 0.0f;
+        this.TrolleyButton = NuiButton.Create("TrolleyButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Store.png", "Offer Bar Button Store.png", "Offer Bar Button Store.png", depth);
         this.TrolleyButton.parent = this.MapOfferBarBanner;
         this.TrolleyButton.downColour = Color.gray;
         this.TrolleyButton.onTouchEnded += ((a, b) =>
@@ -632,8 +632,8 @@ public class Info : MonoBehaviour
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_MENU, true);
         });
-        num5 = 0.0f;
-        this.FreeTokensButton = NuiButton.Create("FreeTokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
+        buttonX = 0.0f;
+        this.FreeTokensButton = NuiButton.Create("FreeTokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", depth);
         this.FreeTokensButton.downColour = Color.gray;
         this.FreeTokensButton.parent = this.MapOfferBarBanner;
         this.FreeTokensButton.onTouchEnded += ((a, b) =>
@@ -649,9 +649,9 @@ public class Info : MonoBehaviour
         }
 
         string text2 = Supersonic.TextHandler.GetString("freeMess");
-        this.FreeTokensButtonText = NuiFlowingText.Create("FreeTokensButtonText", fontRenderer, new Vector2(0.0f, -20f), 120f, text2, scale, Color.white, num1);
+        this.FreeTokensButtonText = NuiFlowingText.Create("FreeTokensButtonText", fontRenderer, new Vector2(0.0f, -20f), 120f, text2, scale, Color.white, depth);
         this.FreeTokensButtonText.parent = this.FreeTokensButton;
-        this.BuyPackIAPButton = NuiButton.Create("BuyPackIAPButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", num1);
+        this.BuyPackIAPButton = NuiButton.Create("BuyPackIAPButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", "Offer Bar Buttons Unlock.png", depth);
         this.BuyPackIAPButton.downColour = Color.gray;
         this.BuyPackIAPButton.parent = this.MapOfferBarBanner;
         this.BuyPackIAPButton.onTouchEnded += ((a, b) =>
@@ -660,7 +660,7 @@ public class Info : MonoBehaviour
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_BUY_A_PACK, false);
         });
-        this.MapOfferBarcoinsButton = NuiButton.Create("MapOfferBarcoinsButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", num1);
+        this.MapOfferBarcoinsButton = NuiButton.Create("MapOfferBarcoinsButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", "Offer Bar Button Coins.png", depth);
         this.MapOfferBarcoinsButton.downColour = Color.gray;
         this.MapOfferBarcoinsButton.parent = this.MapOfferBarBanner;
         this.MapOfferBarcoinsButton.onTouchEnded += ((a, b) =>
@@ -669,14 +669,14 @@ public class Info : MonoBehaviour
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_COINS, true);
         });
-        this.MapOfferBarcoinsTag = NuiPicture.Create("MapOfferBarcoinsTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
+        this.MapOfferBarcoinsTag = NuiPicture.Create("MapOfferBarcoinsTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", depth);
         this.MapOfferBarcoinsTag.parent = this.MapOfferBarcoinsButton;
-        this.MapOfferBarcoinsTagtext = NuiText.Create("MapOfferBarcoinsTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
+        this.MapOfferBarcoinsTagtext = NuiText.Create("MapOfferBarcoinsTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, depth);
         this.MapOfferBarcoinsTagtext.localRotation = -15f;
         this.MapOfferBarcoinsTagtext.parent = this.MapOfferBarcoinsTag;
-        this.MapOfferBarcoinstimetext = NuiText.Create("MapOfferBarcoinstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
+        this.MapOfferBarcoinstimetext = NuiText.Create("MapOfferBarcoinstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, depth);
         this.MapOfferBarcoinstimetext.parent = this.MapOfferBarcoinsButton;
-        this.MapOfferBartokensButton = NuiButton.Create("MapOfferBartokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", num1);
+        this.MapOfferBartokensButton = NuiButton.Create("MapOfferBartokensButton", Example.comp.mainBlendRenderer, new Vector2(0.0f, 0.0f), "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", "Offer Bar Button Tokens.png", depth);
         this.MapOfferBartokensButton.downColour = Color.gray;
         this.MapOfferBartokensButton.parent = this.MapOfferBarBanner;
         this.MapOfferBartokensButton.onTouchEnded += ((a, b) =>
@@ -685,17 +685,17 @@ public class Info : MonoBehaviour
             Titles.comp.dismissPuzzleSelectBox();
             Popup.comp.QueueAPopup(Popup.popupid.STORE_TOKENS, true);
         });
-        this.MapOfferBartokensTag = NuiPicture.Create("MapOfferBartokensTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", num1);
+        this.MapOfferBartokensTag = NuiPicture.Create("MapOfferBartokensTag", Example.comp.mainBlendRenderer, new Vector2(34f, -8f), "Offer Bar Tag.png", depth);
         this.MapOfferBartokensTag.parent = this.MapOfferBartokensButton;
-        this.MapOfferBartokensTagtext = NuiText.Create("MapOfferBartokensTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, num1);
+        this.MapOfferBartokensTagtext = NuiText.Create("MapOfferBartokensTagtext", fontRenderer, new Vector2(4f, 16f), "!!!", 0.325f, Color.yellow, depth);
         this.MapOfferBartokensTagtext.localRotation = -15f;
         this.MapOfferBartokensTagtext.parent = this.MapOfferBartokensTag;
-        this.MapOfferBartokenstimetext = NuiText.Create("MapOfferBartokenstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, num1);
+        this.MapOfferBartokenstimetext = NuiText.Create("MapOfferBartokenstimetext", fontRenderer, new Vector2(0.0f, -23f), "12:23:45", 0.345f, Color.white, depth);
         this.MapOfferBartokenstimetext.parent = this.MapOfferBartokensButton;
-        num5 = -250f;
-        num3 = 210f;
+        buttonX = -250f;
+        buttonY = 210f;
         this.anchoronoff = false;
-        this.AnchorButton = NuiButton.Create("AnchorButton", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
+        this.AnchorButton = NuiButton.Create("AnchorButton", Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", depth);
         this.AnchorButton.scale = new Vector2(0.7f, 0.7f);
         this.AnchorButton.parent = root;
         this.AnchorButton.onTouchEnded += ((a, b) =>
@@ -705,7 +705,7 @@ public class Info : MonoBehaviour
             this.AnchorButton.hidden = true;
             this.AnchorButtonPinned.hiddenRecursive = false;
         });
-        this.AnchorButtonPinned = NuiButton.Create("AnchorButtonPinned", Example.comp.mainBlendRenderer, new Vector2(num5, num3), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", num1);
+        this.AnchorButtonPinned = NuiButton.Create("AnchorButtonPinned", Example.comp.mainBlendRenderer, new Vector2(buttonX, buttonY), "Button HUD Anchor Bn.png", "Button HUD Anchor Bp.png", "Button HUD Anchor Bn.png", depth);
         this.AnchorButtonPinned.scale = new Vector2(0.7f, 0.7f);
         this.AnchorButtonPinned.parent = root;
         this.AnchorButtonPinned.onTouchEnded += ((a, b) =>
@@ -717,31 +717,31 @@ public class Info : MonoBehaviour
             this.AnchorButton.hidden = false;
             this.AnchorButtonPinned.hiddenRecursive = true;
         });
-        this.AnchorButtonPinnedTick = NuiPicture.Create("AnchorButtonPinnedTick", Example.comp.mainBlendRenderer, new Vector2(20f, -36f), "Hud Tick B.png", num1);
+        this.AnchorButtonPinnedTick = NuiPicture.Create("AnchorButtonPinnedTick", Example.comp.mainBlendRenderer, new Vector2(20f, -36f), "Hud Tick B.png", depth);
         this.AnchorButtonPinnedTick.parent = this.AnchorButtonPinned;
         this.AnchorButtonPinnedTick.scale = new Vector2(0.7f, 0.7f);
         scale = 0.35f;
         localPositionX = -252f;
         localPositionY = 449f;
-        this.vcText = NuiText.Create("vcText", fontRenderer, new Vector2(localPositionX, localPositionY), "4321", scale, Color.white, num1);
+        this.vcText = NuiText.Create("vcText", fontRenderer, new Vector2(localPositionX, localPositionY), "4321", scale, Color.white, depth);
         this.vcText.parent = root;
         scale = 0.3f;
         localPositionX = -210f;
         localPositionY = 466f;
-        this.vcText2 = NuiText.Create("vcText2", fontRenderer, new Vector2(localPositionX, localPositionY), "+123", scale, Color.white, num1);
+        this.vcText2 = NuiText.Create("vcText2", fontRenderer, new Vector2(localPositionX, localPositionY), "+123", scale, Color.white, depth);
         this.vcText2.horizontalAnchor = Nui.HorizontalAnchor.Left;
         this.vcText2.parent = root;
         scale = 0.35f;
         localPositionX = -84f;
         localPositionY = 415f;
-        this.tokensText = NuiText.Create("tokensText", fontRenderer, new Vector2(localPositionX, localPositionY), "0", scale, Color.white, num1);
+        this.tokensText = NuiText.Create("tokensText", fontRenderer, new Vector2(localPositionX, localPositionY), "0", scale, Color.white, depth);
         this.tokensText.parent = root;
         localPositionX = 40f;
         localPositionY = 514f;
         scale = 0.35f;
         float x1 = 0.0f;
         float y = -38f;
-        this.progressText = NuiText.Create("progressText", fontRenderer, new Vector2(x1, y), "1234/5000", scale, Grid.hudtextcol, num1);
+        this.progressText = NuiText.Create("progressText", fontRenderer, new Vector2(x1, y), "1234/5000", scale, Grid.hudtextcol, depth);
         this.progressText.parent = root;
     }
 
@@ -779,11 +779,11 @@ public class Info : MonoBehaviour
 
     public void UpDateTokenText()
     {
-        float num1 = Time.time - Info.tokenoldtime;
-        int num2 = PlayerProgress.GetTokens() - PlayerProgress.OldTokensBeforeReward;
-        if (num2 < 0)
+        float timeSinceTick = Time.time - Info.tokenoldtime;
+        int tokensToCount = PlayerProgress.GetTokens() - PlayerProgress.OldTokensBeforeReward;
+        if (tokensToCount < 0)
             PlayerProgress.OldTokensBeforeReward = PlayerProgress.GetTokens();
-        if (num2 > 0)
+        if (tokensToCount > 0)
         {
             if (PlayerProgress.OldTokensBeforeReward + 1000 < PlayerProgress.GetTokens())
             {
@@ -791,31 +791,31 @@ public class Info : MonoBehaviour
             }
             else
             {
-                double num3 = 0.0250000003725290;
-                if (num2 < 10)
+                double tickInterval = 0.0250000003725290;
+                if (tokensToCount < 10)
                 {
-                    num3 = 0.100000001490116;
-                    if (num2 > 8)
+                    tickInterval = 0.100000001490116;
+                    if (tokensToCount > 8)
                         Sfx.instance.Play("fanfare3");
                 }
 
-                if ((double)num1 > num3)
+                if ((double)timeSinceTick > tickInterval)
                 {
                     ++PlayerProgress.OldTokensBeforeReward;
-                    if (num2 > 50)
+                    if (tokensToCount > 50)
                         ++PlayerProgress.OldTokensBeforeReward;
-                    if (num2 > 100)
+                    if (tokensToCount > 100)
                         PlayerProgress.OldTokensBeforeReward += 5;
                     Info.tokenoldtime = Time.time;
                 }
 
                 this.tokensText.text = "" + PlayerProgress.OldTokensBeforeReward;
-                float num4 = Mathf.Sin(Time.time * 20f);
-                if ((double)num4 < 0.0)
-                    num4 = -num4;
-                float num5 = num4 / 15f;
-                float num6 = num5 + 0.35f;
-                this.tokensText.scale = new Vector2(num6, num6);
+                float bounceWave = Mathf.Sin(Time.time * 20f);
+                if ((double)bounceWave < 0.0)
+                    bounceWave = -bounceWave;
+                float bounceExtra = bounceWave / 15f;
+                float bounceScale = bounceExtra + 0.35f;
+                this.tokensText.scale = new Vector2(bounceScale, bounceScale);
                 return;
             }
         }
@@ -830,11 +830,11 @@ public class Info : MonoBehaviour
         {
             this.tokensText.text = "" + PlayerProgress.GetTokens() + " (";
             System.DateTime now = System.DateTime.Now;
-            int num7 = now.Second;
-            int num8 = num7 + now.Minute*60;
-            int num9 = num8 + now.Hour*60*60;
-            int num10 = PlayerProgress.getTokenTime() - num9;
-            this.tokensText.text += PlayerProgress.makeasmalltimestring(num10);
+            int currentSecond = now.Second;
+            int secondsIntoHour = currentSecond + now.Minute*60;
+            int secondsIntoDay = secondsIntoHour + now.Hour*60*60;
+            int secondsToNextToken = PlayerProgress.getTokenTime() - secondsIntoDay;
+            this.tokensText.text += PlayerProgress.makeasmalltimestring(secondsToNextToken);
             this.tokensText.text += ")";
             this.tokensText.scale = new Vector2(0.35f, 0.35f);
         }
@@ -842,27 +842,27 @@ public class Info : MonoBehaviour
 
     public void AnimateVCText()
     {
-        float num1 = PlayerProgress.getlastCoinsRewardshowtime();
+        float coinsRewardShowTime = PlayerProgress.getlastCoinsRewardshowtime();
         if (!Popup.comp.doingPopup && !Popup.comp.doingQuestPopup && !Tutorials.comp.doingTutorial)
         {
-            int num2 = PlayerProgress.getCoinsShowing();
+            int coinsShowing = PlayerProgress.getCoinsShowing();
             int coins = PlayerProgress.GetCoins();
-            if (num2 < coins)
-                ++num2;
-            if (coins - num2 >= 100)
-                num2 = coins;
-            PlayerProgress.SetCoinsShowing(num2);
-            this.vcText.text = "" + num2;
-            num1 -= Time.deltaTime;
+            if (coinsShowing < coins)
+                ++coinsShowing;
+            if (coins - coinsShowing >= 100)
+                coinsShowing = coins;
+            PlayerProgress.SetCoinsShowing(coinsShowing);
+            this.vcText.text = "" + coinsShowing;
+            coinsRewardShowTime -= Time.deltaTime;
         }
 
-        if ((double)num1 < 0.0)
+        if ((double)coinsRewardShowTime < 0.0)
         {
-            num1 = 0.0f;
+            coinsRewardShowTime = 0.0f;
             this.vcText2.text = "";
         }
 
-        PlayerProgress.setlastCoinsRewardshowtime(num1);
+        PlayerProgress.setlastCoinsRewardshowtime(coinsRewardShowTime);
     }
 
     public void UpDateProgressText()
@@ -897,11 +897,11 @@ public class Info : MonoBehaviour
 
     public void MoveHeadingsBar(float aimy)
     {
-        float num1 = aimy;
-        float num2 = num1 - 100f;
-        float num3 = num2 - 8f;
-        Info.comp.topTouchButtonsContainer.localPositionY = num3 + Grid.comp.HUDBoxOffset;
-        Grid.comp.HudBar.localPositionY = num3 + 474f + Grid.comp.HUDBoxOffset;
+        float barY = aimy;
+        float loweredY = barY - 100f;
+        float hudBaseY = loweredY - 8f;
+        Info.comp.topTouchButtonsContainer.localPositionY = hudBaseY + Grid.comp.HUDBoxOffset;
+        Grid.comp.HudBar.localPositionY = hudBaseY + 474f + Grid.comp.HUDBoxOffset;
         if (FrontEnd.comp.whichpuzzlepack == 6)
         {
             Grid.comp.HudBarBack.hidden = false;
@@ -911,25 +911,25 @@ public class Info : MonoBehaviour
             Grid.comp.HudBarBack.hidden = true;
         }
 
-        Info.comp.pauseButton.localPositionY = num3 + 480f + Grid.comp.HUDBoxOffset;
-        Info.comp.salepauseButton.localPositionY = num3 + 480f + Grid.comp.HUDBoxOffset;
-        Grid.comp.progressbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
-        Grid.comp.Tokensbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
-        Grid.comp.Coinsbackground.localPositionY = num3 + 488f + Grid.comp.HUDBoxOffset;
+        Info.comp.pauseButton.localPositionY = hudBaseY + 480f + Grid.comp.HUDBoxOffset;
+        Info.comp.salepauseButton.localPositionY = hudBaseY + 480f + Grid.comp.HUDBoxOffset;
+        Grid.comp.progressbackground.localPositionY = hudBaseY + 488f + Grid.comp.HUDBoxOffset;
+        Grid.comp.Tokensbackground.localPositionY = hudBaseY + 488f + Grid.comp.HUDBoxOffset;
+        Grid.comp.Coinsbackground.localPositionY = hudBaseY + 488f + Grid.comp.HUDBoxOffset;
 
         if (PlayerProgress.GetTokens() != PlayerProgress.OldTokensBeforeReward)
         {
-            float num4 = Mathf.Sin(Time.time * 20f);
-            if ((double)num4 < 0.0)
-                num4 = -num4;
-            Info.comp.tokensText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset + num4 * 4f;
+            float tokenBounce = Mathf.Sin(Time.time * 20f);
+            if ((double)tokenBounce < 0.0)
+                tokenBounce = -tokenBounce;
+            Info.comp.tokensText.localPositionY = hudBaseY + 457f + Grid.comp.HUDBoxOffset + tokenBounce * 4f;
         }
 
         else
-            Info.comp.tokensText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
-        Info.comp.vcText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
-        Info.comp.vcText2.localPositionY = num3 + 472f + Grid.comp.HUDBoxOffset;
-        Info.comp.progressText.localPositionY = num3 + 457f + Grid.comp.HUDBoxOffset;
+            Info.comp.tokensText.localPositionY = hudBaseY + 457f + Grid.comp.HUDBoxOffset;
+        Info.comp.vcText.localPositionY = hudBaseY + 457f + Grid.comp.HUDBoxOffset;
+        Info.comp.vcText2.localPositionY = hudBaseY + 472f + Grid.comp.HUDBoxOffset;
+        Info.comp.progressText.localPositionY = hudBaseY + 457f + Grid.comp.HUDBoxOffset;
     }
 
     private void ColourButtonPressedAction(int colournum)
@@ -958,20 +958,20 @@ public class Info : MonoBehaviour
                 cursorY2 = Grid.comp.cursorY;
             }
 
-            int num1 = 0;
+            int newOnOff = 0;
             for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
                 {
                     if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
-                        num1 = 1;
+                        newOnOff = 1;
                 }
             }
 
             for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
-                    Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                    Grid.comp.SetPuzzleSquareSprite(index1, index2, newOnOff, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
             }
         }
 
@@ -1012,13 +1012,13 @@ public class Info : MonoBehaviour
                 cursorY2 = Grid.comp.cursorY;
             }
 
-            int num1 = 0;
+            int newOnOff = 0;
             for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
                 {
                     if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
-                        num1 = 1;
+                        newOnOff = 1;
                 }
             }
 
@@ -1026,23 +1026,23 @@ public class Info : MonoBehaviour
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
                 {
-                    if (num1 == 1)
+                    if (newOnOff == 1)
                     {
                         if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
-                            Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                            Grid.comp.SetPuzzleSquareSprite(index1, index2, newOnOff, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
                     }
                     else if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 1)
-                        Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                        Grid.comp.SetPuzzleSquareSprite(index1, index2, newOnOff, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
                 }
             }
         }
 
         else
         {
-            bool flag = true;
+            bool pressAllowed = true;
             if (Grid.comp.doingTutorial == 1)
             {
-                flag = true;
+                pressAllowed = true;
                 if (Grid.comp.tutorialState == 15)
                 {
                     ++Grid.comp.tutorialState;
@@ -1050,10 +1050,10 @@ public class Info : MonoBehaviour
                 }
 
                 if (Grid.comp.tutorialState == 11 || Grid.comp.tutorialState == 12 || Grid.comp.tutorialState == 20)
-                    flag = false;
+                    pressAllowed = false;
             }
 
-            if (!flag)
+            if (!pressAllowed)
                 return;
             Sfx.instance.Play("select");
             this.blackwhitemode = true;
@@ -1088,13 +1088,13 @@ public class Info : MonoBehaviour
                 cursorY2 = Grid.comp.cursorY;
             }
 
-            int num1 = 0;
+            int newOnOff = 0;
             for (int index1 = cursorX; index1 < cursorX2 + 1; ++index1)
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
                 {
                     if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
-                        num1 = 1;
+                        newOnOff = 1;
                 }
             }
 
@@ -1102,35 +1102,35 @@ public class Info : MonoBehaviour
             {
                 for (int index2 = cursorY; index2 < cursorY2 + 1; ++index2)
                 {
-                    if (num1 == 0)
+                    if (newOnOff == 0)
                     {
                         if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 2)
-                            Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                            Grid.comp.SetPuzzleSquareSprite(index1, index2, newOnOff, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
                     }
                     else if (Grid.comp.pixelsonoff[index1 + index2*Grid.comp.puzzlegridsize] == 0)
-                        Grid.comp.SetPuzzleSquareSprite(index1, index2, num1, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
+                        Grid.comp.SetPuzzleSquareSprite(index1, index2, newOnOff, Grid.comp.puzzlegridsize, false, Info.comp.whichcolourselected);
                 }
             }
         }
 
         else
         {
-            bool flag = true;
+            bool pressAllowed = true;
             if (Grid.comp.doingTutorial == 1)
             {
-                flag = false;
+                pressAllowed = false;
                 if (Grid.comp.tutorialState == 11)
                 {
                     ++Grid.comp.tutorialState;
                     Grid.comp.tutorialStateChange = true;
-                    flag = true;
+                    pressAllowed = true;
                 }
 
                 if (Grid.comp.tutorialState == 19)
-                    flag = true;
+                    pressAllowed = true;
             }
 
-            if (!flag)
+            if (!pressAllowed)
                 return;
             Sfx.instance.Play("select");
             this.blackwhitemode = false;

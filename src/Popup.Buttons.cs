@@ -179,7 +179,7 @@ public partial class Popup : MonoBehaviour
 
 	public void processPopupButtonPress0()
 	{
-		int num = 1;
+		int buttonSound = 1;
 		this.buttonPress = 0;
 		Popup.popupid popupid = this.popupID;
 		switch (popupid) {
@@ -202,7 +202,7 @@ public partial class Popup : MonoBehaviour
 					if (Titles.comp.getReplayReward(Grid.comp.validGrids[0]) == 0) {
 						this.restartTimerFlag = true;
 						this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-						num = 2;
+						buttonSound = 2;
 						this.backToMapModeFlag = true;
 					} else {
 						this.popupMenuArrayIndex++;
@@ -234,7 +234,7 @@ public partial class Popup : MonoBehaviour
 				}
 				this.restartTimerFlag = true;
 				this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-				num = 2;
+				buttonSound = 2;
 				break;
 			case Popup.popupid.NOT_ENOUGH_COINS:
 				if (PlayerProgress.Getgivenfreecoinsflag() == 0) {
@@ -242,7 +242,7 @@ public partial class Popup : MonoBehaviour
 					PlayerProgress.SetCoins(PlayerProgress.GetCoins() + PlayerProgress.getGiftCoins());
 					this.restartTimerFlag = true;
 					this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-					num = 2;
+					buttonSound = 2;
 				} else {
 					Example.comp.setUpFlurryAnalyticsEvent(Example.flurryEvent.FE_GET_MORE_COINS_OK_CLICKED);
 					this.popupMenuArrayIndex++;
@@ -365,27 +365,27 @@ public partial class Popup : MonoBehaviour
 				PlayerProgress.SetSolvedGridStatus(false);
 				this.restartTimerFlag = true;
 				this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-				num = 2;
+				buttonSound = 2;
 				this.backToMapModeFlag = true;
 				Grid.comp.SwitchOffMapSprites();
 				break;
 			case Popup.popupid.SHOW_QUEST_REWARD:
 				this.restartTimerFlag = true;
 				this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-				num = 2;
+				buttonSound = 2;
 				break;
 		}
-		if (num == 1) {
+		if (buttonSound == 1) {
 			Sfx.instance.Play("select");
 		}
-		if (num == 2) {
+		if (buttonSound == 2) {
 			Sfx.instance.Play("xbutton");
 		}
 	}
 
 	public void processPopupButtonPress1()
 	{
-		int num = 1;
+		int buttonSound = 1;
 		this.buttonPress = 1;
 		Popup.popupid popupid = this.popupID;
 		switch (popupid) {
@@ -485,12 +485,12 @@ public partial class Popup : MonoBehaviour
 			case Popup.popupid.NOT_ENOUGH_COINS:
 				this.restartTimerFlag = true;
 				this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-				num = 2;
+				buttonSound = 2;
 				break;
 			case Popup.popupid.NOT_ENOUGH_TOKENS:
 				this.restartTimerFlag = true;
 				this.popupStatus = Popup.popupstatus.DISMISS_POPUP;
-				num = 2;
+				buttonSound = 2;
 				break;
 			case Popup.popupid.BUY_TROPHY:
 				if (PlayerProgress.GetCoins() < PlayerProgress.getcostpertrophy()) {
@@ -512,10 +512,10 @@ public partial class Popup : MonoBehaviour
 				}
 				break;
 		}
-		if (num == 1) {
+		if (buttonSound == 1) {
 			Sfx.instance.Play("select");
 		}
-		if (num == 2) {
+		if (buttonSound == 2) {
 			Sfx.instance.Play("xbutton");
 		}
 	}
@@ -559,14 +559,14 @@ public partial class Popup : MonoBehaviour
 	public void QueueAPopup(Popup.popupid type, bool includehelp)
 	{
 		this.includehelpbutton = includehelp;
-		bool flag = false;
+		bool popupQueued = false;
 		for (int i = 0; i < 10; i++) {
-			if (!flag && Popup.popupQueue[i] == Popup.popupid.NONE) {
+			if (!popupQueued && Popup.popupQueue[i] == Popup.popupid.NONE) {
 				Popup.popupQueue[i] = type;
 				Popup.whichAchievement[i] = Achievements.comp.whichAchievement;
 				Popup.whichQuest[i] = PlayerProgress.LastQuestBeaten;
 				Popup.questInfo[i] = Quests.comp.GetQuestInfoString();
-				flag = true;
+				popupQueued = true;
 			}
 		}
 	}
@@ -574,15 +574,15 @@ public partial class Popup : MonoBehaviour
 	public void seeIfSetSpecialBackgroundFlag()
 	{
 		int lastTrophyFound = PlayerProgress.GetLastTrophyFound();
-		int num = lastTrophyFound / 3;
-		int num2 = 0;
+		int trophySetIndex = lastTrophyFound / 3;
+		int ownedTrophies = 0;
 		for (int i = 0; i < 3; i++) {
-			int playerOwnsTrophy = PlayerProgress.GetDoesPlayerOwnTrophy(num * 3 + i);
+			int playerOwnsTrophy = PlayerProgress.GetDoesPlayerOwnTrophy(trophySetIndex * 3 + i);
 			if (playerOwnsTrophy == 1) {
-				num2++;
+				ownedTrophies++;
 			}
 		}
-		if (num2 == 3) {
+		if (ownedTrophies == 3) {
 			this.setSpecialBackgroundFlag = true;
 		}
 	}
@@ -595,17 +595,17 @@ public partial class Popup : MonoBehaviour
 
 	private void GivePlayerReward()
 	{
-		int num;
+		int advertsWatched;
 		if (Popup.comp.tokensforad) {
-			num = PlayerProgress.GetAdvertsWatchedCount();
-			num++;
-			if (num == PlayerProgress.GetAdvertsNeededToGetAToken()) {
+			advertsWatched = PlayerProgress.GetAdvertsWatchedCount();
+			advertsWatched++;
+			if (advertsWatched == PlayerProgress.GetAdvertsNeededToGetAToken()) {
 				PlayerProgress.GiveTokens(1);
 				PlayerProgress.SetNumFreeTokensLeftForWatchingAdverts(PlayerProgress.GetNumFreeTokensFromWatchingAd() - 1);
-				num = 0;
+				advertsWatched = 0;
 				Example.comp.setUpFlurryAnalyticsEvent(Example.flurryEvent.FE_NEW_REWARDED_AD_WATCHED);
 			}
-			PlayerProgress.SetAdvertsWatchedCount(num);
+			PlayerProgress.SetAdvertsWatchedCount(advertsWatched);
 		} else {
 			PlayerProgress.SetCoins(PlayerProgress.GetCoins() + 250);
 			PlayerProgress.SetNumFreeCoinsLeftForWatchingAdverts(PlayerProgress.GetNumFreeCoinsFromWatchingAd() - 1);
