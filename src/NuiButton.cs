@@ -423,7 +423,7 @@ public class NuiButton : NuiBaseControl
 		SyncRequired( false );
 	}
 
-	private void OnCameraPositionChanged( NuiCamera sender )
+	protected void OnCameraPositionChanged( NuiCamera sender )
 	{
 		if ( this == null )
 		{

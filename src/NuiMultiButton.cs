@@ -129,14 +129,4 @@ public class NuiMultiButton : NuiButton
 		// Sync.
 		SyncRequired( false );
 	}
-
-	private void OnCameraPositionChanged( NuiCamera sender )
-	{
-		if ( this == null )
-		{
-			sender.onPositionChanged -= OnCameraPositionChanged;
-			return;
-		}
-		SyncTouchBoxes();
-	}
 }
