@@ -42,7 +42,7 @@ public class PuzzleJobTests
 	// Drags the carousel until the picture is in the middle.
 	static void ScrollTo(GameDriver game, NuiBaseControl picture)
 	{
-		for (int i = 0; i < 10 && System.Math.Abs(game.screen.ScreenPosition(picture).x - 320) > 20; i++)
+		for (int i = 0; i < 20 && System.Math.Abs(game.screen.ScreenPosition(picture).x - 320) > 20; i++)
 		{
 			float dx = Mathf.Clamp(320 - game.screen.ScreenPosition(picture).x, -250, 250);
 			game.Drag(320 - dx / 2, 536, 320 + dx / 2, 536, 1f);
@@ -407,7 +407,6 @@ public class PuzzleJobTests
 			PlayerProgress.SetTokens(100);
 		}))
 		{
-			ScrollTo(game, FrontEnd.comp.newyorkPicture);
 			ScrollTo(game, FrontEnd.comp.newyorkPicture);
 			game.Tap(FrontEnd.comp.newyorkPicture);
 			game.Wait(2);

@@ -153,7 +153,7 @@ public class ServiceTests
 	}
 
 	// Going to the background with events queued ends the analytics session; on return a new one starts.
-// A second trip with no events queued keeps that session.
+	// A second trip with no events queued keeps that session.
 	[Fact]
 	public void AnAnalyticsSessionRestartsAfterTheBackground()
 	{
