@@ -611,8 +611,6 @@ public partial class FrontEnd : MonoBehaviour
 				fadebackground.hidden = false;
 				this.fadeVal += Time.deltaTime * 2.5f;
 			}
-			this.fadeVal = this.fadeDir;
-			fadebackground.hidden = true;
 			if (this.fadeVal >= this.fadeDir)
 			{
 				if (this.fadeVal == 2f && this.fadeDir == 2f)
@@ -636,7 +634,6 @@ public partial class FrontEnd : MonoBehaviour
 					Info.comp.tophudonoffaim = 1f;
 					this.fadeVal = 1f;
 					this.fadeDir = 0f;
-					this.fadeVal = (this.fadeDir = 0f);
 				}
 				switch (Example.newGameStatus)
 				{

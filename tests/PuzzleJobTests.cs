@@ -77,7 +77,12 @@ public class PuzzleJobTests
 
 			ScrollTo(game, FrontEnd.comp.summerPicture);
 			game.Tap(FrontEnd.comp.summerPicture);
+			// the screen fades to black over the carousel for 0.4 s, the map is set up, and the black fades
+			// away over the map (half a second after the tap)
+			Assert.False(FrontEnd.comp.fadebackground.hidden);
+			Assert.InRange(FrontEnd.comp.fadebackground.colour.a, 0.3f, 0.8f);
 			game.Wait(2);
+			Assert.True(FrontEnd.comp.fadebackground.hidden);
 			Assert.Equal(1, FrontEnd.comp.whichpuzzlepack);
 			Assert.Equal(2, Example.gameStatus);
 			Assert.Equal(1f, Grid.comp.viewMode);

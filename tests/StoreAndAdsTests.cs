@@ -311,7 +311,8 @@ public class StoreAndAdsTests
 		return IronSource.Agent.shown.Count(a => a.StartsWith(kind + ":"));
 	}
 
-	// opens the map's first puzzle (bought with tokens the first time) and leaves it by the pause menu
+	// opens the map's first puzzle (bought with tokens the first time) and leaves it by the pause menu;
+	// a second on the map, as the map's navigation hint comes after five seconds there and on the front end
 	static void PlayAPuzzleAndGoBackToTheMap(GameDriver game)
 	{
 		game.Tap(36, 232);
@@ -321,7 +322,7 @@ public class StoreAndAdsTests
 		Assert.Equal(0f, Grid.comp.viewMode);
 		game.Back();
 		game.Tap(game.Find<NuiButton>("popupBackTomap"));
-		game.Wait(2);
+		game.Wait(1);
 		Assert.Equal(1f, Grid.comp.viewMode);
 	}
 
