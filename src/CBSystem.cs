@@ -125,10 +125,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void SHOW_INTERSTITIAL_BEGIN(string location, Action action)
 	{
 			
-			bool debugLogging = CBManager.config.debugLogging;
-			if ( debugLogging )
-			{
-			}
 			_showInterstitialAction = action;
 		// Only one show callback is held at a time, so a second BEGIN before the END replaces the
 		// first callback.

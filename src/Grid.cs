@@ -3352,8 +3352,8 @@ public class Grid : MonoBehaviour {
                     s.minUV = FrontEnd.comp.puzzleMapIconSpritesminUV[(simpstatus)];
                     s.maxUV = FrontEnd.comp.puzzleMapIconSpritesmaxUV[(simpstatus)];
                     s.UpdateMeshUVs();
-                    (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
-                    (s).transform.localScale = bagy;
+                    s.transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                    s.transform.localScale = bagy;
                     savgy.x += 494.475f / psize;
                 }
                 savgy.y -= 494.475f / psize;
@@ -3376,8 +3376,8 @@ public class Grid : MonoBehaviour {
                 s.UpdateMeshUVs();
                 s.color = headerscolour;
                 s.UpdateMeshColors();
-                (s).transform.localPosition = new Vector3(twx, twy, 1);
-                (s).transform.localScale = bagy;
+                s.transform.localPosition = new Vector3(twx, twy, 1);
+                s.transform.localScale = bagy;
                 twx += 494.475f / psize;
             }
             twx = -149.175f;
@@ -3396,8 +3396,8 @@ public class Grid : MonoBehaviour {
                 s.UpdateMeshUVs();
                 s.color = headerscolour;
                 s.UpdateMeshColors();
-                (s).transform.localPosition = new Vector3(twx, twy, 1);
-                (s).transform.localScale = bagy;
+                s.transform.localPosition = new Vector3(twx, twy, 1);
+                s.transform.localScale = bagy;
                 twy -= 494.475f / psize;
             }
             for (int i = 0; i < 15; i++) {
@@ -3556,7 +3556,7 @@ public class Grid : MonoBehaviour {
                     for (int j = 6 - nopix; j < 6; j++) {
                         downcluetext[i].text = "";
                         s = FrontEnd.comp.puzzleColourClueSprites[i * 6 + j];
-                        (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                        s.transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
                         int v = downcluecolours[i * 8 + counteryy];
                         s.color = ci[v];
                         s.UpdateMeshColors();
@@ -3594,7 +3594,7 @@ public class Grid : MonoBehaviour {
                     int counteryy = 0;
                     for (int j = 6 - nopix; j < 6; j++) {
                         s = FrontEnd.comp.puzzleColourClueSprites[i * 6 + j + 90];
-                        (s).transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
+                        s.transform.localPosition = new Vector3(savgy.x, savgy.y, 0);
                         int v = acrosscluecolours[i * 8 + counteryy];
                         s.color = ci[v];
                         s.UpdateMeshColors();
@@ -3952,7 +3952,7 @@ public class Grid : MonoBehaviour {
             savgy.x += xoff;
             for (int i = 0; i < psize; i++) {
                 pixelnum = i + (j * psize);
-                ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+                FrontEnd.comp.puzzleMapIconSprites[pixelnum].transform.localPosition =
                     new Vector3(savgy.x, savgy.y, 0);
                 savgy.x += 494.475f / psize;
             }
@@ -3968,7 +3968,7 @@ public class Grid : MonoBehaviour {
         twx += xoff;
         for (int i = 0; i < psize; i++) {
             pixelnum = 15 * 15 + i;
-            ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+            FrontEnd.comp.puzzleMapIconSprites[pixelnum].transform.localPosition =
                 new Vector3(twx, twy, 0);
             twx += 494.475f / psize;
         }
@@ -3980,7 +3980,7 @@ public class Grid : MonoBehaviour {
         twx += xoff;
         for (int i =0; i < psize; i++) {
             pixelnum = 15 * 15 + psize + i;
-            ((FrontEnd.comp.puzzleMapIconSprites[pixelnum])).transform.localPosition =
+            FrontEnd.comp.puzzleMapIconSprites[pixelnum].transform.localPosition =
                 new Vector3(twx, twy, 0);
             twy -= 494.475f / psize;
         }
